@@ -579,7 +579,7 @@ namespace Dravonix
 					var info = removeTupleInfos[tupleIndex];
 					// A cross is reported at the shared cell; its colour comes from this run
 					// unless that is a wildcard.
-					var oppsiteMap = (info.isHorizontal ? cols_tupleIndex : rows_tupleIndex);
+					var oppsiteMap = (info.isHorizontal ? rows_tupleIndex : cols_tupleIndex);
 
 					foreach (var pos in tuple)
 					{

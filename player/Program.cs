@@ -1,0 +1,118 @@
+// The player example: it does Unity's part. It makes the boot scene's one object, runs the
+// engine stand-in's frame loop, and takes the player's hand from standard input, one command a
+// line:
+//   click <object>            the object's OnClick, as a tap on it would send
+//   tap <x> <y>               press and release the pointer at a screen point
+//   drag <x1> <y1> <x2> <y2>  press at one point, move to the other, release
+//   wait <seconds>            let the game run
+//   screen                    show the active objects
+//   quit
+using System;
+using System.Globalization;
+using Dravonix;
+using Dravonix.Unity;
+using UnityEngine;
+
+static class Program
+{
+    const float FrameTime = 1f / 30;
+
+    static void Main()
+    {
+        LogMan.EventReceiveLog += line => Console.WriteLine("[{0}] {1}", line.tag, line.msg);
+        new GameObject("GameStart").AddComponent<GameStart>();
+        Frames(1);
+        string line;
+        while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+        {
+            string[] arg = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (arg.Length == 0)
+            {
+                continue;
+            }
+            Console.WriteLine("> " + line);
+            switch (arg[0])
+            {
+            case "click":
+                GameObject go = GameObject.Find(arg[1]);
+                if (go == null)
+                {
+                    Console.WriteLine("no active object " + arg[1]);
+                    break;
+                }
+                go.SendMessage("OnClick");
+                Frames(1);
+                break;
+            case "tap":
+                Pointer(Point(arg, 1), Point(arg, 1));
+                break;
+            case "drag":
+                Pointer(Point(arg, 1), Point(arg, 3));
+                break;
+            case "wait":
+                Frames((int)Math.Ceiling(Number(arg[1]) / FrameTime));
+                break;
+            case "screen":
+                foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+                {
+                    if (((Transform)o).parent == null)
+                    {
+                        Show((Transform)o, "");
+                    }
+                }
+                break;
+            case "quit":
+                return;
+            default:
+                Console.WriteLine("unknown command " + arg[0]);
+                break;
+            }
+        }
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count && !Application.quitRequested; i++)
+        {
+            FrameLoop.Tick(FrameTime);
+        }
+    }
+
+    static float Number(string s)
+    {
+        return float.Parse(s, CultureInfo.InvariantCulture);
+    }
+
+    static Vector3 Point(string[] arg, int at)
+    {
+        return new Vector3(Number(arg[at]), Number(arg[at + 1]), 0);
+    }
+
+    /// <summary>
+    /// Press at one point, move to the other over a few frames, and release there.
+    /// </summary>
+    static void Pointer(Vector3 from, Vector3 to)
+    {
+        const int steps = 5;
+        for (int i = 0; i <= steps; i++)
+        {
+            Input.FeedMouse(from + (to - from) * ((float)i / steps), true);
+            Frames(1);
+        }
+        Input.FeedMouse(to, false);
+        Frames(1);
+    }
+
+    static void Show(Transform t, string indent)
+    {
+        if (!t.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        Console.WriteLine(indent + t.name);
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Show(t.GetChild(i), indent + "  ");
+        }
+    }
+}

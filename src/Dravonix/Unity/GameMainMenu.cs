@@ -1,0 +1,14 @@
+namespace Dravonix.Unity
+{
+    /// <summary>
+    /// The main menu state, the hub of the game; its first parameter, if any, is the command that
+    /// says what the menu opens on.
+    /// </summary>
+    public class GameMainMenu : GameState
+    {
+        protected override void OnEnterState(object[] parameters)
+        {
+            LogMan.Log("Main menu opens on {0}", parameters.Length > 0 ? parameters[0] : "the map");
+        }
+    }
+}

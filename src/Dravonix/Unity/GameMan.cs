@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+
+namespace Dravonix.Unity
+{
+    /// <summary>
+    /// The game's state machine: one state at a time, entered through SwitchTo.
+    /// </summary>
+    public class GameMan : Bean<GameMan>
+    {
+        private readonly Dictionary<GameStateType, Func<GameState>> states = new Dictionary<GameStateType, Func<GameState>>
+        {
+            { GameStateType.MainMenu, () => new GameMainMenu() },
+        };
+
+        private GameState current;
+
+        /// <summary>
+        /// Each switch enters a new state object, so no state keeps values from an earlier visit.
+        /// </summary>
+        public void SwitchTo(GameStateType type, params object[] parameters)
+        {
+            LogMan.Log("GameMan: enter state {0}", type);
+            current = states[type]();
+            current.Enter(parameters);
+        }
+
+        /// <summary>
+        /// The current state if it is a T, else null.
+        /// </summary>
+        public T GetState<T>() where T : GameState
+        {
+            return current as T;
+        }
+    }
+}
