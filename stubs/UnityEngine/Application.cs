@@ -32,6 +32,33 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// The data shipped with the game: the data folder beside the program, or above it.
+        /// </summary>
+        public static string streamingAssetsPath
+        {
+            get
+            {
+                for (var dir = new System.IO.DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+                {
+                    string data = System.IO.Path.Combine(dir.FullName, "data");
+                    if (System.IO.Directory.Exists(data))
+                    {
+                        return data;
+                    }
+                }
+                return System.IO.Path.Combine(System.AppContext.BaseDirectory, "data");
+            }
+        }
+
+        /// <summary>
+        /// The user's own writable folder for the game.
+        /// </summary>
+        public static string persistentDataPath
+        {
+            get { return System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "Dravonix"); }
+        }
+
+        /// <summary>
         /// Not Unity's: set by Quit, so the player example ends its frame loop.
         /// </summary>
         public static bool quitRequested { get; private set; }

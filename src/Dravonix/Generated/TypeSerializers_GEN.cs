@@ -1,0 +1,1734 @@
+using System.IO;
+using Dravonix;
+
+namespace Dravonix.Generated
+{
+	// Per-type serializers: a presence flag, then the fields in declaration order, base class
+	// fields first. Read and Write must stay in step, since the stream holds no field names.
+
+	public class ConfBoardSerializer
+	{
+		public static ConfBoard Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBoard d = new ConfBoard();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBoard d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectAttackPlayerSerializer
+	{
+		public static ConfBuffEffectAttackPlayer Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectAttackPlayer d = new ConfBuffEffectAttackPlayer();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectAttackPlayer d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectAttackSerializer
+	{
+		public static ConfBuffEffectAttack Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectAttack d = new ConfBuffEffectAttack();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectAttack d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectBoardChangeCellSerializer
+	{
+		public static ConfBuffEffectBoardChangeCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectBoardChangeCell d = new ConfBuffEffectBoardChangeCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectBoardChangeCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectBoardChangeSelectedCellSerializer
+	{
+		public static ConfBuffEffectBoardChangeSelectedCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectBoardChangeSelectedCell d = new ConfBuffEffectBoardChangeSelectedCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectBoardChangeSelectedCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectBoardRemoveCellSerializer
+	{
+		public static ConfBuffEffectBoardRemoveCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectBoardRemoveCell d = new ConfBuffEffectBoardRemoveCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectBoardRemoveCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectBoardSetCellSerializer
+	{
+		public static ConfBuffEffectBoardSetCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectBoardSetCell d = new ConfBuffEffectBoardSetCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectBoardSetCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectChangeCellStoreSerializer
+	{
+		public static ConfBuffEffectChangeCellStore Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectChangeCellStore d = new ConfBuffEffectChangeCellStore();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectChangeCellStore d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectChangeCellWeightSerializer
+	{
+		public static ConfBuffEffectChangeCellWeight Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectChangeCellWeight d = new ConfBuffEffectChangeCellWeight();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectChangeCellWeight d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectChangePropertySerializer
+	{
+		public static ConfBuffEffectChangeProperty Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectChangeProperty d = new ConfBuffEffectChangeProperty();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectChangeProperty d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectCombineEffectSerializer
+	{
+		public static ConfBuffEffectCombineEffect Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectCombineEffect d = new ConfBuffEffectCombineEffect();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectCombineEffect d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectDisableAttackSerializer
+	{
+		public static ConfBuffEffectDisableAttack Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectDisableAttack d = new ConfBuffEffectDisableAttack();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectDisableAttack d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectDisableDropSerializer
+	{
+		public static ConfBuffEffectDisableDrop Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectDisableDrop d = new ConfBuffEffectDisableDrop();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectDisableDrop d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectHealPlayerSerializer
+	{
+		public static ConfBuffEffectHealPlayer Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectHealPlayer d = new ConfBuffEffectHealPlayer();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectHealPlayer d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectPreventDeathSerializer
+	{
+		public static ConfBuffEffectPreventDeath Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectPreventDeath d = new ConfBuffEffectPreventDeath();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectPreventDeath d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectStopSkillCdSerializer
+	{
+		public static ConfBuffEffectStopSkillCd Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectStopSkillCd d = new ConfBuffEffectStopSkillCd();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectStopSkillCd d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffEffectTranscolorSerializer
+	{
+		public static ConfBuffEffectTranscolor Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuffEffectTranscolor d = new ConfBuffEffectTranscolor();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuffEffectTranscolor d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfBuffSerializer
+	{
+		public static ConfBuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfBuff d = new ConfBuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfBuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfCardEvolveSerializer
+	{
+		public static ConfCardEvolve Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfCardEvolve d = new ConfCardEvolve();
+            d.star = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfCardEvolve d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.star);
+        }
+	}
+
+	public class ConfCardSerializer
+	{
+		public static ConfCard Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfCard d = new ConfCard();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfCard d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfCardSkillSerializer
+	{
+		public static ConfCardSkill Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfCardSkill d = new ConfCardSkill();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfCardSkill d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfCardStandardGrowSerializer
+	{
+		public static ConfCardStandardGrow Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfCardStandardGrow d = new ConfCardStandardGrow();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfCardStandardGrow d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfFightConversationSerializer
+	{
+		public static ConfFightConversation Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfFightConversation d = new ConfFightConversation();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfFightConversation d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfGallerySerializer
+	{
+		public static ConfGallery Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfGallery d = new ConfGallery();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfGallery d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfGiftItemSerializer
+	{
+		public static ConfGiftItem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfGiftItem d = new ConfGiftItem();
+            d.itemid = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfGiftItem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.itemid);
+        }
+	}
+
+	public class ConfLeaderSkillSerializer
+	{
+		public static ConfLeaderSkill Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfLeaderSkill d = new ConfLeaderSkill();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfLeaderSkill d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionAddBuffSerializer
+	{
+		public static ConfMonsterActionAddBuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionAddBuff d = new ConfMonsterActionAddBuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionAddBuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionAddDebuffSerializer
+	{
+		public static ConfMonsterActionAddDebuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionAddDebuff d = new ConfMonsterActionAddDebuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionAddDebuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionAttackSerializer
+	{
+		public static ConfMonsterActionAttack Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionAttack d = new ConfMonsterActionAttack();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionAttack d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionBoardChangeCellSerializer
+	{
+		public static ConfMonsterActionBoardChangeCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionBoardChangeCell d = new ConfMonsterActionBoardChangeCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionBoardChangeCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionBoardRemoveCellSerializer
+	{
+		public static ConfMonsterActionBoardRemoveCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionBoardRemoveCell d = new ConfMonsterActionBoardRemoveCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionBoardRemoveCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionBoardSetCellSerializer
+	{
+		public static ConfMonsterActionBoardSetCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionBoardSetCell d = new ConfMonsterActionBoardSetCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionBoardSetCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionChangeModelSerializer
+	{
+		public static ConfMonsterActionChangeModel Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionChangeModel d = new ConfMonsterActionChangeModel();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionChangeModel d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionCombineActionSerializer
+	{
+		public static ConfMonsterActionCombineAction Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionCombineAction d = new ConfMonsterActionCombineAction();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionCombineAction d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionHealMonsterSerializer
+	{
+		public static ConfMonsterActionHealMonster Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionHealMonster d = new ConfMonsterActionHealMonster();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionHealMonster d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionPolicySerializer
+	{
+		public static ConfMonsterActionPolicy Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionPolicy d = new ConfMonsterActionPolicy();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionPolicy d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionRemoveBuffSerializer
+	{
+		public static ConfMonsterActionRemoveBuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionRemoveBuff d = new ConfMonsterActionRemoveBuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionRemoveBuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionRemoveDebuffSerializer
+	{
+		public static ConfMonsterActionRemoveDebuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionRemoveDebuff d = new ConfMonsterActionRemoveDebuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionRemoveDebuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionSuicideSerializer
+	{
+		public static ConfMonsterActionSuicide Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionSuicide d = new ConfMonsterActionSuicide();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionSuicide d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterActionWaitSerializer
+	{
+		public static ConfMonsterActionWait Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonsterActionWait d = new ConfMonsterActionWait();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonsterActionWait d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfMonsterSerializer
+	{
+		public static ConfMonster Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfMonster d = new ConfMonster();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfMonster d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfPurchaseMoneySerializer
+	{
+		public static ConfPurchaseMoney Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfPurchaseMoney d = new ConfPurchaseMoney();
+            d.level = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfPurchaseMoney d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.level);
+        }
+	}
+
+	public class ConfRaceSerializer
+	{
+		public static ConfRace Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfRace d = new ConfRace();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfRace d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfRegionSerializer
+	{
+		public static ConfRegion Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfRegion d = new ConfRegion();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfRegion d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfRoleLevelSerializer
+	{
+		public static ConfRoleLevel Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfRoleLevel d = new ConfRoleLevel();
+            d.level = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfRoleLevel d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.level);
+        }
+	}
+
+	public class ConfSceneSerializer
+	{
+		public static ConfScene Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfScene d = new ConfScene();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfScene d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectAddBuffSerializer
+	{
+		public static ConfSkillEffectAddBuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectAddBuff d = new ConfSkillEffectAddBuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectAddBuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectAddDebuffSerializer
+	{
+		public static ConfSkillEffectAddDebuff Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectAddDebuff d = new ConfSkillEffectAddDebuff();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectAddDebuff d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectAttackPlayerSerializer
+	{
+		public static ConfSkillEffectAttackPlayer Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectAttackPlayer d = new ConfSkillEffectAttackPlayer();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectAttackPlayer d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectAttackSerializer
+	{
+		public static ConfSkillEffectAttack Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectAttack d = new ConfSkillEffectAttack();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectAttack d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectCardAttackSerializer
+	{
+		public static ConfSkillEffectCardAttack Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectCardAttack d = new ConfSkillEffectCardAttack();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectCardAttack d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectChangeCellSerializer
+	{
+		public static ConfSkillEffectChangeCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectChangeCell d = new ConfSkillEffectChangeCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectChangeCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectCombineEffectSerializer
+	{
+		public static ConfSkillEffectCombineEffect Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectCombineEffect d = new ConfSkillEffectCombineEffect();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectCombineEffect d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectHealPlayerSerializer
+	{
+		public static ConfSkillEffectHealPlayer Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectHealPlayer d = new ConfSkillEffectHealPlayer();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectHealPlayer d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectRemoveCellSerializer
+	{
+		public static ConfSkillEffectRemoveCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectRemoveCell d = new ConfSkillEffectRemoveCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectRemoveCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSkillEffectSetCellSerializer
+	{
+		public static ConfSkillEffectSetCell Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSkillEffectSetCell d = new ConfSkillEffectSetCell();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSkillEffectSetCell d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfSpecialItemSerializer
+	{
+		public static ConfSpecialItem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfSpecialItem d = new ConfSpecialItem();
+            d.itemid = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfSpecialItem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.itemid);
+        }
+	}
+
+	public class ConfTaskSerializer
+	{
+		public static ConfTask Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfTask d = new ConfTask();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfTask d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfTeamMemberReplaceSerializer
+	{
+		public static ConfTeamMemberReplace Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfTeamMemberReplace d = new ConfTeamMemberReplace();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfTeamMemberReplace d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfTeamSlotOpenLevelSerializer
+	{
+		public static ConfTeamSlotOpenLevel Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfTeamSlotOpenLevel d = new ConfTeamSlotOpenLevel();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfTeamSlotOpenLevel d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfTopListBonusSerializer
+	{
+		public static ConfTopListBonus Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfTopListBonus d = new ConfTopListBonus();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfTopListBonus d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfTopListSerializer
+	{
+		public static ConfTopList Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfTopList d = new ConfTopList();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfTopList d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfTutorialSerializer
+	{
+		public static ConfTutorial Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfTutorial d = new ConfTutorial();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfTutorial d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVipSerializer
+	{
+		public static ConfVip Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVip d = new ConfVip();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVip d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVisualEffectFlySerializer
+	{
+		public static ConfVisualEffectFly Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVisualEffectFly d = new ConfVisualEffectFly();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVisualEffectFly d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVisualEffectGroupSerializer
+	{
+		public static ConfVisualEffectGroup Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVisualEffectGroup d = new ConfVisualEffectGroup();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVisualEffectGroup d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVisualEffectOnBoardSerializer
+	{
+		public static ConfVisualEffectOnBoard Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVisualEffectOnBoard d = new ConfVisualEffectOnBoard();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVisualEffectOnBoard d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVisualEffectOnCardSerializer
+	{
+		public static ConfVisualEffectOnCard Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVisualEffectOnCard d = new ConfVisualEffectOnCard();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVisualEffectOnCard d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVisualEffectOnMonsterSerializer
+	{
+		public static ConfVisualEffectOnMonster Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVisualEffectOnMonster d = new ConfVisualEffectOnMonster();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVisualEffectOnMonster d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class ConfVisualEffectOnPositionSerializer
+	{
+		public static ConfVisualEffectOnPosition Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfVisualEffectOnPosition d = new ConfVisualEffectOnPosition();
+            d.id = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfVisualEffectOnPosition d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+        }
+	}
+
+	public class DataLocalChangeSerializer
+	{
+		public static DataLocalChange Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataLocalChange d = new DataLocalChange();
+
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataLocalChange d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+
+        }
+	}
+
+	public class DataLocalFightSerializer
+	{
+		public static DataLocalFight Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataLocalFight d = new DataLocalFight();
+            d.dungeon = DataDungeonSerializer.Read(o);
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataLocalFight d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            DataDungeonSerializer.Write(o, d.dungeon);
+        }
+	}
+
+	public class DataLocalSerializer
+	{
+		public static DataLocal Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataLocal d = new DataLocal();
+
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataLocal d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+
+        }
+	}
+
+	public class DataNetSerializer
+	{
+		public static DataNet Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataNet d = new DataNet();
+            d.role = DataRoleSystemSerializer.Read(o);
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataNet d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            DataRoleSystemSerializer.Write(o, d.role);
+        }
+	}
+
+	public class DataRoleTeamSerializer
+	{
+		public static DataRoleTeam Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataRoleTeam d = new DataRoleTeam();
+
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataRoleTeam d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+
+        }
+	}
+
+	public class DataSettingsSerializer
+	{
+		public static DataSettings Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataSettings d = new DataSettings();
+
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataSettings d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+
+        }
+	}
+
+	public class DataRoleSystemSerializer
+	{
+		public static DataRoleSystem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataRoleSystem d = new DataRoleSystem();
+            d.id = o.ReadInt64();
+            d.level = o.ReadInt32();
+            d.cash = o.ReadInt32();
+            d.money = o.ReadInt32();
+            d.sp = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataRoleSystem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+            o.Write(d.level);
+            o.Write(d.cash);
+            o.Write(d.money);
+            o.Write(d.sp);
+        }
+	}
+
+	public class DataDungeonSerializer
+	{
+		public static DataDungeon Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataDungeon d = new DataDungeon();
+            d.dungeonId = o.ReadInt32();
+            d.fightId = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataDungeon d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.dungeonId);
+            o.Write(d.fightId);
+        }
+	}
+}
