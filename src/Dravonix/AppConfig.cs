@@ -14,6 +14,24 @@ namespace Dravonix
         public static ConfRandomServer server = new ConfRandomServer();
         public static PathContext path_context = new PathContext();
         public static Paths path = new Paths();
+        public static Validation validation = new Validation();
+        public static EditorDebug editor_debug = new EditorDebug();
+
+        public class Validation
+        {
+            /// <summary>
+            /// Check the loaded config before the game uses it.
+            /// </summary>
+            public bool validate_resource;
+        }
+
+        public class EditorDebug
+        {
+            /// <summary>
+            /// The least weight of a log line that is also shown on the engine's console.
+            /// </summary>
+            public LogMan.Tag unityConsoleLog = LogMan.Tag.None;
+        }
 
         public class PathContext
         {
@@ -52,6 +70,42 @@ namespace Dravonix
             public string ExternalLocaleFolder
             {
                 get { return External("locale"); }
+            }
+
+            public string ExternalLogFolder
+            {
+                get { return External("log"); }
+            }
+
+            public string ExternalCrashLogFolder
+            {
+                get { return External("log/crash"); }
+            }
+
+            /// <summary>
+            /// The revision of the resources in the external folder.
+            /// </summary>
+            public string ExternalRevisionFile
+            {
+                get { return External("rev.txt"); }
+            }
+
+            public string DebugReplayFolder
+            {
+                get { return External("replay"); }
+            }
+
+            public string GetExternalLogFile(int index)
+            {
+                return Path.Combine(ExternalLogFolder, "game" + index + ".log");
+            }
+
+            /// <summary>
+            /// The list of resource files that a data folder holds.
+            /// </summary>
+            public string GetVersionFile(string folder)
+            {
+                return Path.Combine(folder, "ver.txt");
             }
         }
     }

@@ -31,6 +31,28 @@ namespace Dravonix.Tests
         }
 
         [Fact]
+        public void GameLogReachesTheEngineConsoleFromItsSetting()
+        {
+            var shown = new List<string>();
+            Application.RegisterLogCallback((text, trace, type) => shown.Add(type + ":" + text));
+            AppConfig.editor_debug.unityConsoleLog = LogMan.Tag.Warning;
+            try
+            {
+                LogToUnityConsole.Init();
+                LogMan.Log("routine");
+                LogMan.Error("broken {0}", 1);
+            }
+            finally
+            {
+                AppConfig.editor_debug.unityConsoleLog = LogMan.Tag.None;
+                Application.RegisterLogCallback(null);
+            }
+            Assert.Single(shown);
+            Assert.StartsWith("Error:", shown[0]);
+            Assert.EndsWith("broken 1", shown[0]);
+        }
+
+        [Fact]
         public void LeakSampleNamesTheAtlasesThatAreNotResident()
         {
             var cards = new GameObject("Cards1").AddComponent<UIAtlas>();
