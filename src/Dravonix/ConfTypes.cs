@@ -177,6 +177,7 @@ namespace Dravonix
     public class ConfCard
     {
         public int id;
+        public string name;
     }
 
     public class ConfCardConst
@@ -301,6 +302,19 @@ namespace Dravonix
     public class ConfDungeon
     {
         public int id;
+        /// <summary>
+        /// Stamina that entering the dungeon takes.
+        /// </summary>
+        public int sp_cost;
+        /// <summary>
+        /// The battles of the dungeon, in order.
+        /// </summary>
+        public int[] battles = new int[0];
+        /// <summary>
+        /// What each battle drops: drop_count of the item drop_item, none if 0.
+        /// </summary>
+        public int drop_item;
+        public int drop_count;
 
         public class AwardFirst
         {
@@ -385,8 +399,21 @@ namespace Dravonix
 
     public class ConfEquipItem : ConfItem
     {
+        /// <summary>
+        /// What forging the item takes.
+        /// </summary>
+        public ForgeMaterial[] forge_materials = new ForgeMaterial[0];
+        public int forge_money;
+        /// <summary>
+        /// The item it becomes when its card evolves, 0 if none, and the money that takes.
+        /// </summary>
+        public int evolve_to;
+        public int evolve_money;
+
         public class ForgeMaterial
         {
+            public int itemid;
+            public int count;
         }
 
         public class Property
@@ -416,6 +443,8 @@ namespace Dravonix
 
     public class ConfFightConst
     {
+        public int revive_alternative_item_id;
+        public int revive_alternative_item_cost_count;
     }
 
     public class ConfFightConversation
@@ -443,22 +472,45 @@ namespace Dravonix
     public class ConfGallery
     {
         public int id;
+        /// <summary>
+        /// The card ids of the group; owning them all earns the award once.
+        /// </summary>
+        public int[] cards = new int[0];
+        public int award_cash;
+        public int award_money;
+        public int award_friendpoint;
     }
 
     public class ConfGiftItem : ConfItem
     {
+        public GiftType gift_item_type;
+        public Bonus[] gift_item_bonuses = new Bonus[0];
+
         public class Bonus
         {
+            public int id;
+            public BonusType gift_item_bonus_type;
+            public int bonusid;
+            public int count;
+            public int card_level;
         }
 
         public enum GiftType
         {
+            GIFT_ITEM_NORMAL,
+            GIFT_ITEM_CHOOSE,
+            GIFT_ITEM_RANDOM,
         }
     }
 
     public class ConfItem
     {
         public int itemid;
+        public string name;
+        /// <summary>
+        /// Money for selling one.
+        /// </summary>
+        public int sell_money;
 
         public enum ItemType
         {
@@ -560,10 +612,17 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// A team that a new role may start with.
+    /// </summary>
     public class ConfNewRoleTeam
     {
+        public Card[] cards = new Card[0];
+
         public class Card
         {
+            public int id;
+            public int level;
         }
     }
 
@@ -591,18 +650,30 @@ namespace Dravonix
 
     public class ConfRoleConst
     {
+        /// <summary>
+        /// Friends a role may have before buying more slots.
+        /// </summary>
+        public int friend_max;
+
         public class ConfEverydayNotification
         {
         }
     }
 
+    /// <summary>
+    /// What a new role starts with.
+    /// </summary>
     public class ConfRoleCreate
     {
+        public int cash;
+        public int money;
+        public ConfNewRoleTeam[] teams = new ConfNewRoleTeam[0];
     }
 
     public class ConfRoleLevel
     {
         public int level;
+        public int sp_max;
     }
 
     public class ConfRoleTip
@@ -621,15 +692,32 @@ namespace Dravonix
         /// A test server, taken only after the updater redirected the client to test servers.
         /// </summary>
         public bool test;
+        public string host;
+        public int port;
     }
 
     public class ConfServerConst
     {
         public ConfServer[] server_list = new ConfServer[0];
+        public string server_status_url;
+        public string log_server_url;
     }
 
     public class ConfShopConst
     {
+        /// <summary>
+        /// Cash for each further purchase of friend slots, the last repeating.
+        /// </summary>
+        public int[] extend_friend_slot_size_cost = new int[0];
+        public int extend_friend_slot_size_number;
+        public int extend_friend_slot_max_size;
+        public int revive_cost;
+        /// <summary>
+        /// Cash for filling the stamina; cash for buy_money_value money.
+        /// </summary>
+        public int buy_sp_cost;
+        public int buy_money_cost;
+        public int buy_money_value;
     }
 
     public class ConfSimulator
@@ -690,8 +778,17 @@ namespace Dravonix
 
     public class ConfSpecialItem : ConfItem
     {
+        public Type special_item_key;
+        public int special_item_value;
+
         public enum Type
         {
+            SPECIAL_ITEM_CASH,
+            SPECIAL_ITEM_EXP,
+            SPECIAL_ITEM_FRIENDPOINT,
+            SPECIAL_ITEM_MONEY,
+            SPECIAL_ITEM_SPIRIT,
+            SPECIAL_ITEM_VIPEXP,
         }
     }
 

@@ -17,10 +17,6 @@ namespace Dravonix
     {
     }
 
-    public class DataCard
-    {
-    }
-
     public class DataCardGallery
     {
         public enum CardGalleryAwardState
@@ -30,10 +26,6 @@ namespace Dravonix
         public enum CardGalleryState
         {
         }
-    }
-
-    public class DataCardSystem
-    {
     }
 
     public class DataChapterAwardItem
@@ -49,24 +41,6 @@ namespace Dravonix
 
     public class DataDebuff
     {
-    }
-
-    public class DataDungeon
-    {
-        public int dungeonId;
-        public int fightId;
-
-        public class Award
-        {
-        }
-
-        public class BattleAndDrop
-        {
-        }
-
-        public class Drop
-        {
-        }
     }
 
     public class DataDungeonActivities
@@ -141,30 +115,11 @@ namespace Dravonix
     {
     }
 
-    public class DataFriend
-    {
-        public enum Type
-        {
-        }
-    }
-
-    public class DataFriendList
-    {
-    }
-
     public class DataFriendRecommand
     {
     }
 
     public class DataInviteCode
-    {
-    }
-
-    public class DataItem
-    {
-    }
-
-    public class DataItemSystem
     {
     }
 
@@ -222,11 +177,6 @@ namespace Dravonix
     {
     }
 
-    public class DataNet
-    {
-        public DataRoleSystem role = new DataRoleSystem();
-    }
-
     public class DataNewState
     {
     }
@@ -244,19 +194,6 @@ namespace Dravonix
     }
 
     public class DataRankingItemTeam
-    {
-    }
-
-    public class DataRoleSystem
-    {
-        public long id;
-        public int level;
-        public int cash;
-        public int money;
-        public int sp;
-    }
-
-    public class DataRoleTeam
     {
     }
 

@@ -3,6 +3,8 @@ namespace Dravonix
 
     public enum BonusType
     {
+        GIFT_ITEM_BONUS_CARD,
+        GIFT_ITEM_BONUS_ITEM,
     }
 
     public enum BuffClearFlag

@@ -1,5 +1,7 @@
 using System.IO;
 using Dravonix.Generated;
+using LANRAREL.Realm;
+using LANRAREL.Realm.Data;
 
 namespace Dravonix
 {
@@ -10,6 +12,7 @@ namespace Dravonix
     public class UserMan : Bean<UserMan>
     {
         private string accountId = "";
+        private int zoneId;
 
         private string SaveFile(string kind)
         {
@@ -19,6 +22,79 @@ namespace Dravonix
         public void SetAccontId(string uid)
         {
             accountId = uid ?? "";
+        }
+
+        /// <summary>
+        /// The server zone of this session.
+        /// </summary>
+        public int GetServerZone()
+        {
+            return zoneId;
+        }
+
+        public void OnConnectServer(OnlineAnnounce announce)
+        {
+            zoneId = announce.zoneid;
+        }
+
+        public WaitResult<CommitResult> CommitLoginAndSyncRole(int dungeonid, int fightid)
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<Login_Re>(new TaskLogin(false, dungeonid, fightid), SyncRole, null);
+        }
+
+        public WaitResult<CommitResult> CommitForceLoginAndSyncRole()
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<Login_Re>(new TaskLogin(true, 0, 0), SyncRole, null);
+        }
+
+        public WaitResult<CommitResult> CommitCreateRole(string name, int teamindex, string inviteCode)
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<long>(new TaskCreateRole(name, teamindex, inviteCode), roleid =>
+            {
+                GameData data = Bean<GameData>.Instance;
+                data.hasRole = true;
+                data.net.role.id = roleid;
+                data.net.role.rolename = name;
+            }, null);
+        }
+
+        /// <summary>
+        /// The server's data replaces the client's copy; a login without a role leaves none.
+        /// </summary>
+        private static void SyncRole(Login_Re re)
+        {
+            if (re == null)
+            {
+                return;
+            }
+            GameData data = Bean<GameData>.Instance;
+            GRoleData r = re.roledata;
+            data.hasRole = re.roleid != 0;
+            data.net.role = new DataRoleSystem
+            {
+                id = re.roleid,
+                rolename = r.rolename,
+                level = r.level,
+                exp = r.exp,
+                cash = r.cash,
+                money = r.money,
+                friendpoint = r.friendpoint,
+                sp = r.sp,
+                last_sp_update = r.last_sp_update,
+                friend_max_by_cash = r.friend_max_by_cash,
+            };
+            data.net.server_in_fight_dungeon_id = r.server_in_fight_dungeon_id;
+            data.net.card.nextserial = r.nextserial;
+            data.net.card.cards.Clear();
+            foreach (GCard c in r.cards)
+            {
+                data.net.card.cards[c.serial] = NetDataUtil.ToCard(c);
+            }
+            data.net.items.items.Clear();
+            foreach (GItem i in r.items)
+            {
+                data.net.items.items[i.itemid] = NetDataUtil.ToItem(i);
+            }
         }
 
         public bool HasRole()

@@ -69,3 +69,21 @@ namespace UnityEngine
         }
     }
 }
+
+namespace UnityEngine
+{
+    public static class SystemInfo
+    {
+        /// <summary>
+        /// The same for one user on one machine.
+        /// </summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                byte[] hash = System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(System.Environment.MachineName + "/" + System.Environment.UserName));
+                return System.Convert.ToHexString(hash).ToLowerInvariant();
+            }
+        }
+    }
+}

@@ -1,10 +1,12 @@
+using System.Collections.Generic;
 using System.IO;
 using Dravonix;
 
 namespace Dravonix.Generated
 {
 	// Per-type serializers: a presence flag, then the fields in declaration order, base class
-	// fields first. Read and Write must stay in step, since the stream holds no field names.
+	// fields first; a list or table is a presence flag, a count and its entries. Read and Write
+	// must stay in step, since the stream holds no field names.
 
 	public class ConfBoardSerializer
 	{
@@ -433,6 +435,7 @@ namespace Dravonix.Generated
 
             ConfCard d = new ConfCard();
             d.id = o.ReadInt32();
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
             return d;
         }
 
@@ -443,6 +446,9 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
         }
 	}
 
@@ -521,6 +527,20 @@ namespace Dravonix.Generated
 
             ConfGallery d = new ConfGallery();
             d.id = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.cards = new int[count];
+                for (int i = 0; i < count; i++)
+                    d.cards[i] = o.ReadInt32();
+            }
+            else
+            {
+                d.cards = null;
+            }
+            d.award_cash = o.ReadInt32();
+            d.award_money = o.ReadInt32();
+            d.award_friendpoint = o.ReadInt32();
             return d;
         }
 
@@ -531,6 +551,16 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write(d.cards != null);
+            if (d.cards != null)
+            {
+                o.Write(d.cards.Length);
+                foreach (int v in d.cards)
+                    o.Write(v);
+            }
+            o.Write(d.award_cash);
+            o.Write(d.award_money);
+            o.Write(d.award_friendpoint);
         }
 	}
 
@@ -543,6 +573,20 @@ namespace Dravonix.Generated
 
             ConfGiftItem d = new ConfGiftItem();
             d.itemid = o.ReadInt32();
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.sell_money = o.ReadInt32();
+            d.gift_item_type = (ConfGiftItem.GiftType)o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.gift_item_bonuses = new ConfGiftItem.Bonus[count];
+                for (int i = 0; i < count; i++)
+                    d.gift_item_bonuses[i] = ConfGiftItem_BonusSerializer.Read(o);
+            }
+            else
+            {
+                d.gift_item_bonuses = null;
+            }
             return d;
         }
 
@@ -553,6 +597,18 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.itemid);
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
+            o.Write(d.sell_money);
+            o.Write((int)d.gift_item_type);
+            o.Write(d.gift_item_bonuses != null);
+            if (d.gift_item_bonuses != null)
+            {
+                o.Write(d.gift_item_bonuses.Length);
+                foreach (ConfGiftItem.Bonus v in d.gift_item_bonuses)
+                    ConfGiftItem_BonusSerializer.Write(o, v);
+            }
         }
 	}
 
@@ -983,6 +1039,7 @@ namespace Dravonix.Generated
 
             ConfRoleLevel d = new ConfRoleLevel();
             d.level = o.ReadInt32();
+            d.sp_max = o.ReadInt32();
             return d;
         }
 
@@ -993,6 +1050,7 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.level);
+            o.Write(d.sp_max);
         }
 	}
 
@@ -1247,6 +1305,10 @@ namespace Dravonix.Generated
 
             ConfSpecialItem d = new ConfSpecialItem();
             d.itemid = o.ReadInt32();
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.sell_money = o.ReadInt32();
+            d.special_item_key = (ConfSpecialItem.Type)o.ReadInt32();
+            d.special_item_value = o.ReadInt32();
             return d;
         }
 
@@ -1257,6 +1319,12 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.itemid);
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
+            o.Write(d.sell_money);
+            o.Write((int)d.special_item_key);
+            o.Write(d.special_item_value);
         }
 	}
 
@@ -1621,6 +1689,10 @@ namespace Dravonix.Generated
 
             DataNet d = new DataNet();
             d.role = DataRoleSystemSerializer.Read(o);
+            d.card = DataCardSystemSerializer.Read(o);
+            d.items = DataItemSystemSerializer.Read(o);
+            d.friend = DataFriendListSerializer.Read(o);
+            d.server_in_fight_dungeon_id = o.ReadInt32();
             return d;
         }
 
@@ -1631,6 +1703,10 @@ namespace Dravonix.Generated
                 return;
 
             DataRoleSystemSerializer.Write(o, d.role);
+            DataCardSystemSerializer.Write(o, d.card);
+            DataItemSystemSerializer.Write(o, d.items);
+            DataFriendListSerializer.Write(o, d.friend);
+            o.Write(d.server_in_fight_dungeon_id);
         }
 	}
 
@@ -1642,7 +1718,18 @@ namespace Dravonix.Generated
                 return null;
 
             DataRoleTeam d = new DataRoleTeam();
-
+            d.teamindex = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.cards = new List<long>(count);
+                for (int i = 0; i < count; i++)
+                    d.cards.Add(o.ReadInt64());
+            }
+            else
+            {
+                d.cards = null;
+            }
             return d;
         }
 
@@ -1652,7 +1739,14 @@ namespace Dravonix.Generated
             if (d == null)
                 return;
 
-
+            o.Write(d.teamindex);
+            o.Write(d.cards != null);
+            if (d.cards != null)
+            {
+                o.Write(d.cards.Count);
+                foreach (long v in d.cards)
+                    o.Write(v);
+            }
         }
 	}
 
@@ -1678,33 +1772,33 @@ namespace Dravonix.Generated
         }
 	}
 
-	public class DataRoleSystemSerializer
+	public class ConfGiftItem_BonusSerializer
 	{
-		public static DataRoleSystem Read(BinaryReader o)
+		public static ConfGiftItem.Bonus Read(BinaryReader o)
         {
             if (!o.ReadBoolean())
                 return null;
 
-            DataRoleSystem d = new DataRoleSystem();
-            d.id = o.ReadInt64();
-            d.level = o.ReadInt32();
-            d.cash = o.ReadInt32();
-            d.money = o.ReadInt32();
-            d.sp = o.ReadInt32();
+            ConfGiftItem.Bonus d = new ConfGiftItem.Bonus();
+            d.id = o.ReadInt32();
+            d.gift_item_bonus_type = (BonusType)o.ReadInt32();
+            d.bonusid = o.ReadInt32();
+            d.count = o.ReadInt32();
+            d.card_level = o.ReadInt32();
             return d;
         }
 
-		public static void Write(BinaryWriter o, DataRoleSystem d)
+		public static void Write(BinaryWriter o, ConfGiftItem.Bonus d)
         {
             o.Write(d != null);
             if (d == null)
                 return;
 
             o.Write(d.id);
-            o.Write(d.level);
-            o.Write(d.cash);
-            o.Write(d.money);
-            o.Write(d.sp);
+            o.Write((int)d.gift_item_bonus_type);
+            o.Write(d.bonusid);
+            o.Write(d.count);
+            o.Write(d.card_level);
         }
 	}
 
@@ -1717,7 +1811,21 @@ namespace Dravonix.Generated
 
             DataDungeon d = new DataDungeon();
             d.dungeonId = o.ReadInt32();
+            d.regionId = o.ReadInt32();
             d.fightId = o.ReadInt32();
+            d.seed = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.battles = new List<DataDungeon.BattleAndDrop>(count);
+                for (int i = 0; i < count; i++)
+                    d.battles.Add(DataDungeon_BattleAndDropSerializer.Read(o));
+            }
+            else
+            {
+                d.battles = null;
+            }
+            d.partner = DataCardSerializer.Read(o);
             return d;
         }
 
@@ -1728,7 +1836,389 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.dungeonId);
+            o.Write(d.regionId);
             o.Write(d.fightId);
+            o.Write(d.seed);
+            o.Write(d.battles != null);
+            if (d.battles != null)
+            {
+                o.Write(d.battles.Count);
+                foreach (DataDungeon.BattleAndDrop v in d.battles)
+                    DataDungeon_BattleAndDropSerializer.Write(o, v);
+            }
+            DataCardSerializer.Write(o, d.partner);
+        }
+	}
+
+	public class DataCardSystemSerializer
+	{
+		public static DataCardSystem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataCardSystem d = new DataCardSystem();
+            d.nextserial = o.ReadInt64();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.cards = new SerializableDictionary<long, DataCard>();
+                for (int i = 0; i < count; i++)
+                {
+                    long key = o.ReadInt64();
+                    d.cards.Add(key, DataCardSerializer.Read(o));
+                }
+            }
+            else
+            {
+                d.cards = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataCardSystem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.nextserial);
+            o.Write(d.cards != null);
+            if (d.cards != null)
+            {
+                o.Write(d.cards.Count);
+                foreach (System.Collections.Generic.KeyValuePair<long, DataCard> kv in d.cards)
+                {
+                    o.Write(kv.Key);
+                    DataCardSerializer.Write(o, kv.Value);
+                }
+            }
+        }
+	}
+
+	public class DataFriendListSerializer
+	{
+		public static DataFriendList Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFriendList d = new DataFriendList();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.friends = new SerializableDictionary<long, DataFriend>();
+                for (int i = 0; i < count; i++)
+                {
+                    long key = o.ReadInt64();
+                    d.friends.Add(key, DataFriendSerializer.Read(o));
+                }
+            }
+            else
+            {
+                d.friends = null;
+            }
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.requests = new SerializableDictionary<long, DataFriend>();
+                for (int i = 0; i < count; i++)
+                {
+                    long key = o.ReadInt64();
+                    d.requests.Add(key, DataFriendSerializer.Read(o));
+                }
+            }
+            else
+            {
+                d.requests = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFriendList d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.friends != null);
+            if (d.friends != null)
+            {
+                o.Write(d.friends.Count);
+                foreach (System.Collections.Generic.KeyValuePair<long, DataFriend> kv in d.friends)
+                {
+                    o.Write(kv.Key);
+                    DataFriendSerializer.Write(o, kv.Value);
+                }
+            }
+            o.Write(d.requests != null);
+            if (d.requests != null)
+            {
+                o.Write(d.requests.Count);
+                foreach (System.Collections.Generic.KeyValuePair<long, DataFriend> kv in d.requests)
+                {
+                    o.Write(kv.Key);
+                    DataFriendSerializer.Write(o, kv.Value);
+                }
+            }
+        }
+	}
+
+	public class DataItemSystemSerializer
+	{
+		public static DataItemSystem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataItemSystem d = new DataItemSystem();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.items = new SerializableDictionary<int, DataItem>();
+                for (int i = 0; i < count; i++)
+                {
+                    int key = o.ReadInt32();
+                    d.items.Add(key, DataItemSerializer.Read(o));
+                }
+            }
+            else
+            {
+                d.items = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataItemSystem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.items != null);
+            if (d.items != null)
+            {
+                o.Write(d.items.Count);
+                foreach (System.Collections.Generic.KeyValuePair<int, DataItem> kv in d.items)
+                {
+                    o.Write(kv.Key);
+                    DataItemSerializer.Write(o, kv.Value);
+                }
+            }
+        }
+	}
+
+	public class DataRoleSystemSerializer
+	{
+		public static DataRoleSystem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataRoleSystem d = new DataRoleSystem();
+            d.id = o.ReadInt64();
+            d.rolename = (o.ReadBoolean() ? o.ReadString() : null);
+            d.level = o.ReadInt32();
+            d.exp = o.ReadInt32();
+            d.cash = o.ReadInt32();
+            d.money = o.ReadInt32();
+            d.friendpoint = o.ReadInt32();
+            d.sp = o.ReadInt32();
+            d.last_sp_update = o.ReadInt64();
+            d.friend_max_by_cash = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataRoleSystem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+            o.Write(d.rolename != null);
+            if (d.rolename != null)
+                o.Write(d.rolename);
+            o.Write(d.level);
+            o.Write(d.exp);
+            o.Write(d.cash);
+            o.Write(d.money);
+            o.Write(d.friendpoint);
+            o.Write(d.sp);
+            o.Write(d.last_sp_update);
+            o.Write(d.friend_max_by_cash);
+        }
+	}
+
+	public class DataCardSerializer
+	{
+		public static DataCard Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataCard d = new DataCard();
+            d.serial = o.ReadInt64();
+            d.id = o.ReadInt32();
+            d.lv = o.ReadInt32();
+            d.exp = o.ReadInt32();
+            d.skill_lv = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.equips = new int[count];
+                for (int i = 0; i < count; i++)
+                    d.equips[i] = o.ReadInt32();
+            }
+            else
+            {
+                d.equips = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataCard d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.serial);
+            o.Write(d.id);
+            o.Write(d.lv);
+            o.Write(d.exp);
+            o.Write(d.skill_lv);
+            o.Write(d.equips != null);
+            if (d.equips != null)
+            {
+                o.Write(d.equips.Length);
+                foreach (int v in d.equips)
+                    o.Write(v);
+            }
+        }
+	}
+
+	public class DataDungeon_BattleAndDropSerializer
+	{
+		public static DataDungeon.BattleAndDrop Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataDungeon.BattleAndDrop d = new DataDungeon.BattleAndDrop();
+            d.battleid = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.drops = new List<DataDungeon.Drop>(count);
+                for (int i = 0; i < count; i++)
+                    d.drops.Add(DataDungeon_DropSerializer.Read(o));
+            }
+            else
+            {
+                d.drops = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataDungeon.BattleAndDrop d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.battleid);
+            o.Write(d.drops != null);
+            if (d.drops != null)
+            {
+                o.Write(d.drops.Count);
+                foreach (DataDungeon.Drop v in d.drops)
+                    DataDungeon_DropSerializer.Write(o, v);
+            }
+        }
+	}
+
+	public class DataFriendSerializer
+	{
+		public static DataFriend Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFriend d = new DataFriend();
+            d.id = o.ReadInt64();
+            d.rolename = (o.ReadBoolean() ? o.ReadString() : null);
+            d.level = o.ReadInt32();
+            d.main_card = DataCardSerializer.Read(o);
+            d.last_login_time = System.DateTime.FromBinary(o.ReadInt64());
+            d.friendpoint = o.ReadInt32();
+            d.type = (DataFriend.Type)o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFriend d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+            o.Write(d.rolename != null);
+            if (d.rolename != null)
+                o.Write(d.rolename);
+            o.Write(d.level);
+            DataCardSerializer.Write(o, d.main_card);
+            o.Write(d.last_login_time.ToBinary());
+            o.Write(d.friendpoint);
+            o.Write((int)d.type);
+        }
+	}
+
+	public class DataItemSerializer
+	{
+		public static DataItem Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataItem d = new DataItem();
+            d.id = o.ReadInt32();
+            d.count = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataItem d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+            o.Write(d.count);
+        }
+	}
+
+	public class DataDungeon_DropSerializer
+	{
+		public static DataDungeon.Drop Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataDungeon.Drop d = new DataDungeon.Drop();
+            d.itemid = o.ReadInt32();
+            d.count = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataDungeon.Drop d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.itemid);
+            o.Write(d.count);
         }
 	}
 }

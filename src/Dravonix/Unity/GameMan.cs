@@ -26,6 +26,15 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
+        /// Starts the game again from the boot.
+        /// </summary>
+        public void Reboot()
+        {
+            LogMan.Log("GameMan: reboot");
+            SwitchTo(GameStateType.BootUp);
+        }
+
+        /// <summary>
         /// The current state if it is a T, else null.
         /// </summary>
         public T GetState<T>() where T : GameState

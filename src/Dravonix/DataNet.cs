@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+
+namespace Dravonix
+{
+    /// <summary>
+    /// The client's copy of the server's data about the role.
+    /// </summary>
+    public class DataNet
+    {
+        public DataRoleSystem role = new DataRoleSystem();
+        public DataCardSystem card = new DataCardSystem();
+        public DataItemSystem items = new DataItemSystem();
+        public DataFriendList friend = new DataFriendList();
+        /// <summary>
+        /// The dungeon the server holds the role in since login, or 0.
+        /// </summary>
+        public int server_in_fight_dungeon_id;
+
+        public bool IsServerInFight
+        {
+            get { return server_in_fight_dungeon_id != 0; }
+        }
+    }
+
+    public class DataRoleSystem
+    {
+        public long id;
+        public string rolename;
+        public int level;
+        public int exp;
+        public int cash;
+        public int money;
+        public int friendpoint;
+        public int sp;
+        /// <summary>
+        /// Server time in seconds when sp last grew.
+        /// </summary>
+        public long last_sp_update;
+        /// <summary>
+        /// Friend slots bought with cash.
+        /// </summary>
+        public int friend_max_by_cash;
+
+        public int SpMax
+        {
+            get
+            {
+                ConfRoleLevel conf = Config.Get<ConfRoleLevel>(level, false);
+                return conf != null ? conf.sp_max : 0;
+            }
+        }
+
+        public bool IsSpFull
+        {
+            get { return sp >= SpMax; }
+        }
+    }
+
+    public class DataCardSystem
+    {
+        /// <summary>
+        /// The serial the next new card gets.
+        /// </summary>
+        public long nextserial = 1;
+        public SerializableDictionary<long, DataCard> cards = new SerializableDictionary<long, DataCard>();
+
+        public IEnumerable<DataCard> Cards
+        {
+            get { return cards.Values; }
+        }
+    }
+
+    /// <summary>
+    /// A card the role owns, by its serial; id is its config id.
+    /// </summary>
+    public class DataCard
+    {
+        public long serial;
+        public int id;
+        public int lv;
+        public int exp;
+        public int skill_lv;
+        /// <summary>
+        /// The item ids in the four equipment slots, 0 for none.
+        /// </summary>
+        public int[] equips = new int[4];
+
+        public DataCard()
+        {
+        }
+
+        public DataCard(long serial, int id, int lv, int exp, int skill_lv, int equip0, int equip1, int equip2, int equip3)
+        {
+            this.serial = serial;
+            this.id = id;
+            this.lv = lv;
+            this.exp = exp;
+            this.skill_lv = skill_lv;
+            equips = new[] { equip0, equip1, equip2, equip3 };
+        }
+
+        public ConfCard Conf
+        {
+            get { return Config.Get<ConfCard>(id); }
+        }
+    }
+
+    public class DataItemSystem
+    {
+        public SerializableDictionary<int, DataItem> items = new SerializableDictionary<int, DataItem>();
+
+        public int Count(int itemId)
+        {
+            DataItem item;
+            return items.TryGetValue(itemId, out item) ? item.count : 0;
+        }
+    }
+
+    /// <summary>
+    /// A stack of one item.
+    /// </summary>
+    public class DataItem
+    {
+        public int id;
+        public int count;
+
+        public DataItem()
+        {
+        }
+
+        public DataItem(int id, int count)
+        {
+            this.id = id;
+            this.count = count;
+        }
+
+        public ConfItem Conf
+        {
+            get { return Config.Get<ConfItem>(id); }
+        }
+    }
+
+    public class DataFriendList
+    {
+        public SerializableDictionary<long, DataFriend> friends = new SerializableDictionary<long, DataFriend>();
+        /// <summary>
+        /// Roles that asked to be friends.
+        /// </summary>
+        public SerializableDictionary<long, DataFriend> requests = new SerializableDictionary<long, DataFriend>();
+
+        public IEnumerable<DataFriend> Friends
+        {
+            get { return friends.Values; }
+        }
+
+        public IEnumerable<DataFriend> Requests
+        {
+            get { return requests.Values; }
+        }
+
+        /// <summary>
+        /// The friend with that role id, or null.
+        /// </summary>
+        public DataFriend this[long roleid]
+        {
+            get
+            {
+                DataFriend f;
+                return friends.TryGetValue(roleid, out f) ? f : null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Another role, as a friend, a request or a recommendation.
+    /// </summary>
+    public class DataFriend
+    {
+        public enum Type
+        {
+            Player,
+            Bot,
+        }
+
+        public long id;
+        public string rolename;
+        public int level;
+        public DataCard main_card;
+        public DateTime last_login_time;
+        public int friendpoint;
+        public Type type;
+
+        public string Rolename
+        {
+            get { return rolename; }
+        }
+    }
+
+    /// <summary>
+    /// A team: the serials of its cards by slot.
+    /// </summary>
+    public class DataRoleTeam
+    {
+        public int teamindex;
+        public List<long> cards = new List<long>();
+    }
+
+    /// <summary>
+    /// A dungeon as the server made it for one fight: its battles and what each drops.
+    /// </summary>
+    public class DataDungeon
+    {
+        public int dungeonId;
+        public int regionId;
+        public int fightId;
+        public int seed;
+        public List<BattleAndDrop> battles = new List<BattleAndDrop>();
+        /// <summary>
+        /// The helper friend's card that fights along, or null.
+        /// </summary>
+        public DataCard partner;
+
+        public class Award
+        {
+        }
+
+        public class BattleAndDrop
+        {
+            public int battleid;
+            public List<Drop> drops = new List<Drop>();
+        }
+
+        public class Drop
+        {
+            public int itemid;
+            public int count;
+        }
+
+        public ConfDungeon ConfDungeon
+        {
+            get { return Config.Get<ConfDungeon>(dungeonId); }
+        }
+    }
+}

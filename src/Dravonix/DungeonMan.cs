@@ -1,0 +1,77 @@
+namespace Dravonix
+{
+    /// <summary>
+    /// A dungeon on the map: its region and its config.
+    /// </summary>
+    public class MapDungeon
+    {
+        public int regionid;
+        public int dungeonid;
+
+        public ConfDungeon Dungeon
+        {
+            get { return Config.Get<ConfDungeon>(dungeonid); }
+        }
+    }
+
+    /// <summary>
+    /// What a fight in a dungeon starts with: the dungeon, the team and the helper friend.
+    /// </summary>
+    public class DungeonCreateParam
+    {
+        public MapDungeon dungeon;
+        public DataRoleTeam team;
+        public DataFriend partner;
+
+        public MapDungeon Dungeon
+        {
+            get { return dungeon; }
+        }
+    }
+
+    public class DungeonMan : Bean<DungeonMan>
+    {
+        public int CalculateFinalSpCost(ConfDungeon conf)
+        {
+            return conf.sp_cost;
+        }
+
+        public bool CanStart(MapDungeon dungeon)
+        {
+            return dungeon.Dungeon != null && Bean<GameData>.Instance.net.role.sp >= CalculateFinalSpCost(dungeon.Dungeon);
+        }
+
+        /// <summary>
+        /// The dungeon as this client makes it when there is no server to make it.
+        /// </summary>
+        public DataDungeon GenerateDungeonLocalDebug(DungeonCreateParam param, ref long nextSerial)
+        {
+            return new DataDungeon
+            {
+                dungeonId = param.dungeon.dungeonid,
+                regionId = param.dungeon.regionid,
+                seed = Rand.RandomInt(0, int.MaxValue),
+                partner = param.partner != null ? param.partner.main_card : null,
+            };
+        }
+
+        public WaitResult<CommitResult> CommitLeaveDungeon(int dungeonId)
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<int>(new TaskDungeonLeave(dungeonId),
+                id => Bean<GameData>.Instance.net.server_in_fight_dungeon_id = 0, null);
+        }
+    }
+
+    public class RoleMan : Bean<RoleMan>
+    {
+        /// <summary>
+        /// The cash that the next purchase of friend slots costs.
+        /// </summary>
+        public int NextExtendFriendSizeCash()
+        {
+            ConfShopConst shop = Config.shopconst;
+            int bought = shop.extend_friend_slot_size_number > 0 ? Bean<GameData>.Instance.net.role.friend_max_by_cash / shop.extend_friend_slot_size_number : 0;
+            return shop.extend_friend_slot_size_cost[System.Math.Min(bought, shop.extend_friend_slot_size_cost.Length - 1)];
+        }
+    }
+}

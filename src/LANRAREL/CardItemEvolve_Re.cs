@@ -1,0 +1,49 @@
+using LANRAREL.Common;
+using LANRAREL.IO;
+using LANRAREL.Realm.Data;
+using LANRAREL;
+namespace LANRAREL
+{
+namespace Realm
+{
+public class CardItemEvolve_Re : LANRAREL.IO.Protocol
+{
+	public const int PROTOCOL_TYPE = 81;
+	
+	public int retcode;
+	public LANRAREL.Realm.Data.GCard card;
+	public int money;
+	
+	/// <summary>
+	/// Reply type 81 to CardItemEvolve, type 80.
+	/// </summary>
+	public CardItemEvolve_Re() : base(81, 1280, 1)
+	{
+		retcode = 0;
+		card = new LANRAREL.Realm.Data.GCard();
+		money = 0;
+	}
+	
+	public override object Clone()
+	{
+		return new CardItemEvolve_Re() { retcode = retcode, card = (LANRAREL.Realm.Data.GCard)card.Clone(), money = money };
+	}
+	
+	public override Common.OctetsStream marshal(Common.OctetsStream __os__)
+	{
+		__os__.marshal(retcode);
+		__os__.marshal(card);
+		__os__.marshal(money);
+		return __os__;
+	}
+	
+	public override Common.OctetsStream unmarshal(Common.OctetsStream __os__)
+	{
+		retcode = __os__.unmarshal_int();
+		__os__.unmarshal(card);
+		money = __os__.unmarshal_int();
+		return __os__;
+	}
+}
+}
+}
