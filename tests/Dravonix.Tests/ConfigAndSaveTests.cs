@@ -78,19 +78,40 @@ namespace Dravonix.Tests
         }
 
         /// <summary>
-        /// Equal tables: the same keys, and rows with the same public field values.
+        /// Equal tables: the same keys, and rows with the same public field values, lists and
+        /// nested rows compared the same way.
         /// </summary>
         static void AssertSame(object a, object b, string where)
         {
-            var da = (IDictionary)a;
-            var db = (IDictionary)b;
-            Assert.Equal(da.Keys.Cast<object>().OrderBy(k => k), db.Keys.Cast<object>().OrderBy(k => k));
-            foreach (object key in da.Keys)
+            if (a is IDictionary da)
             {
-                foreach (FieldInfo f in da[key].GetType().GetFields())
+                var db = (IDictionary)b;
+                Assert.Equal(da.Keys.Cast<object>().OrderBy(k => k), db.Keys.Cast<object>().OrderBy(k => k));
+                foreach (object key in da.Keys)
                 {
-                    Assert.True(Equals(f.GetValue(da[key]), f.GetValue(db[key])), where + "." + f.Name);
+                    AssertSame(da[key], db[key], where + "[" + key + "]");
                 }
+            }
+            else if (a is IEnumerable ea && !(a is string))
+            {
+                var la = ea.Cast<object>().ToList();
+                var lb = ((IEnumerable)b).Cast<object>().ToList();
+                Assert.Equal(la.Count, lb.Count);
+                for (int i = 0; i < la.Count; i++)
+                {
+                    AssertSame(la[i], lb[i], where + "[" + i + "]");
+                }
+            }
+            else if (a != null && a.GetType().IsClass && !(a is string))
+            {
+                foreach (FieldInfo f in a.GetType().GetFields())
+                {
+                    AssertSame(f.GetValue(a), f.GetValue(b), where + "." + f.Name);
+                }
+            }
+            else
+            {
+                Assert.True(Equals(a, b), where);
             }
         }
 
