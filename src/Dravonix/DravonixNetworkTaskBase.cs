@@ -47,7 +47,7 @@ namespace Dravonix
         internal TransactionType Transaction { get; private set; }
         internal bool IsFinished { get; private set; }
         internal bool IsAccepted { get; private set; }
-        internal object Result { get; private set; }
+        internal object FinishResult { get; private set; }
 
         /// <summary>
         /// A silent task shows the player neither a wait nor its failure.
@@ -95,7 +95,7 @@ namespace Dravonix
 
         protected void SetFinishAccept(object result)
         {
-            Result = result;
+            FinishResult = result;
             IsAccepted = true;
             IsFinished = true;
         }

@@ -187,8 +187,8 @@ namespace Dravonix
             if (c.task.IsFinished && c.task.IsAccepted)
             {
                 result.type = CommitResult.Type.Accpet;
-                result.result = c.task.Result;
-                c.onAccept(c.task.Result);
+                result.result = c.task.FinishResult;
+                c.onAccept(c.task.FinishResult);
                 Bean<UserMan>.Instance.WriteData();
             }
             else
@@ -203,7 +203,7 @@ namespace Dravonix
                 {
                     LogMan.Warning("NetworkMan: {0} rejected, {1}", c.task.GetType().Name, result.retcode);
                 }
-                c.onReject(result, c.task.Result);
+                c.onReject(result, c.task.FinishResult);
             }
             c.wait.SetFinish(result);
         }
