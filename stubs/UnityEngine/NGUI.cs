@@ -1,5 +1,6 @@
 // Stand-in for the NGUI plug-in of the Unity engine (not NGUI itself): its classes are in the
-// global namespace, as NGUI has them. Nothing is drawn.
+// global namespace, as NGUI has them. Nothing is drawn: a label is its text, an input its value,
+// and a click is the OnClick message that the player example sends.
 using UnityEngine;
 
 /// <summary>
@@ -7,4 +8,37 @@ using UnityEngine;
 /// </summary>
 public class UIAtlas : MonoBehaviour
 {
+}
+
+public class UILabel : MonoBehaviour
+{
+    public string text = "";
+}
+
+public class UIInput : MonoBehaviour
+{
+    public string value = "";
+}
+
+/// <summary>
+/// Passes the object's messages on to delegates.
+/// </summary>
+public class UIEventListener : MonoBehaviour
+{
+    public delegate void VoidDelegate(GameObject go);
+
+    public VoidDelegate onClick;
+
+    public static UIEventListener Get(GameObject go)
+    {
+        return go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
+    }
+
+    void OnClick()
+    {
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
+    }
 }

@@ -13,6 +13,11 @@ namespace Dravonix.Unity
             { GameStateType.MainMenu, () => new GameMainMenu() },
         };
 
+        /// <summary>
+        /// The state the game starts in, and starts again in on a reboot.
+        /// </summary>
+        public const GameStateType BootState = GameStateType.MainMenu;
+
         private GameState current;
 
         /// <summary>
@@ -26,12 +31,12 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// Starts the game again from the boot.
+        /// Starts the game again from its first state.
         /// </summary>
         public void Reboot()
         {
             LogMan.Log("GameMan: reboot");
-            SwitchTo(GameStateType.BootUp);
+            SwitchTo(BootState);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Dravonix.Unity
 
         void Start()
         {
-            Bean<GameMan>.Instance.SwitchTo(GameStateType.MainMenu);
+            Bean<GameMan>.Instance.SwitchTo(GameMan.BootState);
         }
 
         void Update()
