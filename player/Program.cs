@@ -2,6 +2,7 @@
 // engine stand-in's frame loop, and takes the player's hand from standard input, one command a
 // line:
 //   click <object>            the object's OnClick, as a tap on it would send
+//   type <object> <text>      the text typed into the object's input
 //   tap <x> <y>               press and release the pointer at a screen point
 //   drag <x1> <y1> <x2> <y2>  press at one point, move to the other, release
 //   wait <seconds>            let the game run
@@ -41,6 +42,17 @@ static class Program
                     break;
                 }
                 go.SendMessage("OnClick");
+                Frames(1);
+                break;
+            case "type":
+                GameObject field = GameObject.Find(arg[1]);
+                UIInput input = field != null ? field.GetComponent<UIInput>() : null;
+                if (input == null)
+                {
+                    Console.WriteLine("no active input " + arg[1]);
+                    break;
+                }
+                input.value = arg.Length > 2 ? line.Substring(line.IndexOf(arg[2], line.IndexOf(arg[1]) + arg[1].Length)) : "";
                 Frames(1);
                 break;
             case "tap":
@@ -109,7 +121,10 @@ static class Program
         {
             return;
         }
-        Console.WriteLine(indent + t.name);
+        UILabel label = t.GetComponent<UILabel>();
+        UIInput input = t.GetComponent<UIInput>();
+        bool button = t.GetComponent<UIEventListener>() != null;
+        Console.WriteLine(indent + t.name + (button ? " [button]" : "") + (label != null ? ": " + label.text : "") + (input != null ? " [input: " + input.value + "]" : ""));
         for (int i = 0; i < t.childCount; i++)
         {
             Show(t.GetChild(i), indent + "  ");

@@ -12,6 +12,8 @@ namespace Dravonix
         public static ConfBoot boot = new ConfBoot();
         [OData]
         public static ConfRandomServer server = new ConfRandomServer();
+        [OData]
+        public static ConfUpdate update = new ConfUpdate();
         public static PathContext path_context = new PathContext();
         public static Paths path = new Paths();
         public static Validation validation = new Validation();
@@ -105,7 +107,15 @@ namespace Dravonix
             /// </summary>
             public string GetVersionFile(string folder)
             {
-                return Path.Combine(folder, "ver.txt");
+                return Path.Combine(folder, "files.txt");
+            }
+
+            /// <summary>
+            /// The asset files that stay loaded for the whole game.
+            /// </summary>
+            public string[] GetGlobalAssetFiles()
+            {
+                return System.Array.ConvertAll(boot.global_assets, a => External(a));
             }
         }
     }
@@ -117,6 +127,16 @@ namespace Dravonix
         public bool auto_update_res;
         public DravonixDataFormat configFormat;
         public LogLevel log_level;
+        public string[] global_assets = new string[0];
+    }
+
+    /// <summary>
+    /// Where the client and resource updates come from; empty for none.
+    /// </summary>
+    public class ConfUpdate
+    {
+        public string url = string.Empty;
+        public string test_url = string.Empty;
     }
 
     /// <summary>

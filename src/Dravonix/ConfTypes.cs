@@ -606,6 +606,10 @@ namespace Dravonix
 
     public class ConfMusic
     {
+        /// <summary>
+        /// The music of the login and role creation screens.
+        /// </summary>
+        public string login;
     }
 
     public class ConfMusicLen
@@ -859,10 +863,6 @@ namespace Dravonix
         public class Swap
         {
         }
-    }
-
-    public class ConfUpdate
-    {
     }
 
     public class ConfVip

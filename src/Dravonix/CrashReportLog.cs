@@ -11,7 +11,7 @@ namespace Dravonix {
 		public static void SaveCrashReport(CrashReport report) {
 			// One file per report time; a second report with the same time overwrites the first.
 			string filename = Path.Combine(AppConfig.path.ExternalLogFolder,
-				"Crash" + report.time + ".log");
+				"Crash" + report.time.Ticks + ".log");
 			FileUtils.CreateParentDirectoryIfNeed(filename);
 			using (StreamWriter stream = new StreamWriter(filename)) {
 				stream.Write(report.text);

@@ -45,6 +45,14 @@ namespace Dravonix
             memoryLog = null;
         }
 
+        /// <summary>
+        /// The lines kept in memory so far, oldest first; none once the memory log is closed.
+        /// </summary>
+        internal static LogLine[] MemoryLines()
+        {
+            return memoryLog == null ? new LogLine[0] : memoryLog.ToArray();
+        }
+
         public static void Verbose(string fmt, params object[] args)
         {
             Write(Tag.Verbose, fmt, args);

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Text;
 using Dravonix;
 using Dravonix.Unity;
 using UnityEngine;
@@ -65,6 +67,137 @@ namespace Dravonix.Tests
             Object.Destroy(dungeon.gameObject);
             FrameLoop.Tick(0);
             Assert.False(new LeakSample().IsLeaked());
+        }
+
+        static string TempFolder()
+        {
+            return Path.Combine(Path.GetTempPath(), "dravonix-" + System.Guid.NewGuid().ToString("N"));
+        }
+
+        [Fact]
+        public void GameLogFileHoldsTheMemoryLogAndLaterLinesAndIsReadBack()
+        {
+            string old = AppConfig.path_context.external_folder;
+            LogLevel level = AppConfig.boot.log_level;
+            // Kept to the end of the run: the files stay attached to the log.
+            string folder = TempFolder();
+            System.AppDomain.CurrentDomain.ProcessExit += (s, e) => { if (Directory.Exists(folder)) Directory.Delete(folder, true); };
+            AppConfig.path_context.external_folder = folder;
+            AppConfig.boot.log_level = LogLevel.Log;
+            try
+            {
+                LogMan.Log("before the file");
+                var man = new GameLogMan();
+                man.Init();
+                LogMan.Verbose("dropped");
+                LogMan.Log("after the file");
+                Assert.Equal(AppConfig.path.GetExternalLogFile(0), man.GetLogFile());
+                string text = Encoding.UTF8.GetString(man.ReadCurrentLogFile());
+                Assert.Equal(File.ReadAllText(man.GetLogFile()), text);
+                Assert.Matches(@"(?m)^\d+:\d\d:\d\d\.\d{3} Log \[\d+\] before the file\r?$", text);
+                Assert.True(text.IndexOf("before the file") < text.IndexOf("after the file"));
+                Assert.DoesNotContain("dropped", text);
+                var second = new GameLogMan();
+                second.Init();
+                Assert.Equal(AppConfig.path.GetExternalLogFile(1), second.GetLogFile());
+            }
+            finally
+            {
+                LogMan.SetLogLevel(LogMan.Tag.Verbose);
+                AppConfig.boot.log_level = level;
+                AppConfig.path_context.external_folder = old;
+            }
+        }
+
+        [Fact]
+        public void FirstErrorCopiesTheLogWithItsStackOnce()
+        {
+            string folder = TempFolder();
+            string log = Path.Combine(folder, "game.log");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(log, "earlier line\n");
+            try
+            {
+                LogFirstErrorToFile.Init(log, Path.Combine(folder, "crash"));
+                LogMan.Error("first");
+                LogMan.Error("second");
+                string text = File.ReadAllText(Assert.Single(Directory.GetFiles(Path.Combine(folder, "crash"))));
+                Assert.StartsWith("earlier line\nError stack: \r\n", text);
+                Assert.Contains(nameof(FirstErrorCopiesTheLogWithItsStackOnce), text);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void PendingCrashReportIsSavedIntoTheLogFolderAndRemoved()
+        {
+            string old = AppConfig.path_context.external_folder;
+            CrashReport[] pending = CrashReport.reports;
+            AppConfig.path_context.external_folder = TempFolder();
+            CrashReport.reports = new[] { new CrashReport { time = new System.DateTime(2024, 1, 5, 9, 7, 3), text = "native crash" } };
+            try
+            {
+                CrashReportLog.SaveCrashReports();
+                Assert.Empty(CrashReport.reports);
+                Assert.Equal("native crash", File.ReadAllText(Assert.Single(Directory.GetFiles(AppConfig.path.ExternalLogFolder))));
+            }
+            finally
+            {
+                Directory.Delete(AppConfig.path_context.external_folder, true);
+                AppConfig.path_context.external_folder = old;
+                CrashReport.reports = pending;
+            }
+        }
+
+        [Fact]
+        public void FightValidationFailIsUploadedAndTheSuccessIsShown()
+        {
+            ConfigAndSaveTests.LoadShippedData();
+            var server = new global::GameServer(Application.streamingAssetsPath);
+            server.Start("127.0.0.1", 0);
+            string url = Config.serverconst.log_server_url;
+            Config.serverconst.log_server_url = "http://127.0.0.1:" + (server.Port + 1) + "/log";
+            string name = System.Guid.NewGuid().ToString("N") + ".rep";
+            string uploads = Path.Combine(Application.streamingAssetsPath, "log", "uploads");
+            bool done = false;
+            try
+            {
+                Co.Start(GameLogSender.SendFightValidationFail(name, new byte[] { 1, 2, 3 }), () => done = true);
+                Assert.NotNull(GameObject.Find("Loading"));
+                GameObject box = null;
+                for (int i = 0; i < 2000 && (box = GameObject.Find("MessageBox")) == null; i++)
+                {
+                    Frame();
+                }
+                Assert.Equal("The log was sent. Thank you!", box.transform.Find("Text").GetComponent<UILabel>().text);
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Assert.Single(Directory.GetFiles(uploads, "*_" + name))));
+                GameObject.Find("Ok").SendMessage("OnClick");
+                Frame();
+                Assert.True(done);
+                Assert.Null(GameObject.Find("Loading"));
+                Assert.Null(GameObject.Find("MessageBox"));
+            }
+            finally
+            {
+                Config.serverconst.log_server_url = url;
+                server.Stop();
+                foreach (string file in Directory.Exists(uploads) ? Directory.GetFiles(uploads, "*_" + name) : new string[0])
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
+        // A frame as the game's start object runs it.
+        static void Frame()
+        {
+            Bean<LogSender>.Instance.Update();
+            Co.Update();
+            FrameLoop.Tick(0.01f);
+            System.Threading.Thread.Sleep(2);
         }
     }
 }

@@ -6,6 +6,13 @@ namespace Dravonix.Unity
     /// </summary>
     public class GameMainMenu : GameState
     {
+        /// <summary>
+        /// The menu opens after a login.
+        /// </summary>
+        public class CmdFromLogin
+        {
+        }
+
         protected override void OnEnterState(object[] parameters)
         {
             LogMan.Log("Main menu opens on {0}", parameters.Length > 0 ? parameters[0] : "the map");

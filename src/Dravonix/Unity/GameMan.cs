@@ -40,6 +40,29 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
+        /// Tells the player what failed; finished when the message is closed.
+        /// </summary>
+        public WaitResult ShowMessageFail(Result result)
+        {
+            LogMan.Warning("Failed: {0}", result);
+            return Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("result." + result));
+        }
+
+        /// <summary>
+        /// Shows the message, and starts the game again once it is closed.
+        /// </summary>
+        public void ShowMessageBoxAndReboot(string text)
+        {
+            Bean<UiDialogMan>.Instance.ShowMessage(text).OnFinish(Reboot);
+        }
+
+        public void ShowExceptionAndReboot(Exception e)
+        {
+            LogMan.Error("Reboot for {0}", e);
+            ShowMessageBoxAndReboot(Locale.L("bootup.exception", e.Message));
+        }
+
+        /// <summary>
         /// The current state if it is a T, else null.
         /// </summary>
         public T GetState<T>() where T : GameState

@@ -29,6 +29,7 @@ namespace Dravonix.Unity
 
         void Update()
         {
+            Bean<LogSender>.Instance.Update();
             Co.Update();
         }
     }

@@ -1,0 +1,61 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+namespace Dravonix.Unity
+{
+    /// <summary>
+    /// The title screen: the game's name, the resource version, and the button that logs in.
+    /// </summary>
+    public class SceneEnter : UIScene
+    {
+        private UILabel version;
+        private GameObject login;
+        private Action onLogin;
+
+        protected override void Build()
+        {
+            UiWidgets.Label(root, "Title", Locale.L("enter.title"));
+            version = UiWidgets.Label(root, "Version", "");
+            login = UiWidgets.Button(root, "Login", Locale.L("enter.login"), () => onLogin());
+            login.SetActive(false);
+            UpdateResVersion();
+        }
+
+        public void UpdateResVersion()
+        {
+            if (IsLoaded)
+            {
+                version.text = Locale.L("enter.version", Bean<ResourceMan>.Instance.resVersion);
+            }
+        }
+
+        /// <summary>
+        /// Shows the login button; a click runs the action.
+        /// </summary>
+        public void SetClickToLogin(Action action)
+        {
+            onLogin = action;
+            login.SetActive(true);
+        }
+
+        /// <summary>
+        /// The login is done: the title screen goes.
+        /// </summary>
+        public void Finish()
+        {
+            login.SetActive(false);
+            DestroyScene();
+        }
+    }
+
+    /// <summary>
+    /// The small overlay that stays over the game's screens.
+    /// </summary>
+    public class SceneMiniUI : UIScene
+    {
+        protected override void Build()
+        {
+        }
+    }
+}
