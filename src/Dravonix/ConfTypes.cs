@@ -315,6 +315,23 @@ namespace Dravonix
         /// </summary>
         public int drop_item;
         public int drop_count;
+        /// <summary>
+        /// The money a win brings.
+        /// </summary>
+        public int award_money;
+        /// <summary>
+        /// The star requirements of the second and third stars, 0 for none; the first star is
+        /// for clearing the dungeon.
+        /// </summary>
+        public int[] stars = new int[0];
+
+        /// <summary>
+        /// Whether this is the first dungeon, the one fought before the role is made.
+        /// </summary>
+        public bool WhereEverythingBegins
+        {
+            get { return id == Config.dungeonconst.dungeon_where_everything_begins; }
+        }
 
         public class AwardFirst
         {
@@ -352,6 +369,10 @@ namespace Dravonix
 
     public class ConfDungeonConst
     {
+        /// <summary>
+        /// The dungeon fought before the role is made.
+        /// </summary>
+        public int dungeon_where_everything_begins;
     }
 
     public class ConfDungeonScene
@@ -359,28 +380,90 @@ namespace Dravonix
         public int id;
     }
 
+    /// <summary>
+    /// Met when all, or any, of other requirements are.
+    /// </summary>
     public class ConfDungeonStarCombineRequirement : ConfDungeonStarRequirement
     {
         public enum CombineOp
         {
+            COMBINE_AND,
+            COMBINE_OR,
+        }
+
+        public CombineOp op;
+        public int[] requirements = new int[0];
+
+        public override bool IsMet(DataFightStatistics statistics)
+        {
+            foreach (int id in requirements)
+            {
+                bool met = Config.Get<ConfDungeonStarRequirement>(id).IsMet(statistics);
+                if (met != (op == CombineOp.COMBINE_AND))
+                {
+                    return met;
+                }
+            }
+            return op == CombineOp.COMBINE_AND;
         }
     }
 
+    /// <summary>
+    /// Met when the fight dealt at least this much damage.
+    /// </summary>
     public class ConfDungeonStarDamageRequirement : ConfDungeonStarRequirement
     {
+        public long min_damage;
+
+        public override bool IsMet(DataFightStatistics statistics)
+        {
+            return statistics.totalDamage >= min_damage;
+        }
     }
 
+    /// <summary>
+    /// Met when the fight removed at least count cells of the kinds in cell_type.
+    /// </summary>
     public class ConfDungeonStarRemoveCountRequirement : ConfDungeonStarRequirement
     {
+        public CellType cell_type;
+        public int count;
+
+        public override bool IsMet(DataFightStatistics statistics)
+        {
+            int removed = 0;
+            foreach (System.Collections.Generic.KeyValuePair<CellType, int> kv in statistics.removeCells)
+            {
+                if ((kv.Key & cell_type) != 0)
+                {
+                    removed += kv.Value;
+                }
+            }
+            return removed >= count;
+        }
     }
 
-    public class ConfDungeonStarRequirement
+    /// <summary>
+    /// A condition for a dungeon star, checked against the fight's statistics.
+    /// </summary>
+    public abstract class ConfDungeonStarRequirement
     {
         public int id;
+
+        public abstract bool IsMet(DataFightStatistics statistics);
     }
 
+    /// <summary>
+    /// Met when the fight took at most this many rounds.
+    /// </summary>
     public class ConfDungeonStarRoundRequirement : ConfDungeonStarRequirement
     {
+        public int max_round;
+
+        public override bool IsMet(DataFightStatistics statistics)
+        {
+            return statistics.rounds <= max_round;
+        }
     }
 
     public class ConfEffectBoard
@@ -650,6 +733,11 @@ namespace Dravonix
     public class ConfRegion
     {
         public int id;
+        public RegionType type;
+        /// <summary>
+        /// The region's dungeons, in the order they open.
+        /// </summary>
+        public int[] dungeon_ids = new int[0];
     }
 
     public class ConfRoleConst
@@ -868,6 +956,11 @@ namespace Dravonix
     public class ConfVip
     {
         public int id;
+        public int level;
+        /// <summary>
+        /// The VIP exp that the level needs.
+        /// </summary>
+        public int exp;
 
         public class Bonus
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Dravonix
 {
@@ -12,6 +13,15 @@ namespace Dravonix
         public DataCardSystem card = new DataCardSystem();
         public DataItemSystem items = new DataItemSystem();
         public DataFriendList friend = new DataFriendList();
+        /// <summary>
+        /// The role's battle team.
+        /// </summary>
+        public DataRoleTeam team = new DataRoleTeam();
+        /// <summary>
+        /// The dungeons the role has cleared and their stars.
+        /// </summary>
+        public DataDungeonHistory dungeon = new DataDungeonHistory();
+        public DataVip vip = new DataVip();
         /// <summary>
         /// The dungeon the server holds the role in since login, or 0.
         /// </summary>
@@ -54,6 +64,21 @@ namespace Dravonix
         public bool IsSpFull
         {
             get { return sp >= SpMax; }
+        }
+    }
+
+    public class DataVip
+    {
+        public int exp;
+        public int level;
+
+        /// <summary>
+        /// Takes the server's VIP exp; the level is the highest whose exp it reaches.
+        /// </summary>
+        public void RefreshVipExp(int vipExp)
+        {
+            exp = vipExp;
+            level = Config.vips.Values.Where(v => v.exp <= exp).Select(v => v.level).DefaultIfEmpty(0).Max();
         }
     }
 

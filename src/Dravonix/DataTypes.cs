@@ -1,3 +1,7 @@
+using System;
+using System.Collections.Generic;
+using LANRAREL.Realm.Data;
+
 namespace Dravonix
 {
 
@@ -54,8 +58,34 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// The dungeons the role has cleared, each with the best stars got in it.
+    /// </summary>
     public class DataDungeonHistory
     {
+        public SerializableDictionary<int, DungeonStatus> dungeons = new SerializableDictionary<int, DungeonStatus>();
+
+        public bool IsCleared(int dungeonId)
+        {
+            return dungeons.ContainsKey(dungeonId);
+        }
+
+        /// <summary>
+        /// The stars got in the dungeon; none if it is not cleared.
+        /// </summary>
+        public DungeonStatus GetStars(int dungeonId)
+        {
+            DungeonStatus stars;
+            return dungeons.TryGetValue(dungeonId, out stars) ? stars : DungeonStatus.DUNGEON_STATUS_NONE;
+        }
+
+        /// <summary>
+        /// Records a clear; the stars of earlier clears stay.
+        /// </summary>
+        public void SetCleared(int dungeonId, DungeonStatus stars)
+        {
+            dungeons[dungeonId] = GetStars(dungeonId) | stars;
+        }
     }
 
     public class DataDungeonState
@@ -65,19 +95,60 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// A fight kept for debugging because something was found wrong with it: who fought it,
+    /// what was wrong, and its replay.
+    /// </summary>
     public class DataFightDebugReplay
     {
         public enum Error
         {
+            ClientValidation,
+            ServerValidation,
         }
 
         public class Header
         {
+            public long roleid;
+            public int dungeonid;
+            public int fightid;
+            public DateTime time;
         }
+
+        public Header header = new Header();
+        /// <summary>
+        /// One line for each fault: its Error kind and what was wrong.
+        /// </summary>
+        public List<string> errors = new List<string>();
+        public DataFightReplay replay;
     }
 
+    /// <summary>
+    /// What the player did in a fight, and how it ended.
+    /// </summary>
     public class DataFightLog
     {
+        /// <summary>
+        /// The player's actions in the order they were done.
+        /// </summary>
+        public List<DataFightLogItem> actions = new List<DataFightLogItem>();
+        /// <summary>
+        /// How the fight ended; null while it goes on.
+        /// </summary>
+        public DataFightResult result;
+
+        /// <summary>
+        /// A copy that later actions do not change.
+        /// </summary>
+        public DataFightLog Clone()
+        {
+            return new DataFightLog
+            {
+                actions = new List<DataFightLogItem>(actions),
+                result = result != null ? result.Clone() : null,
+            };
+        }
+
         public class EnvInfo
         {
         }
@@ -103,16 +174,98 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// How a fight ended, as the client reckons it and commits it.
+    /// </summary>
     public class DataFightResult
     {
+        public bool win;
+        /// <summary>
+        /// The stars the fight earned.
+        /// </summary>
+        public DungeonStatus status;
+        public int rounds;
+
+        public DataFightResult Clone()
+        {
+            return (DataFightResult)MemberwiseClone();
+        }
     }
 
     public class DataFightStateCheckSum
     {
     }
 
+    /// <summary>
+    /// What happened in a fight, counted as it goes; the stars are reckoned from it.
+    /// </summary>
     public class DataFightStatistics
     {
+        public int rounds;
+        public int cookRemoved;
+        public long totalDamage;
+        public int reviveCount;
+        public int money;
+        /// <summary>
+        /// The cells removed, by kind.
+        /// </summary>
+        public SerializableDictionary<CellType, int> removeCells = new SerializableDictionary<CellType, int>();
+
+        /// <summary>
+        /// The stars of a won fight in the dungeon: the first for the win, the second and third
+        /// for the dungeon's star requirements that the fight met.
+        /// </summary>
+        public DungeonStatus GetStars(ConfDungeon dungeon)
+        {
+            DungeonStatus stars = DungeonStatus.DUNGEON_STATUS_STAR_1;
+            for (int i = 0; i < dungeon.stars.Length && i < 2; i++)
+            {
+                if (dungeon.stars[i] != 0 && Config.Get<ConfDungeonStarRequirement>(dungeon.stars[i]).IsMet(this))
+                {
+                    stars |= (DungeonStatus)((int)DungeonStatus.DUNGEON_STATUS_STAR_2 << i);
+                }
+            }
+            return stars;
+        }
+    }
+
+    /// <summary>
+    /// The team of a fight: copies of the role's team cards when it began, and the helper
+    /// friend's card.
+    /// </summary>
+    public class DataFightTeam
+    {
+        public int teamindex;
+        /// <summary>
+        /// The cards by slot; an empty slot is null.
+        /// </summary>
+        public List<DataCard> cards = new List<DataCard>();
+        /// <summary>
+        /// The helper friend's card, or null.
+        /// </summary>
+        public DataCard partner;
+    }
+
+    /// <summary>
+    /// A fight as it can be played again: its dungeon, team and helper, and the player's
+    /// actions.
+    /// </summary>
+    public class DataFightReplay
+    {
+        public DataDungeon dungeon;
+        public DataFightTeam team;
+        public DataFriend friend;
+        public DataFightLog log;
+
+        /// <summary>
+        /// Asserts that the replay holds what playing it needs.
+        /// </summary>
+        public void AssetValid()
+        {
+            Global.Assert(dungeon != null, "replay without a dungeon");
+            Global.Assert(team != null, "replay without a team");
+            Global.Assert(log != null && log.actions != null, "replay without a log");
+        }
     }
 
     public class DataFriendRecommand
@@ -131,15 +284,75 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// The fight in progress, kept in the save so an interrupted fight can be taken up again.
+    /// </summary>
     public class DataLocalFight
     {
         /// <summary>
         /// The dungeon of the fight in progress, or null.
         /// </summary>
         public DataDungeon dungeon;
+        public Type type;
+        public DataFightTeam team;
+        /// <summary>
+        /// The helper friend who fights along, or null.
+        /// </summary>
+        public DataFriend friend;
+        /// <summary>
+        /// Which of the dungeon's battles is being fought, from 0.
+        /// </summary>
+        public int battle;
+        public DataFightLog log = new DataFightLog();
+        public DataFightStatistics statistics = new DataFightStatistics();
 
+        /// <summary>
+        /// A fight of the player's own (Normal), a replay of a fight, or one played from a
+        /// fight's snapshot.
+        /// </summary>
         public enum Type
         {
+            Normal,
+            Replay,
+            LocaleSimulation,
+        }
+
+        /// <summary>
+        /// Whether this is a normal fight that was going on, to be taken up again.
+        /// </summary>
+        public bool CanRestore()
+        {
+            return dungeon != null && type == Type.Normal;
+        }
+
+        /// <summary>
+        /// Whether the fight has ended in a win.
+        /// </summary>
+        public bool IsSuccess()
+        {
+            return log != null && log.result != null && log.result.win;
+        }
+
+        /// <summary>
+        /// The fight as a replay, with a copy of its log as it is now.
+        /// </summary>
+        public DataFightReplay SaveReplay()
+        {
+            return new DataFightReplay
+            {
+                dungeon = dungeon,
+                team = team,
+                friend = friend,
+                log = log.Clone(),
+            };
+        }
+
+        /// <summary>
+        /// The stars the fight earned by its statistics; none unless it was won.
+        /// </summary>
+        public DungeonStatus CalcStars()
+        {
+            return IsSuccess() ? statistics.GetStars(dungeon.ConfDungeon) : DungeonStatus.DUNGEON_STATUS_NONE;
         }
     }
 
@@ -189,8 +402,32 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// A role's place in a dungeon's ranking, by the fewest rounds of a win.
+    /// </summary>
     public class DataRankingItem
     {
+        public long roleid;
+        public string rolename;
+        public int level;
+        /// <summary>
+        /// The place from 1; 0 when there is none.
+        /// </summary>
+        public int rank;
+        public int rounds;
+
+        public DataRankingItem()
+        {
+        }
+
+        public DataRankingItem(GRankItem item)
+        {
+            roleid = item.roleid;
+            rolename = item.rolename;
+            level = item.level;
+            rank = item.rank;
+            rounds = item.rounds;
+        }
     }
 
     public class DataRankingItemTeam
@@ -236,10 +473,6 @@ namespace Dravonix
     }
 
     public class DataTutorialHistory
-    {
-    }
-
-    public class DataVip
     {
     }
 

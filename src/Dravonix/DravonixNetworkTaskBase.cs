@@ -29,6 +29,7 @@ namespace Dravonix
         FRIEND_FIND,
         FRIEND_RECOMMEND,
         MUCH_AWARD,
+        DUNGEON_FINISH,
     }
 
     /// <summary>

@@ -12,6 +12,11 @@ namespace Dravonix
         {
             get { return Config.Get<ConfDungeon>(dungeonid); }
         }
+
+        public MapRegion Region
+        {
+            get { return Bean<MapMan>.Instance.GetRegion(regionid); }
+        }
     }
 
     /// <summary>
@@ -59,6 +64,42 @@ namespace Dravonix
         {
             return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<int>(new TaskDungeonLeave(dungeonId),
                 id => Bean<GameData>.Instance.net.server_in_fight_dungeon_id = 0, null);
+        }
+
+        public bool IsCleared(int dungeonId)
+        {
+            return Bean<GameData>.Instance.net.dungeon.IsCleared(dungeonId);
+        }
+
+        /// <summary>
+        /// Tells the server how the fight ended. When it accepts, the role is out of the dungeon,
+        /// and a win's stars, money and items are the role's.
+        /// </summary>
+        public WaitResult<CommitResult> CommitFinishDungeon(int dungeonId, int fightId, bool win, bool isDebug, DataFightLog log, DataFightResult result)
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskDungeonFinish.Result>(new TaskDungeonFinish(dungeonId, fightId, win, isDebug, log, result),
+                r =>
+                {
+                    DataNet net = Bean<GameData>.Instance.net;
+                    net.server_in_fight_dungeon_id = 0;
+                    net.role.money = r.money;
+                    foreach (DataItem item in r.items)
+                    {
+                        DataItem stack;
+                        if (net.items.items.TryGetValue(item.id, out stack))
+                        {
+                            stack.count += item.count;
+                        }
+                        else
+                        {
+                            net.items.items[item.id] = item;
+                        }
+                    }
+                    if (win)
+                    {
+                        net.dungeon.SetCleared(dungeonId, r.status);
+                    }
+                }, null);
         }
     }
 

@@ -23,8 +23,17 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// The stars of a dungeon, one bit each: the first for clearing it, the other two for its
+    /// star requirements.
+    /// </summary>
+    [System.Flags]
     public enum DungeonStatus
     {
+        DUNGEON_STATUS_NONE = 0,
+        DUNGEON_STATUS_STAR_1 = 1 << 0,
+        DUNGEON_STATUS_STAR_2 = 1 << 1,
+        DUNGEON_STATUS_STAR_3 = 1 << 2,
     }
 
     public enum EquipColor
@@ -67,8 +76,14 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// Where a region shows: on the world map, whose dungeons open one after another, or among
+    /// the activities.
+    /// </summary>
     public enum RegionType
     {
+        REGION_WORLD_MAP,
+        REGION_ACTIVITY,
     }
 
     public enum SceneId

@@ -21,10 +21,19 @@ public partial class GameServer
     private const int BuySp = 2;
     private const int BuyMoney = 4;
     private const int AwardGallery = 3;
+    // DungeonFinish's validation flags, and the stars a finish can claim.
+    private const int StarsOnLoss = 1;
+    private const int DebugFinish = 2;
+    private const int RoundsOverMoves = 4;
+    private const int FirstStar = 1;
+    private const int AllStars = 7;
 
     private readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
     private readonly Dictionary<long, Role> roles = new Dictionary<long, Role>();
     private readonly Random random = new Random();
+    // Each dungeon's ranking: every role's best win, fewest rounds first, the earlier first among
+    // equals.
+    private readonly Dictionary<int, List<RankRecord>> dungeonRanks = new Dictionary<int, List<RankRecord>>();
     private long nextRoleId = FirstRoleId;
     private int lastFightId;
 
@@ -271,6 +280,102 @@ public partial class GameServer
             re.retcode = CannotPay;
         }
         return re;
+    }
+
+    // Takes the role out of its dungeon. A win clears the dungeon, records its stars (at least the
+    // first) and the role's place in the ranking, and brings each battle's drop and the dungeon's
+    // award money. What looks wrong with the fight is answered in the validation fields and does
+    // not stop the finish.
+    private Protocol OnDungeonFinish(Role role, DungeonFinish request)
+    {
+        DungeonFinish_Re re = new DungeonFinish_Re { dungeonid = request.dungeonid };
+        ConfDungeon conf = Config.Get<ConfDungeon>(request.dungeonid, false);
+        if (conf == null || role.dungeonId != request.dungeonid || role.fightId != request.fightid)
+        {
+            re.retcode = NotFound;
+            return re;
+        }
+        role.dungeonId = 0;
+        role.fightId = 0;
+        List<string> faults = new List<string>();
+        if (request.win == 0 && request.status != 0)
+        {
+            re.validation_flags |= StarsOnLoss;
+            faults.Add("stars claimed for a loss");
+        }
+        if (request.isdebug != 0)
+        {
+            re.validation_flags |= DebugFinish;
+            faults.Add("a result forced by the debug panel");
+        }
+        if (request.rounds > request.movecount)
+        {
+            re.validation_flags |= RoundsOverMoves;
+            faults.Add(request.rounds + " rounds in " + request.movecount + " moves");
+        }
+        re.validation_success = re.validation_flags == 0 ? 1 : 0;
+        re.validation_message = string.Join("; ", faults);
+        int stars;
+        role.dungeonStars.TryGetValue(conf.id, out stars);
+        if (request.win != 0)
+        {
+            role.clearedDungeons.Add(conf.id);
+            stars |= (request.status & AllStars) | FirstStar;
+            role.dungeonStars[conf.id] = stars;
+            foreach (int battleid in conf.battles)
+            {
+                if (conf.drop_item != 0 && conf.drop_count > 0)
+                {
+                    AddItem(role, conf.drop_item, conf.drop_count);
+                    AddTo(re.items, conf.drop_item, conf.drop_count);
+                }
+            }
+            role.money += conf.award_money;
+            re.extra_money = conf.award_money;
+            Rank(conf.id, role, request.rounds);
+        }
+        re.status = stars;
+        re.money = role.money;
+        List<RankRecord> ranks;
+        int index = dungeonRanks.TryGetValue(conf.id, out ranks) ? ranks.FindIndex(r => r.roleId == role.id) : -1;
+        if (index >= 0)
+        {
+            re.rank = RankItem(ranks, index);
+            if (index > 0)
+            {
+                re.next_rank = RankItem(ranks, index - 1);
+            }
+        }
+        return re;
+    }
+
+    // Keeps the role's best win in the dungeon's ranking.
+    private void Rank(int dungeonId, Role role, int rounds)
+    {
+        List<RankRecord> ranks;
+        if (!dungeonRanks.TryGetValue(dungeonId, out ranks))
+        {
+            ranks = new List<RankRecord>();
+            dungeonRanks.Add(dungeonId, ranks);
+        }
+        RankRecord old = ranks.Find(r => r.roleId == role.id);
+        if (old != null)
+        {
+            if (old.rounds <= rounds)
+            {
+                return;
+            }
+            ranks.Remove(old);
+        }
+        int at = ranks.FindIndex(r => r.rounds > rounds);
+        ranks.Insert(at < 0 ? ranks.Count : at, new RankRecord { roleId = role.id, rounds = rounds });
+    }
+
+    private GRankItem RankItem(List<RankRecord> ranks, int index)
+    {
+        RankRecord record = ranks[index];
+        Role ranked = roles[record.roleId];
+        return new GRankItem { roleid = ranked.id, rolename = ranked.name ?? string.Empty, level = ranked.level, rank = index + 1, rounds = record.rounds };
     }
 
     // Failures of ItemEquip, ItemForge, ItemSell and ItemUse go as ServerNotify: the client takes
@@ -839,6 +944,12 @@ public partial class GameServer
         }
     }
 
+    private class RankRecord
+    {
+        public long roleId;
+        public int rounds;
+    }
+
     private class Account
     {
         public string name;
@@ -867,9 +978,10 @@ public partial class GameServer
         // The dungeon the role is in and its fight, 0 when in none.
         public int dungeonId;
         public int fightId;
-        // Nothing fills this yet: a dungeon is cleared by a finish request that the stand-in does
-        // not have, so DungeonWipe is refused until then.
+        // The dungeons won in (DungeonFinish); only these can be swept with DungeonWipe.
         public readonly HashSet<int> clearedDungeons = new HashSet<int>();
+        // The stars got in each dungeon, one bit each.
+        public readonly Dictionary<int, int> dungeonStars = new Dictionary<int, int>();
         public readonly HashSet<int> claimedGalleries = new HashSet<int>();
         // Each friend's role id and the friend points between the two.
         public readonly Dictionary<long, int> friends = new Dictionary<long, int>();

@@ -34,6 +34,9 @@ public partial class GameServer
     //    9  already done: already friends, already asked, award already claimed
     //   10  the answer would be over its message's size limit (use fewer items at once)
     //   11  gallery award: the role lacks a card of the group
+    // DungeonFinish is answered even when its fight looks wrong; the answer's validation_flags say
+    // what was wrong: 1 stars claimed for a loss, 2 a result forced by the debug panel, 4 more
+    // rounds claimed than moves made.
     // Codes that the client knows:
     //    1001  the handshake's response is wrong (then the connection is closed)
     //   10018  Login: the role is logged in elsewhere and is in a dungeon
@@ -297,6 +300,9 @@ public partial class GameServer
                 return check != Ok ? new DungeonWipe_Re { retcode = check } : OnDungeonWipe(role, (DungeonWipe)request);
             case DungeonResurge.PROTOCOL_TYPE:
                 return check != Ok ? new DungeonResurge_Re { retcode = check } : OnDungeonResurge(role);
+            case DungeonFinish.PROTOCOL_TYPE:
+                DungeonFinish finish = (DungeonFinish)request;
+                return check != Ok ? new DungeonFinish_Re { retcode = check, dungeonid = finish.dungeonid } : OnDungeonFinish(role, finish);
             case ItemEquip.PROTOCOL_TYPE:
                 return check != Ok ? Notify(request, check, reason) : OnItemEquip(role, (ItemEquip)request);
             case CardItemEvolve.PROTOCOL_TYPE:

@@ -1017,6 +1017,18 @@ namespace Dravonix.Generated
 
             ConfRegion d = new ConfRegion();
             d.id = o.ReadInt32();
+            d.type = (RegionType)o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.dungeon_ids = new int[count];
+                for (int i = 0; i < count; i++)
+                    d.dungeon_ids[i] = o.ReadInt32();
+            }
+            else
+            {
+                d.dungeon_ids = null;
+            }
             return d;
         }
 
@@ -1027,6 +1039,14 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.type);
+            o.Write(d.dungeon_ids != null);
+            if (d.dungeon_ids != null)
+            {
+                o.Write(d.dungeon_ids.Length);
+                foreach (int v in d.dungeon_ids)
+                    o.Write(v);
+            }
         }
 	}
 
@@ -1469,6 +1489,8 @@ namespace Dravonix.Generated
 
             ConfVip d = new ConfVip();
             d.id = o.ReadInt32();
+            d.level = o.ReadInt32();
+            d.exp = o.ReadInt32();
             return d;
         }
 
@@ -1479,6 +1501,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write(d.level);
+            o.Write(d.exp);
         }
 	}
 
@@ -1645,6 +1669,12 @@ namespace Dravonix.Generated
 
             DataLocalFight d = new DataLocalFight();
             d.dungeon = DataDungeonSerializer.Read(o);
+            d.type = (DataLocalFight.Type)o.ReadInt32();
+            d.team = DataFightTeamSerializer.Read(o);
+            d.friend = DataFriendSerializer.Read(o);
+            d.battle = o.ReadInt32();
+            d.log = DataFightLogSerializer.Read(o);
+            d.statistics = DataFightStatisticsSerializer.Read(o);
             return d;
         }
 
@@ -1655,6 +1685,12 @@ namespace Dravonix.Generated
                 return;
 
             DataDungeonSerializer.Write(o, d.dungeon);
+            o.Write((int)d.type);
+            DataFightTeamSerializer.Write(o, d.team);
+            DataFriendSerializer.Write(o, d.friend);
+            o.Write(d.battle);
+            DataFightLogSerializer.Write(o, d.log);
+            DataFightStatisticsSerializer.Write(o, d.statistics);
         }
 	}
 
@@ -1692,6 +1728,9 @@ namespace Dravonix.Generated
             d.card = DataCardSystemSerializer.Read(o);
             d.items = DataItemSystemSerializer.Read(o);
             d.friend = DataFriendListSerializer.Read(o);
+            d.team = DataRoleTeamSerializer.Read(o);
+            d.dungeon = DataDungeonHistorySerializer.Read(o);
+            d.vip = DataVipSerializer.Read(o);
             d.server_in_fight_dungeon_id = o.ReadInt32();
             return d;
         }
@@ -1706,6 +1745,9 @@ namespace Dravonix.Generated
             DataCardSystemSerializer.Write(o, d.card);
             DataItemSystemSerializer.Write(o, d.items);
             DataFriendListSerializer.Write(o, d.friend);
+            DataRoleTeamSerializer.Write(o, d.team);
+            DataDungeonHistorySerializer.Write(o, d.dungeon);
+            DataVipSerializer.Write(o, d.vip);
             o.Write(d.server_in_fight_dungeon_id);
         }
 	}
@@ -1772,33 +1814,45 @@ namespace Dravonix.Generated
         }
 	}
 
-	public class ConfGiftItem_BonusSerializer
+	public class DataRoleSystemSerializer
 	{
-		public static ConfGiftItem.Bonus Read(BinaryReader o)
+		public static DataRoleSystem Read(BinaryReader o)
         {
             if (!o.ReadBoolean())
                 return null;
 
-            ConfGiftItem.Bonus d = new ConfGiftItem.Bonus();
-            d.id = o.ReadInt32();
-            d.gift_item_bonus_type = (BonusType)o.ReadInt32();
-            d.bonusid = o.ReadInt32();
-            d.count = o.ReadInt32();
-            d.card_level = o.ReadInt32();
+            DataRoleSystem d = new DataRoleSystem();
+            d.id = o.ReadInt64();
+            d.rolename = (o.ReadBoolean() ? o.ReadString() : null);
+            d.level = o.ReadInt32();
+            d.exp = o.ReadInt32();
+            d.cash = o.ReadInt32();
+            d.money = o.ReadInt32();
+            d.friendpoint = o.ReadInt32();
+            d.sp = o.ReadInt32();
+            d.last_sp_update = o.ReadInt64();
+            d.friend_max_by_cash = o.ReadInt32();
             return d;
         }
 
-		public static void Write(BinaryWriter o, ConfGiftItem.Bonus d)
+		public static void Write(BinaryWriter o, DataRoleSystem d)
         {
             o.Write(d != null);
             if (d == null)
                 return;
 
             o.Write(d.id);
-            o.Write((int)d.gift_item_bonus_type);
-            o.Write(d.bonusid);
-            o.Write(d.count);
-            o.Write(d.card_level);
+            o.Write(d.rolename != null);
+            if (d.rolename != null)
+                o.Write(d.rolename);
+            o.Write(d.level);
+            o.Write(d.exp);
+            o.Write(d.cash);
+            o.Write(d.money);
+            o.Write(d.friendpoint);
+            o.Write(d.sp);
+            o.Write(d.last_sp_update);
+            o.Write(d.friend_max_by_cash);
         }
 	}
 
@@ -1850,6 +1904,208 @@ namespace Dravonix.Generated
         }
 	}
 
+	public class ConfGiftItem_BonusSerializer
+	{
+		public static ConfGiftItem.Bonus Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            ConfGiftItem.Bonus d = new ConfGiftItem.Bonus();
+            d.id = o.ReadInt32();
+            d.gift_item_bonus_type = (BonusType)o.ReadInt32();
+            d.bonusid = o.ReadInt32();
+            d.count = o.ReadInt32();
+            d.card_level = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, ConfGiftItem.Bonus d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+            o.Write((int)d.gift_item_bonus_type);
+            o.Write(d.bonusid);
+            o.Write(d.count);
+            o.Write(d.card_level);
+        }
+	}
+
+	public class DataFightLogSerializer
+	{
+		public static DataFightLog Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFightLog d = new DataFightLog();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.actions = new List<DataFightLogItem>(count);
+                for (int i = 0; i < count; i++)
+                    d.actions.Add(DataFightLogItemSerializer.Read(o));
+            }
+            else
+            {
+                d.actions = null;
+            }
+            d.result = DataFightResultSerializer.Read(o);
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFightLog d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.actions != null);
+            if (d.actions != null)
+            {
+                o.Write(d.actions.Count);
+                foreach (DataFightLogItem v in d.actions)
+                    DataFightLogItemSerializer.Write(o, v);
+            }
+            DataFightResultSerializer.Write(o, d.result);
+        }
+	}
+
+	public class DataFightStatisticsSerializer
+	{
+		public static DataFightStatistics Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFightStatistics d = new DataFightStatistics();
+            d.rounds = o.ReadInt32();
+            d.cookRemoved = o.ReadInt32();
+            d.totalDamage = o.ReadInt64();
+            d.reviveCount = o.ReadInt32();
+            d.money = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.removeCells = new SerializableDictionary<CellType, int>();
+                for (int i = 0; i < count; i++)
+                {
+                    CellType key = (CellType)o.ReadInt32();
+                    d.removeCells.Add(key, o.ReadInt32());
+                }
+            }
+            else
+            {
+                d.removeCells = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFightStatistics d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.rounds);
+            o.Write(d.cookRemoved);
+            o.Write(d.totalDamage);
+            o.Write(d.reviveCount);
+            o.Write(d.money);
+            o.Write(d.removeCells != null);
+            if (d.removeCells != null)
+            {
+                o.Write(d.removeCells.Count);
+                foreach (System.Collections.Generic.KeyValuePair<CellType, int> kv in d.removeCells)
+                {
+                    o.Write((int)kv.Key);
+                    o.Write(kv.Value);
+                }
+            }
+        }
+	}
+
+	public class DataFightTeamSerializer
+	{
+		public static DataFightTeam Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFightTeam d = new DataFightTeam();
+            d.teamindex = o.ReadInt32();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.cards = new List<DataCard>(count);
+                for (int i = 0; i < count; i++)
+                    d.cards.Add(DataCardSerializer.Read(o));
+            }
+            else
+            {
+                d.cards = null;
+            }
+            d.partner = DataCardSerializer.Read(o);
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFightTeam d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.teamindex);
+            o.Write(d.cards != null);
+            if (d.cards != null)
+            {
+                o.Write(d.cards.Count);
+                foreach (DataCard v in d.cards)
+                    DataCardSerializer.Write(o, v);
+            }
+            DataCardSerializer.Write(o, d.partner);
+        }
+	}
+
+	public class DataFriendSerializer
+	{
+		public static DataFriend Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFriend d = new DataFriend();
+            d.id = o.ReadInt64();
+            d.rolename = (o.ReadBoolean() ? o.ReadString() : null);
+            d.level = o.ReadInt32();
+            d.main_card = DataCardSerializer.Read(o);
+            d.last_login_time = System.DateTime.FromBinary(o.ReadInt64());
+            d.friendpoint = o.ReadInt32();
+            d.type = (DataFriend.Type)o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFriend d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.id);
+            o.Write(d.rolename != null);
+            if (d.rolename != null)
+                o.Write(d.rolename);
+            o.Write(d.level);
+            DataCardSerializer.Write(o, d.main_card);
+            o.Write(d.last_login_time.ToBinary());
+            o.Write(d.friendpoint);
+            o.Write((int)d.type);
+        }
+	}
+
 	public class DataCardSystemSerializer
 	{
 		public static DataCardSystem Read(BinaryReader o)
@@ -1891,6 +2147,50 @@ namespace Dravonix.Generated
                 {
                     o.Write(kv.Key);
                     DataCardSerializer.Write(o, kv.Value);
+                }
+            }
+        }
+	}
+
+	public class DataDungeonHistorySerializer
+	{
+		public static DataDungeonHistory Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataDungeonHistory d = new DataDungeonHistory();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.dungeons = new SerializableDictionary<int, DungeonStatus>();
+                for (int i = 0; i < count; i++)
+                {
+                    int key = o.ReadInt32();
+                    d.dungeons.Add(key, (DungeonStatus)o.ReadInt32());
+                }
+            }
+            else
+            {
+                d.dungeons = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataDungeonHistory d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.dungeons != null);
+            if (d.dungeons != null)
+            {
+                o.Write(d.dungeons.Count);
+                foreach (System.Collections.Generic.KeyValuePair<int, DungeonStatus> kv in d.dungeons)
+                {
+                    o.Write(kv.Key);
+                    o.Write((int)kv.Value);
                 }
             }
         }
@@ -2008,45 +2308,27 @@ namespace Dravonix.Generated
         }
 	}
 
-	public class DataRoleSystemSerializer
+	public class DataVipSerializer
 	{
-		public static DataRoleSystem Read(BinaryReader o)
+		public static DataVip Read(BinaryReader o)
         {
             if (!o.ReadBoolean())
                 return null;
 
-            DataRoleSystem d = new DataRoleSystem();
-            d.id = o.ReadInt64();
-            d.rolename = (o.ReadBoolean() ? o.ReadString() : null);
-            d.level = o.ReadInt32();
+            DataVip d = new DataVip();
             d.exp = o.ReadInt32();
-            d.cash = o.ReadInt32();
-            d.money = o.ReadInt32();
-            d.friendpoint = o.ReadInt32();
-            d.sp = o.ReadInt32();
-            d.last_sp_update = o.ReadInt64();
-            d.friend_max_by_cash = o.ReadInt32();
+            d.level = o.ReadInt32();
             return d;
         }
 
-		public static void Write(BinaryWriter o, DataRoleSystem d)
+		public static void Write(BinaryWriter o, DataVip d)
         {
             o.Write(d != null);
             if (d == null)
                 return;
 
-            o.Write(d.id);
-            o.Write(d.rolename != null);
-            if (d.rolename != null)
-                o.Write(d.rolename);
-            o.Write(d.level);
             o.Write(d.exp);
-            o.Write(d.cash);
-            o.Write(d.money);
-            o.Write(d.friendpoint);
-            o.Write(d.sp);
-            o.Write(d.last_sp_update);
-            o.Write(d.friend_max_by_cash);
+            o.Write(d.level);
         }
 	}
 
@@ -2138,39 +2420,51 @@ namespace Dravonix.Generated
         }
 	}
 
-	public class DataFriendSerializer
+	public class DataFightLogItemSerializer
 	{
-		public static DataFriend Read(BinaryReader o)
+		public static DataFightLogItem Read(BinaryReader o)
         {
             if (!o.ReadBoolean())
                 return null;
 
-            DataFriend d = new DataFriend();
-            d.id = o.ReadInt64();
-            d.rolename = (o.ReadBoolean() ? o.ReadString() : null);
-            d.level = o.ReadInt32();
-            d.main_card = DataCardSerializer.Read(o);
-            d.last_login_time = System.DateTime.FromBinary(o.ReadInt64());
-            d.friendpoint = o.ReadInt32();
-            d.type = (DataFriend.Type)o.ReadInt32();
+            DataFightLogItem d = new DataFightLogItem();
+
             return d;
         }
 
-		public static void Write(BinaryWriter o, DataFriend d)
+		public static void Write(BinaryWriter o, DataFightLogItem d)
         {
             o.Write(d != null);
             if (d == null)
                 return;
 
-            o.Write(d.id);
-            o.Write(d.rolename != null);
-            if (d.rolename != null)
-                o.Write(d.rolename);
-            o.Write(d.level);
-            DataCardSerializer.Write(o, d.main_card);
-            o.Write(d.last_login_time.ToBinary());
-            o.Write(d.friendpoint);
-            o.Write((int)d.type);
+
+        }
+	}
+
+	public class DataFightResultSerializer
+	{
+		public static DataFightResult Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFightResult d = new DataFightResult();
+            d.win = o.ReadBoolean();
+            d.status = (DungeonStatus)o.ReadInt32();
+            d.rounds = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFightResult d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.win);
+            o.Write((int)d.status);
+            o.Write(d.rounds);
         }
 	}
 

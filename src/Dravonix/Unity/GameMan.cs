@@ -11,6 +11,8 @@ namespace Dravonix.Unity
         private readonly Dictionary<GameStateType, Func<GameState>> states = new Dictionary<GameStateType, Func<GameState>>
         {
             { GameStateType.MainMenu, () => new GameMainMenu() },
+            { GameStateType.Fight, () => new GameFight() },
+            { GameStateType.FightResult, () => new GameFightResult() },
         };
 
         /// <summary>

@@ -57,5 +57,13 @@ namespace Dravonix.Unity
         protected override void Build()
         {
         }
+
+        /// <summary>
+        /// The next main screen is about to show: the overlay gets ready over it meanwhile.
+        /// </summary>
+        public void OnMainSceneReadyToShow()
+        {
+            Co.Start(Bean<UISceneMan>.Instance.LoadIfNeed(this));
+        }
     }
 }
