@@ -82,11 +82,20 @@ static class Program
         }
     }
 
+    /// <summary>
+    /// Runs frames at the pace of the clock, as a player would see them.
+    /// </summary>
     static void Frames(int count)
     {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
         for (int i = 0; i < count && !Application.quitRequested; i++)
         {
             FrameLoop.Tick(FrameTime);
+            int ahead = (int)((i + 1) * FrameTime * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0)
+            {
+                System.Threading.Thread.Sleep(ahead);
+            }
         }
     }
 

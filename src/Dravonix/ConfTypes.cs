@@ -249,8 +249,14 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// What the binary config was exported from: the data's revision, and the checksum of the
+    /// tables that decide fights.
+    /// </summary>
     public class ConfConfigDataMD5
     {
+        public string rev;
+        public string gameLogic;
     }
 
     public class ConfDebuff
@@ -471,8 +477,15 @@ namespace Dravonix
         public int id;
     }
 
+    /// <summary>
+    /// Switches of the server side.
+    /// </summary>
     public class ConfEnv
     {
+        /// <summary>
+        /// Whether the shop sells cash.
+        /// </summary>
+        public bool enable_shopcash;
     }
 
     public class ConfEquipEvolve

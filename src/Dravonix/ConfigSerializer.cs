@@ -48,7 +48,7 @@ namespace Dravonix
                 string xml = Find(folders, field.Name + ".xml");
                 if (xml == null)
                 {
-                    LogMan.Log("ConfigSerializer: no file for {0}.{1}, it keeps its default", type.Name, field.Name);
+                    LogMan.Verbose("ConfigSerializer: no file for {0}.{1}, it keeps its default", type.Name, field.Name);
                     continue;
                 }
                 try

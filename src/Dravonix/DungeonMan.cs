@@ -106,6 +106,14 @@ namespace Dravonix
     public class RoleMan : Bean<RoleMan>
     {
         /// <summary>
+        /// Takes the server's cash balance.
+        /// </summary>
+        public void SetCash(int cash)
+        {
+            Bean<GameData>.Instance.net.role.cash = cash;
+        }
+
+        /// <summary>
         /// The cash that the next purchase of friend slots costs.
         /// </summary>
         public int NextExtendFriendSizeCash()

@@ -10,6 +10,9 @@ namespace Dravonix.Unity
     {
         private readonly Dictionary<GameStateType, Func<GameState>> states = new Dictionary<GameStateType, Func<GameState>>
         {
+            { GameStateType.BootUp, () => new GameBootUp() },
+            { GameStateType.StartFilm, () => new GameStartFilm() },
+            { GameStateType.CreateRole, () => new GameCreateRole() },
             { GameStateType.MainMenu, () => new GameMainMenu() },
             { GameStateType.Fight, () => new GameFight() },
             { GameStateType.FightResult, () => new GameFightResult() },
@@ -18,7 +21,7 @@ namespace Dravonix.Unity
         /// <summary>
         /// The state the game starts in, and starts again in on a reboot.
         /// </summary>
-        public const GameStateType BootState = GameStateType.MainMenu;
+        public const GameStateType BootState = GameStateType.BootUp;
 
         private GameState current;
 

@@ -9,15 +9,17 @@ namespace Dravonix.Unity
     /// </summary>
     public class SceneEnter : UIScene
     {
+        private UILabel title;
         private UILabel version;
         private GameObject login;
         private Action onLogin;
 
         protected override void Build()
         {
-            UiWidgets.Label(root, "Title", Locale.L("enter.title"));
+            // The texts come once the boot has read them.
+            title = UiWidgets.Label(root, "Title", "");
             version = UiWidgets.Label(root, "Version", "");
-            login = UiWidgets.Button(root, "Login", Locale.L("enter.login"), () => onLogin());
+            login = UiWidgets.Button(root, "Login", "", () => onLogin());
             login.SetActive(false);
             UpdateResVersion();
         }
@@ -36,6 +38,8 @@ namespace Dravonix.Unity
         public void SetClickToLogin(Action action)
         {
             onLogin = action;
+            title.text = Locale.L("enter.title");
+            login.GetComponent<UILabel>().text = Locale.L("enter.login");
             login.SetActive(true);
         }
 
