@@ -32,12 +32,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The data shipped with the game: the data folder beside the program, or above it.
+        /// The data shipped with the game: the folder that the STREAMING_ASSETS setting of the
+        /// environment names, else the data folder beside the program, or above it.
         /// </summary>
         public static string streamingAssetsPath
         {
             get
             {
+                string set = System.Environment.GetEnvironmentVariable("STREAMING_ASSETS");
+                if (!string.IsNullOrEmpty(set))
+                {
+                    return set;
+                }
                 for (var dir = new System.IO.DirectoryInfo(System.AppContext.BaseDirectory); dir != null; dir = dir.Parent)
                 {
                     string data = System.IO.Path.Combine(dir.FullName, "data");

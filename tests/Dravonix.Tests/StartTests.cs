@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using Dravonix;
 using Dravonix.Unity;
 using UnityEngine;
@@ -10,27 +11,84 @@ namespace Dravonix.Tests
 {
     public class StartTests
     {
-        [Fact]
-        public void StartObjectEntersTheFirstStateAndStepsCoroutines()
+        /// <summary>
+        /// Runs frames in real time until the condition holds.
+        /// </summary>
+        static void Until(Func<bool> condition)
         {
-            var go = new GameObject("GameStart");
-            go.AddComponent<GameStart>();
-            var done = new WaitResult<int>();
-            Co.Start(After(done));
-            FrameLoop.Tick(0.1f);
-            Assert.NotNull(Bean<GameMan>.Instance.GetState<GameMainMenu>());
-            Assert.Equal(1, done.Result);
-            UnityEngine.Object.Destroy(go);
-            FrameLoop.Tick(0.1f);
+            for (int i = 0; i < 1000 && !condition(); i++)
+            {
+                FrameLoop.Tick(0.05f);
+                System.Threading.Thread.Sleep(5);
+            }
+            Assert.True(condition());
         }
 
-        static IEnumerator After(WaitResult<int> done)
+        static void Click(string name)
         {
-            yield return null;
-            done.SetFinish(1);
+            Until(() => GameObject.Find(name) != null);
+            GameObject.Find(name).SendMessage("OnClick");
+        }
+
+        static void CopyTree(string from, string to)
+        {
+            foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+        }
+
+        [Fact]
+        public void StartObjectBootsLogsInAndANewAccountCreatesItsRole()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "dravonix-boot-" + Guid.NewGuid().ToString("N"));
+            foreach (string part in new[] { "boot", "config", "locale" })
+            {
+                CopyTree(Path.Combine(Application.streamingAssetsPath, part), Path.Combine(data, part));
+            }
+            var server = new global::GameServer(data);
+            server.Start("127.0.0.1", 0);
+            string servers = Path.Combine(data, "config", "serverconst.xml");
+            File.WriteAllText(servers, File.ReadAllText(servers).Replace("29000", server.Port.ToString()));
+            string boot = Path.Combine(data, "boot", "config", "boot.xml");
+            File.WriteAllText(boot, File.ReadAllText(boot).Replace("instant_log=\"true\"", "instant_log=\"false\""));
+            Environment.SetEnvironmentVariable("STREAMING_ASSETS", data);
+            var start = new GameObject("GameStart");
+            try
+            {
+                start.AddComponent<GameStart>();
+                FrameLoop.Tick(0.05f);
+                Assert.NotNull(Bean<GameMan>.Instance.GetState<GameBootUp>());
+                Click("Login");
+                Click("Skip");
+                Until(() => Bean<GameMan>.Instance.GetState<GameCreateRole>() != null);
+                Click("Create");
+                var refused = DateTime.Now.AddSeconds(1);
+                Until(() => DateTime.Now > refused);
+                Assert.NotNull(Bean<GameMan>.Instance.GetState<GameCreateRole>());
+                Assert.False(Bean<UserMan>.Instance.HasRole());
+                GameObject.Find("Name").GetComponent<UIInput>().value = "Mira";
+                Click("Create");
+                Until(() => Bean<GameMan>.Instance.GetState<GameMainMenu>() != null);
+                Assert.True(Bean<UserMan>.Instance.HasRole());
+                Assert.Equal("Mira", Bean<GameData>.Instance.net.role.rolename);
+                Assert.True(File.Exists(Path.Combine(data, "save", "game_.dat")));
+            }
+            finally
+            {
+                UnityEngine.Object.Destroy(start);
+                FrameLoop.Tick(0.05f);
+                Environment.SetEnvironmentVariable("STREAMING_ASSETS", null);
+                Bean<NetworkMan>.Instance.Disconnect();
+                server.Stop();
+                Directory.Delete(data, true);
+            }
         }
 
         static IEnumerator Throwing()
+
         {
             yield return null;
             throw new InvalidOperationException("boom");
