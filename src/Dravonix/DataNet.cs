@@ -104,25 +104,31 @@ namespace Dravonix
         public long serial;
         public int id;
         public int lv;
-        public int exp;
-        public int skill_lv;
+        public int exp_in_current_lv;
+        public int card_evolve;
         /// <summary>
         /// The item ids in the four equipment slots, 0 for none.
         /// </summary>
-        public int[] equips = new int[4];
+        public int card_equipe_slot1;
+        public int card_equipe_slot2;
+        public int card_equipe_slot3;
+        public int card_equipe_slot4;
 
         public DataCard()
         {
         }
 
-        public DataCard(long serial, int id, int lv, int exp, int skill_lv, int equip0, int equip1, int equip2, int equip3)
+        public DataCard(long serial, int id, int lv, int exp_in_current_lv, int card_evolve, int card_equipe_slot1, int card_equipe_slot2, int card_equipe_slot3, int card_equipe_slot4)
         {
             this.serial = serial;
             this.id = id;
             this.lv = lv;
-            this.exp = exp;
-            this.skill_lv = skill_lv;
-            equips = new[] { equip0, equip1, equip2, equip3 };
+            this.exp_in_current_lv = exp_in_current_lv;
+            this.card_evolve = card_evolve;
+            this.card_equipe_slot1 = card_equipe_slot1;
+            this.card_equipe_slot2 = card_equipe_slot2;
+            this.card_equipe_slot3 = card_equipe_slot3;
+            this.card_equipe_slot4 = card_equipe_slot4;
         }
 
         public ConfCard Conf

@@ -142,7 +142,7 @@ namespace Dravonix
             {
                 DataCard card;
                 team.cards.Add(net.card.cards.TryGetValue(serial, out card)
-                    ? new DataCard(card.serial, card.id, card.lv, card.exp, card.skill_lv, card.equips[0], card.equips[1], card.equips[2], card.equips[3])
+                    ? new DataCard(card.serial, card.id, card.lv, card.exp_in_current_lv, card.card_evolve, card.card_equipe_slot1, card.card_equipe_slot2, card.card_equipe_slot3, card.card_equipe_slot4)
                     : null);
             }
             return team;

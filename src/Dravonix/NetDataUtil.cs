@@ -30,7 +30,7 @@ namespace Dravonix
             {
                 return new GCard();
             }
-            return new GCard { serial = c.serial, cardid = c.id, level = c.lv, exp = c.exp, skill_level = c.skill_lv, equip0 = c.equips[0], equip1 = c.equips[1], equip2 = c.equips[2], equip3 = c.equips[3] };
+            return new GCard { serial = c.serial, cardid = c.id, level = c.lv, exp = c.exp_in_current_lv, skill_level = c.card_evolve, equip0 = c.card_equipe_slot1, equip1 = c.card_equipe_slot2, equip2 = c.card_equipe_slot3, equip3 = c.card_equipe_slot4 };
         }
 
         public static DataItem ToItem(GItem i)

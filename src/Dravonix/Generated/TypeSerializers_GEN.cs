@@ -2343,19 +2343,12 @@ namespace Dravonix.Generated
             d.serial = o.ReadInt64();
             d.id = o.ReadInt32();
             d.lv = o.ReadInt32();
-            d.exp = o.ReadInt32();
-            d.skill_lv = o.ReadInt32();
-            if (o.ReadBoolean())
-            {
-                int count = o.ReadInt32();
-                d.equips = new int[count];
-                for (int i = 0; i < count; i++)
-                    d.equips[i] = o.ReadInt32();
-            }
-            else
-            {
-                d.equips = null;
-            }
+            d.exp_in_current_lv = o.ReadInt32();
+            d.card_evolve = o.ReadInt32();
+            d.card_equipe_slot1 = o.ReadInt32();
+            d.card_equipe_slot2 = o.ReadInt32();
+            d.card_equipe_slot3 = o.ReadInt32();
+            d.card_equipe_slot4 = o.ReadInt32();
             return d;
         }
 
@@ -2368,15 +2361,12 @@ namespace Dravonix.Generated
             o.Write(d.serial);
             o.Write(d.id);
             o.Write(d.lv);
-            o.Write(d.exp);
-            o.Write(d.skill_lv);
-            o.Write(d.equips != null);
-            if (d.equips != null)
-            {
-                o.Write(d.equips.Length);
-                foreach (int v in d.equips)
-                    o.Write(v);
-            }
+            o.Write(d.exp_in_current_lv);
+            o.Write(d.card_evolve);
+            o.Write(d.card_equipe_slot1);
+            o.Write(d.card_equipe_slot2);
+            o.Write(d.card_equipe_slot3);
+            o.Write(d.card_equipe_slot4);
         }
 	}
 
