@@ -5,6 +5,8 @@
 //   type <object> <text>      the text typed into the object's input
 //   tap <x> <y>               press and release the pointer at a screen point
 //   drag <x1> <y1> <x2> <y2>  press at one point, move to the other, release
+//   cell <row> <col>          tap the fight board's cell, at (col*100+50, row*100+50)
+//   swap <r1> <c1> <r2> <c2>  drag from one board cell to another
 //   wait <seconds>            let the game run
 //   screen                    show the active objects
 //   quit
@@ -61,6 +63,12 @@ static class Program
             case "drag":
                 Pointer(Point(arg, 1), Point(arg, 3));
                 break;
+            case "cell":
+                Pointer(CellPoint(arg, 1), CellPoint(arg, 1));
+                break;
+            case "swap":
+                Pointer(CellPoint(arg, 1), CellPoint(arg, 3));
+                break;
             case "wait":
                 Frames((int)Math.Ceiling(Number(arg[1]) / FrameTime));
                 break;
@@ -107,6 +115,14 @@ static class Program
     static Vector3 Point(string[] arg, int at)
     {
         return new Vector3(Number(arg[at]), Number(arg[at + 1]), 0);
+    }
+
+    /// <summary>
+    /// The screen point of the fight board's cell given as row and column.
+    /// </summary>
+    static Vector3 CellPoint(string[] arg, int at)
+    {
+        return new Vector3(Number(arg[at + 1]) * 100 + 50, Number(arg[at]) * 100 + 50, 0);
     }
 
     /// <summary>

@@ -41,6 +41,14 @@ namespace Dravonix
 
     public static class CollectionUtils
     {
+        /// <summary>
+        /// The item at the index, or the default when the index is outside the list.
+        /// </summary>
+        public static T GetItemEx<T>(this IList<T> list, int index)
+        {
+            return list != null && index >= 0 && index < list.Count ? list[index] : default(T);
+        }
+
         public static void Fill(int[,] array, int value)
         {
             for (int i = 0; i < array.GetLength(0); i++)

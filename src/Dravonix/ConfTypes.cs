@@ -10,6 +10,11 @@ namespace Dravonix
     public class ConfActivity
     {
         public int id;
+        /// <summary>
+        /// When the activity opens and closes, in server seconds; 0 for no bound.
+        /// </summary>
+        public long begin_time;
+        public long end_time;
     }
 
     public class ConfActivityBattleDrop
@@ -26,8 +31,16 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// An activity that opens a region of dungeons in one building of the activity map.
+    /// </summary>
     public class ConfActivityDungeon : ConfActivity
     {
+        public int region_id;
+        /// <summary>
+        /// The building: 0 alliance, 1 endless, 2 petchips, 3 puzzle.
+        /// </summary>
+        public int building;
     }
 
     public class ConfActivityLotteryWeight
@@ -66,6 +79,10 @@ namespace Dravonix
     public class ConfBattle
     {
         public int id;
+        /// <summary>
+        /// The monsters of the battle, by index.
+        /// </summary>
+        public int[] monsters = new int[0];
 
         public class RandMonster
         {
@@ -84,6 +101,10 @@ namespace Dravonix
     public class ConfBoard
     {
         public int id;
+        /// <summary>
+        /// The kinds of cell that drop onto the board, each as likely.
+        /// </summary>
+        public CellType drop_types = CellType.CELL_TYPE_ANY_6_COLOR;
     }
 
     public class ConfBootUi
@@ -178,10 +199,31 @@ namespace Dravonix
     {
         public int id;
         public string name;
+        /// <summary>
+        /// "atlas/sprite".
+        /// </summary>
+        public string icon;
+        public int star;
+        /// <summary>
+        /// The card's colour, and its attack, hp and heal at level 1; each grows by a tenth of
+        /// it a level.
+        /// </summary>
+        public CellType type;
+        public long atk;
+        public long hp;
+        public long heal;
+        /// <summary>
+        /// Its skill (ConfCardSkill), 0 for none.
+        /// </summary>
+        public int skill;
     }
 
     public class ConfCardConst
     {
+        /// <summary>
+        /// The icon of an empty card cell, "atlas/sprite".
+        /// </summary>
+        public string default_card_null_icon;
     }
 
     public class ConfCardEvolve
@@ -192,6 +234,27 @@ namespace Dravonix
     public class ConfCardSkill
     {
         public int id;
+        public string name;
+        public int skill_effect;
+        /// <summary>
+        /// Moves before the skill is ready, at the fight's start and after each cast.
+        /// </summary>
+        public int cd;
+        /// <summary>
+        /// Casts in a fight, 0 for no limit.
+        /// </summary>
+        public int count;
+        public int visual_effect;
+
+        public ConfSkillEffect SkillEffect
+        {
+            get { return Config.Get<ConfSkillEffect>(skill_effect, false); }
+        }
+
+        public ConfVisualEffect VisualEffect
+        {
+            get { return visual_effect != 0 ? Config.Get<ConfVisualEffect>(visual_effect, false) : null; }
+        }
     }
 
     public class ConfCardStandardGrow
@@ -309,6 +372,15 @@ namespace Dravonix
     {
         public int id;
         /// <summary>
+        /// The locale key of the name.
+        /// </summary>
+        public string name;
+        /// <summary>
+        /// "atlas/sprite".
+        /// </summary>
+        public string icon;
+        public DungeonType dungeon_type;
+        /// <summary>
         /// Stamina that entering the dungeon takes.
         /// </summary>
         public int sp_cost;
@@ -330,6 +402,15 @@ namespace Dravonix
         /// for clearing the dungeon.
         /// </summary>
         public int[] stars = new int[0];
+        /// <summary>
+        /// The board of its fights (ConfBoard), and the money each gold cell removed brings.
+        /// </summary>
+        public int board;
+        public int cell_money;
+        /// <summary>
+        /// Whether no skill can be cast in its fights.
+        /// </summary>
+        public bool disable_skill;
 
         /// <summary>
         /// Whether this is the first dungeon, the one fought before the role is made.
@@ -347,8 +428,17 @@ namespace Dravonix
         {
         }
 
+        public string Name
+        {
+            get { return Locale.L(name); }
+        }
+
         public enum DungeonType
         {
+            DUNGEON_TYPE_NORMAL,
+            DUNGEON_TYPE_LITTLEBOSS,
+            DUNGEON_TYPE_BIGBOSS,
+            DUNGEON_TYPE_TUTORIAL,
         }
 
         public enum Mode
@@ -412,6 +502,12 @@ namespace Dravonix
             }
             return op == CombineOp.COMBINE_AND;
         }
+
+        public override string FormatTip(DataFightStatistics statistics)
+        {
+            string[] tips = System.Array.ConvertAll(requirements, id => Config.Get<ConfDungeonStarRequirement>(id).FormatTip(statistics));
+            return string.Join(Locale.L(op == CombineOp.COMBINE_AND ? "fight.star.and" : "fight.star.or"), tips);
+        }
     }
 
     /// <summary>
@@ -424,6 +520,11 @@ namespace Dravonix
         public override bool IsMet(DataFightStatistics statistics)
         {
             return statistics.totalDamage >= min_damage;
+        }
+
+        public override string FormatTip(DataFightStatistics statistics)
+        {
+            return Locale.L("fight.star.damage", min_damage, statistics.totalDamage);
         }
     }
 
@@ -447,6 +548,16 @@ namespace Dravonix
             }
             return removed >= count;
         }
+
+        public override string FormatTip(DataFightStatistics statistics)
+        {
+            int removed = 0;
+            foreach (System.Collections.Generic.KeyValuePair<CellType, int> kv in statistics.removeCells)
+            {
+                removed += (kv.Key & cell_type) != 0 ? kv.Value : 0;
+            }
+            return Locale.L("fight.star.remove", count, cell_type, removed);
+        }
     }
 
     /// <summary>
@@ -457,6 +568,11 @@ namespace Dravonix
         public int id;
 
         public abstract bool IsMet(DataFightStatistics statistics);
+
+        /// <summary>
+        /// The requirement as the player reads it, with how far the fight is.
+        /// </summary>
+        public abstract string FormatTip(DataFightStatistics statistics);
     }
 
     /// <summary>
@@ -469,6 +585,11 @@ namespace Dravonix
         public override bool IsMet(DataFightStatistics statistics)
         {
             return statistics.rounds <= max_round;
+        }
+
+        public override string FormatTip(DataFightStatistics statistics)
+        {
+            return Locale.L("fight.star.round", max_round, statistics.rounds);
         }
     }
 
@@ -621,6 +742,14 @@ namespace Dravonix
     public class ConfMonster
     {
         public int id;
+        public string name;
+        public long hp;
+        public long atk;
+        public long def;
+        /// <summary>
+        /// Moves between its attacks.
+        /// </summary>
+        public int cd;
 
         public enum MonsterSize
         {
@@ -751,6 +880,34 @@ namespace Dravonix
         /// The region's dungeons, in the order they open.
         /// </summary>
         public int[] dungeon_ids = new int[0];
+        /// <summary>
+        /// The locale key of the name.
+        /// </summary>
+        public string name;
+
+        public string Name
+        {
+            get { return Locale.L(name); }
+        }
+
+        /// <summary>
+        /// The region's dungeons that are on the map, in their order.
+        /// </summary>
+        public System.Collections.Generic.IEnumerable<MapDungeon> MapDungeons
+        {
+            get
+            {
+                MapRegion region = Bean<MapMan>.Instance.GetRegion(id);
+                return region != null ? region.dungeons : new System.Collections.Generic.List<MapDungeon>();
+            }
+        }
+    }
+
+    /// <summary>
+    /// A part of the world map; the map has no table of them yet.
+    /// </summary>
+    public class ConfMapArea
+    {
     }
 
     public class ConfRoleConst
@@ -829,9 +986,35 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// What a skill does. A skill that needs a cell is cast on a cell of select_cell_type in
+    /// select_cell_state.
+    /// </summary>
     public class ConfSkillEffect
     {
         public int id;
+        public CellType select_cell_type;
+        public CellState select_cell_state = CellState.CELL_STATE_ANY;
+
+        public bool NeedSelectBoard
+        {
+            get { return select_cell_type != CellType.CELL_TYPE_NULL; }
+        }
+
+        public bool CanCastOnCell(DataBoard board, DataCellPos pos)
+        {
+            return !NeedSelectBoard || (pos.IsValid && board.GetCell(pos).Accept(select_cell_type, select_cell_state));
+        }
+
+        /// <summary>
+        /// The cast of the card's skill on the cell. A kind of effect that this engine does not
+        /// play has no effect.
+        /// </summary>
+        public virtual IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            LogMan.Error("Skill effect {0} ({1}) is not played", id, GetType().Name);
+            return new SkillCastResult();
+        }
     }
 
     public class ConfSkillEffectAddBuff : ConfSkillEffect
@@ -842,8 +1025,23 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// Damage to the target monster, or to every monster with target_all, reckoned from atk by
+    /// damage_type with the casting card's attack.
+    /// </summary>
     public class ConfSkillEffectAttack : ConfSkillEffect
     {
+        public SkillDamageType damage_type;
+        public long atk;
+        public CellType board_cell_type;
+        public long min_damage;
+        public long max_damage;
+        public bool target_all;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return new SkillAttackResult(this, card);
+        }
     }
 
     public class ConfSkillEffectAttackPlayer : ConfSkillEffect
@@ -865,8 +1063,19 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// Heals the player by value, reckoned by heal_type.
+    /// </summary>
     public class ConfSkillEffectHealPlayer : ConfSkillEffect
     {
+        public SkillHealType heal_type;
+        public long value;
+        public CellType heal_cell_type;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return new SkillHealResult(this, card);
+        }
     }
 
     public class ConfSkillEffectRemoveCell : ConfSkillEffect

@@ -111,6 +111,21 @@ namespace Dravonix
             return result;
         }
 
+        /// <summary>
+        /// Adds to the list, in row-major order, the places whose cell is of a kind in the type
+        /// mask and in the state, and that the filter, if any, lets through.
+        /// </summary>
+        public void FindCellPosListByTypeAndState(List<DataCellPos> list, CellType type, CellState state, System.Func<DataCellPos, bool> filter)
+        {
+            foreach (DataCellPos pos in this)
+            {
+                if (GetCell(pos).Accept(type, state) && (filter == null || filter(pos)))
+                {
+                    list.Add(pos);
+                }
+            }
+        }
+
         public IEnumerator<DataCellPos> GetEnumerator()
         {
             for (int row = 0; row < rowCount; row++)

@@ -50,6 +50,15 @@ namespace Dravonix
         {
             return type == CellType.CELL_TYPE_DROP_BOTTOM;
         }
+
+        /// <summary>
+        /// The money that removing the cell brings in the dungeon: a gold cell brings the
+        /// dungeon's cell money.
+        /// </summary>
+        public int CalcMoney(ConfDungeon dungeon)
+        {
+            return state == CellState.CELL_STATE_GOLD && dungeon != null ? dungeon.cell_money : 0;
+        }
     }
 
     /// <summary>
@@ -86,10 +95,35 @@ namespace Dravonix
             get { return row >= 0 && row < ROW_COUNT && col >= 0 && col < COL_COUNT; }
         }
 
+        /// <summary>
+        /// The place next to this one in the direction; up is the next row. MOVE_NONE gives
+        /// this place.
+        /// </summary>
+        public DataCellPos GetAdjacent(MoveDirection direction)
+        {
+            switch (direction)
+            {
+                case MoveDirection.MOVE_LEFT: return new DataCellPos(row, col - 1);
+                case MoveDirection.MOVE_RIGHT: return new DataCellPos(row, col + 1);
+                case MoveDirection.MOVE_DOWN: return new DataCellPos(row - 1, col);
+                case MoveDirection.MOVE_UP: return new DataCellPos(row + 1, col);
+                default: return this;
+            }
+        }
+
         public override string ToString()
         {
             return string.Format("({0},{1})", row, col);
         }
+    }
+
+    public enum MoveDirection
+    {
+        MOVE_NONE,
+        MOVE_LEFT,
+        MOVE_RIGHT,
+        MOVE_DOWN,
+        MOVE_UP,
     }
 
     /// <summary>

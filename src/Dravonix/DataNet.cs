@@ -229,12 +229,43 @@ namespace Dravonix
     }
 
     /// <summary>
-    /// A team: the serials of its cards by slot.
+    /// A team: the serials of its cards by slot, 0 for an empty slot.
     /// </summary>
     public class DataRoleTeam
     {
         public int teamindex;
         public List<long> cards = new List<long>();
+
+        /// <summary>
+        /// The role's card in the slot; null if the slot is empty or the role has no such card.
+        /// </summary>
+        public DataCard Member(int slot)
+        {
+            DataCard card;
+            return slot < cards.Count && Bean<GameData>.Instance.net.card.cards.TryGetValue(cards[slot], out card) ? card : null;
+        }
+
+        public bool Contains(DataCard card)
+        {
+            return card != null && Contains(card.serial);
+        }
+
+        public bool Contains(long serial)
+        {
+            return serial != 0 && cards.Contains(serial);
+        }
+
+        /// <summary>
+        /// Puts the card with the serial in the slot; 0 empties the slot.
+        /// </summary>
+        public void SetMember(int slot, long serial)
+        {
+            while (cards.Count <= slot)
+            {
+                cards.Add(0);
+            }
+            cards[slot] = serial;
+        }
     }
 
     /// <summary>

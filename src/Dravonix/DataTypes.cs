@@ -5,16 +5,50 @@ using LANRAREL.Realm.Data;
 namespace Dravonix
 {
 
-    public class DataAttackMonsterParameter
+    /// <summary>
+    /// An attack on monsters, whose damage each monster takes within [min_damage, max_damage]
+    /// (no upper limit when max_damage is 0).
+    /// </summary>
+    public class DataAttackMonsterParameter : DataAttackParameter
     {
+        public long min_damage;
+        public long max_damage;
+
+        public long LimitDamageInParameterRange(long damage)
+        {
+            damage = Math.Max(damage, min_damage);
+            return max_damage > 0 ? Math.Min(damage, max_damage) : damage;
+        }
     }
 
+    /// <summary>
+    /// An attack: how its damage is reckoned from atk, and the cells it counts for
+    /// SKILL_DAMAGE_TYPE_CELL_COUNT.
+    /// </summary>
     public class DataAttackParameter
     {
+        public SkillDamageType damage_type;
+        public long atk;
+        public CellType board_cell_type;
     }
 
+    /// <summary>
+    /// One battle of a fight: its monsters by index.
+    /// </summary>
     public class DataBattle
     {
+        public int id;
+        public List<DataMonster> monsters = new List<DataMonster>();
+
+        public DataMonster GetMonster(int index)
+        {
+            return index >= 0 && index < monsters.Count ? monsters[index] : null;
+        }
+
+        public bool IsCleared()
+        {
+            return monsters.TrueForAll(m => m.IsDead);
+        }
     }
 
     public class DataBuff
@@ -88,10 +122,43 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// Where a fight stands: the battle going on, the monster the player aims at, and whether
+    /// the fight goes on, waits for the dead player's revive, or is won.
+    /// </summary>
     public class DataDungeonState
     {
         public enum State
         {
+            Fighting,
+            PlayerDead,
+            Won,
+        }
+
+        public State progress;
+        public int battleIndex;
+        public DataBattle battle = new DataBattle();
+        /// <summary>
+        /// The monster selected as target, -1 for none.
+        /// </summary>
+        public int selected = -1;
+
+        /// <summary>
+        /// Whether the monster can be selected: it is in the battle and alive.
+        /// </summary>
+        public bool CanSelect(int index)
+        {
+            DataMonster monster = battle.GetMonster(index);
+            return monster != null && !monster.IsDead;
+        }
+
+        /// <summary>
+        /// The monster that attacks go to: the selected one while it lives, else the first one
+        /// alive; null when all are dead.
+        /// </summary>
+        public DataMonster Target()
+        {
+            return CanSelect(selected) ? battle.GetMonster(selected) : battle.monsters.Find(m => !m.IsDead);
         }
     }
 
@@ -133,9 +200,25 @@ namespace Dravonix
         /// </summary>
         public List<DataFightLogItem> actions = new List<DataFightLogItem>();
         /// <summary>
+        /// The fight's state when it began, then after each action: checksums[i + 1] follows
+        /// actions[i].
+        /// </summary>
+        public List<DataFightStateCheckSum> checksums = new List<DataFightStateCheckSum>();
+        /// <summary>
         /// How the fight ended; null while it goes on.
         /// </summary>
         public DataFightResult result;
+
+        /// <summary>
+        /// Makes each action read back from the save its own class again (DataFightLogItem.Typed).
+        /// </summary>
+        public void TypeActions()
+        {
+            for (int i = 0; i < actions.Count; i++)
+            {
+                actions[i] = actions[i].Typed();
+            }
+        }
 
         /// <summary>
         /// A copy that later actions do not change.
@@ -145,6 +228,7 @@ namespace Dravonix
             return new DataFightLog
             {
                 actions = new List<DataFightLogItem>(actions),
+                checksums = new List<DataFightStateCheckSum>(checksums),
                 result = result != null ? result.Clone() : null,
             };
         }
@@ -156,22 +240,42 @@ namespace Dravonix
 
     public class DataFightLogActionExplodeBombs : DataFightLogItem
     {
+        public DataFightLogActionExplodeBombs()
+        {
+            kind = Kind.ExplodeBombs;
+        }
     }
 
     public class DataFightLogActionKillMonsters : DataFightLogItem
     {
+        public DataFightLogActionKillMonsters()
+        {
+            kind = Kind.KillMonsters;
+        }
     }
 
     public class DataFightLogActionMoveCell : DataFightLogItem
     {
+        public DataFightLogActionMoveCell()
+        {
+            kind = Kind.MoveCell;
+        }
     }
 
     public class DataFightLogActionRevive : DataFightLogItem
     {
+        public DataFightLogActionRevive()
+        {
+            kind = Kind.Revive;
+        }
     }
 
     public class DataFightLogActionSelectTarget : DataFightLogItem
     {
+        public DataFightLogActionSelectTarget()
+        {
+            kind = Kind.SelectTarget;
+        }
     }
 
     /// <summary>
@@ -192,8 +296,41 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// A fight's state in a few numbers, so that a replay can be seen to play as the fight did.
+    /// </summary>
     public class DataFightStateCheckSum
     {
+        public int round;
+        public int battle;
+        public long playerHp;
+        /// <summary>
+        /// The monsters' hp, each weighted by its index + 1.
+        /// </summary>
+        public long monsterHp;
+        /// <summary>
+        /// A hash of the board's cells.
+        /// </summary>
+        public int board;
+        public int seed;
+
+        /// <summary>
+        /// A missing record (null) leaves nothing to compare, so it is the same as any state.
+        /// </summary>
+        public static bool IsSame(DataFightStateCheckSum record, DataFightStateCheckSum state)
+        {
+            if (record == null || state == null)
+            {
+                return record == null;
+            }
+            return record.round == state.round && record.battle == state.battle && record.playerHp == state.playerHp
+                && record.monsterHp == state.monsterHp && record.board == state.board && record.seed == state.seed;
+        }
+
+        public override string ToString()
+        {
+            return string.Format("round {0} battle {1} hp {2} monsters {3} board {4} seed {5}", round, battle, playerHp, monsterHp, board, seed);
+        }
     }
 
     /// <summary>
@@ -210,6 +347,21 @@ namespace Dravonix
         /// The cells removed, by kind.
         /// </summary>
         public SerializableDictionary<CellType, int> removeCells = new SerializableDictionary<CellType, int>();
+
+        /// <summary>
+        /// Counts a removed cell by its kind, whatever its state.
+        /// </summary>
+        public void AddRemoveCells(CellType type, CellState state)
+        {
+            int count;
+            removeCells.TryGetValue(type, out count);
+            removeCells[type] = count + 1;
+        }
+
+        public IEnumerable<KeyValuePair<CellType, int>> GetRemoveCellTypes()
+        {
+            return removeCells;
+        }
 
         /// <summary>
         /// The stars of a won fight in the dungeon: the first for the win, the second and third
@@ -386,8 +538,39 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// A monster in a battle: its index there, its config id and what it has left. It attacks
+    /// when its countdown of moves runs out.
+    /// </summary>
     public class DataMonster
     {
+        public int index;
+        public int id;
+        public long hp;
+        public long hpMax;
+        public long atk;
+        public long def;
+        public int countdown;
+
+        public long Hp
+        {
+            get { return hp; }
+        }
+
+        public long HpMax
+        {
+            get { return hpMax; }
+        }
+
+        public bool IsDead
+        {
+            get { return hp <= 0; }
+        }
+
+        public ConfMonster Conf
+        {
+            get { return Config.Get<ConfMonster>(id, false); }
+        }
     }
 
     public class DataNewState

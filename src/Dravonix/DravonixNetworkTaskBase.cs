@@ -35,7 +35,8 @@ namespace Dravonix
     /// <summary>
     /// One exchange with the server. NetworkMan runs RemoteTaskBegin, which sends the requests
     /// between BeginCommit and EndCommit; each reply goes to the task's method named On and the
-    /// reply's class name, which ends the task with SetFinishAccept or SetFinishReject. A
+    /// reply's class name, which ends the task with SetFinishAccept or SetFinishReject; a reply
+    /// with a nonzero retcode rejects the task before it reaches the handler. A
     /// ServerNotify to the task rejects it with the server's code. Without a server NetworkMan runs
     /// LocalDebugRun instead, which answers from the client's own data.
     /// </summary>
@@ -125,11 +126,18 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Hands the reply to its handler; false if the task has none for it.
+        /// Hands the reply to its handler; false if the task has none for it. A reply that carries
+        /// a nonzero retcode rejects the task with it, before the handler.
         /// </summary>
         internal bool Receive(Protocol reply)
         {
             string name = "On" + reply.GetType().Name;
+            FieldInfo code = reply.GetType().GetField("retcode");
+            if (code != null && code.FieldType == typeof(int) && (int)code.GetValue(reply) != 0)
+            {
+                SetFinishReject((int)code.GetValue(reply));
+                return true;
+            }
             for (Type t = GetType(); t != typeof(DravonixNetworkTaskBase); t = t.BaseType)
             {
                 MethodInfo handler = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, new[] { reply.GetType() }, null);

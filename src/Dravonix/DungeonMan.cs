@@ -17,6 +17,14 @@ namespace Dravonix
         {
             get { return Bean<MapMan>.Instance.GetRegion(regionid); }
         }
+
+        /// <summary>
+        /// The locale key of the dungeon's name.
+        /// </summary>
+        public string Name
+        {
+            get { return Dungeon.name; }
+        }
     }
 
     /// <summary>
@@ -69,6 +77,73 @@ namespace Dravonix
         public bool IsCleared(int dungeonId)
         {
             return Bean<GameData>.Instance.net.dungeon.IsCleared(dungeonId);
+        }
+
+        /// <summary>
+        /// Whether the role may enter the dungeon: it is on the map, its region's activity is
+        /// open if it is an activity's, and the dungeon before it in its order is cleared.
+        /// </summary>
+        public bool IsAccessible(ConfDungeon conf)
+        {
+            MapMan map = Bean<MapMan>.Instance;
+            MapDungeon dungeon = conf != null ? map.GetMapDungeon(conf.id) : null;
+            if (dungeon == null || (dungeon.Region.IsActivity && !map.IsActivityOpen(map.GetActivity(dungeon.regionid))))
+            {
+                return false;
+            }
+            MapDungeon prev = map.GetPrevDungeon(conf.id);
+            return prev == null || IsCleared(prev.dungeonid);
+        }
+
+        /// <summary>
+        /// Whether the role has the star of the dungeon, 0 for the first.
+        /// </summary>
+        public bool HasGotStar(int dungeonId, int starIndex)
+        {
+            return ((int)Bean<GameData>.Instance.net.dungeon.GetStars(dungeonId) & (1 << starIndex)) != 0;
+        }
+
+        /// <summary>
+        /// The dungeons of the regions that are open and not cleared yet.
+        /// </summary>
+        public int CountOfNewActivityDungeon(System.Collections.Generic.List<MapRegion> regions)
+        {
+            int count = 0;
+            foreach (MapRegion region in regions)
+            {
+                foreach (MapDungeon dungeon in region.dungeons)
+                {
+                    if (IsAccessible(dungeon.Dungeon) && !IsCleared(dungeon.dungeonid))
+                    {
+                        count++;
+                    }
+                }
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// Asks the server into the dungeon with the team and the helper friend. When it accepts,
+        /// the stamina is paid, the role is in the dungeon, and onStart gets the dungeon made.
+        /// </summary>
+        public WaitResult<CommitResult> CommitStartDungeon(DungeonCreateParam param, System.Action<TaskDungeonStart.Result> onStart)
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskDungeonStart.Result>(new TaskDungeonStart(param),
+                r =>
+                {
+                    DataNet net = Bean<GameData>.Instance.net;
+                    net.role.sp = r.sp_now;
+                    net.role.last_sp_update = r.last_sp_update;
+                    net.server_in_fight_dungeon_id = r.dungeon.dungeonId;
+                    if (r.team != null)
+                    {
+                        net.team = r.team;
+                    }
+                    if (onStart != null)
+                    {
+                        onStart(r);
+                    }
+                }, null);
         }
 
         /// <summary>

@@ -90,20 +90,40 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// How an attack's damage is reckoned from its atk: atk itself, percent of the target's hp or
+    /// highest hp, percent of the attacker's attack (with or without its modifiers), or atk for
+    /// each cell of a kind on the board.
+    /// </summary>
     public enum SkillDamageType
     {
+        SKILL_DAMAGE_TYPE_CONST,
+        SKILL_DAMAGE_TYPE_TARGET_HP_PERCENTAGE,
+        SKILL_DAMAGE_TYPE_TARGET_MAX_HP_PERCENTAGE,
+        SKILL_DAMAGE_TYPE_ATK_PERCENTAGE,
+        SKILL_DAMAGE_TYPE_ATK_PERCENTAGE_WITHCHANGE_MAP,
+        SKILL_DAMAGE_TYPE_CELL_COUNT,
     }
 
     public enum SkillEffectBoardSelectionRange
     {
     }
 
+    /// <summary>
+    /// How a heal is reckoned from its value: the value itself, percent of the card's heal or of
+    /// the target's highest hp, or the value for each cell of a kind on the board.
+    /// </summary>
     public enum SkillHealType
     {
+        SKILL_HEAL_TYPE_CONST,
+        SKILL_HEAL_TYPE_CARD_HEAL_PERCENTAGE,
+        SKILL_HEAL_TYPE_TARGET_HP_PERCENTAGE,
+        SKILL_HEAL_TYPE_CELL_COUNT,
     }
 
     public enum SystemIconType
     {
+        ICON_OPTION_ACTIVITY,
     }
 
     public enum TaskFinishType

@@ -9,6 +9,7 @@ namespace Dravonix
     public class FightServer : Bean<FightServer>
     {
         private DataLocalFight fight;
+        private FightGame game;
         private DataLocalFight lastFight;
         private FightDebugReplayRecorder debugListener;
 
@@ -47,15 +48,17 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Takes a fight up from its record, as the record has it. The record becomes the save's
-        /// local fight, and a normal fight is written to the save at once.
+        /// Takes a fight up from its record, as the record has it: the engine plays the record's
+        /// log again (FightGame). The record becomes the save's local fight, and a normal fight is
+        /// written to the save at once.
         /// </summary>
         public void Restore(DataLocalFight record)
         {
             Global.Assert(!IsInFight(), "a fight is going on");
             Global.Assert(record.dungeon != null, "a fight without a dungeon");
-            fight = record;
             Bean<GameData>.Instance.localfight = record;
+            game = new FightGame(record);
+            fight = record;
             if (record.type == DataLocalFight.Type.Normal)
             {
                 Bean<UserMan>.Instance.WriteData();
@@ -67,13 +70,34 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Does one player action of the fight going on: it goes into the fight's log, in order.
+        /// Does one player action of the fight going on: the engine plays it, and it goes into
+        /// the fight's log, in order, with the fight's checksum after it; a normal fight is saved.
+        /// An action that the fight does not allow now (CheckAction) throws DravonixException.
         /// </summary>
         public void DoAction(DataFightLogItem action)
         {
             Global.Assert(IsInFight(), "no fight is going on");
             Global.Assert(action != null);
+            Result result = game.Check(action);
+            if (result != Result.Success)
+            {
+                throw new DravonixException(result);
+            }
+            game.Apply(action);
             fight.log.actions.Add(action);
+            fight.log.checksums.Add(game.GetCheckSum());
+            if (fight.type == DataLocalFight.Type.Normal)
+            {
+                Bean<UserMan>.Instance.WriteData();
+            }
+        }
+
+        /// <summary>
+        /// Whether the fight going on allows the action now: Success, or why not.
+        /// </summary>
+        public Result CheckAction(DataFightLogItem action)
+        {
+            return IsInFight() ? game.Check(action) : Result.ActionFail_FightOver;
         }
 
         /// <summary>
@@ -85,6 +109,7 @@ namespace Dravonix
             DataLocalFight saved = Bean<GameData>.Instance.localfight;
             DataLocalFight ended = fight ?? (saved.dungeon != null ? saved : null);
             fight = null;
+            game = null;
             if (ended == null)
             {
                 return;
@@ -125,6 +150,74 @@ namespace Dravonix
         public DataLocalFight GetFight()
         {
             return fight;
+        }
+
+        /// <summary>
+        /// The engine of the fight going on, or null.
+        /// </summary>
+        public FightGame Game
+        {
+            get { return game; }
+        }
+
+        public bool IsInReplay()
+        {
+            return fight != null && fight.type == DataLocalFight.Type.Replay;
+        }
+
+        public int GetDungeonId()
+        {
+            return fight.dungeon.dungeonId;
+        }
+
+        public DataFightPlayer GetFightPlayer()
+        {
+            return game.PlayerMan.player;
+        }
+
+        public Result CanCastSkill(int cardIndex)
+        {
+            return game.SkillMan.CanCastSkill(cardIndex);
+        }
+
+        /// <summary>
+        /// The fight's state now, or null with no fight.
+        /// </summary>
+        public DataFightStateCheckSum GetCheckSum()
+        {
+            return game != null ? game.GetCheckSum() : null;
+        }
+
+        public BoardSwapState CheckSwapable(DataCellPos pos1, DataCellPos pos2)
+        {
+            return BoardScanner.CheckSwapable(game.BoardMan.board, pos1.Row, pos1.Col, pos2.Row, pos2.Col);
+        }
+
+        /// <summary>
+        /// The move that the simulation finds best; all -1 when the fight cannot move.
+        /// </summary>
+        public DataCellPosPair FindBestMove()
+        {
+            if (game == null || game.DungeonMan.IsFinishedOrKilled())
+            {
+                return new DataCellPosPair(-1, -1, -1, -1);
+            }
+            game.SimulationAI.Start();
+            return game.SimulationAI.FindBestMove();
+        }
+
+        public bool CanSelectedMonster(int index)
+        {
+            return game != null && game.DungeonMan.state.CanSelect(index);
+        }
+
+        /// <summary>
+        /// The selected monster while it lives, else null.
+        /// </summary>
+        public DataMonster GetSelectedMonster()
+        {
+            DataDungeonState state = game.DungeonMan.state;
+            return state.CanSelect(state.selected) ? state.battle.GetMonster(state.selected) : null;
         }
     }
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Collections;
+using System.Linq;
 
 namespace Dravonix
 {
@@ -9,6 +11,11 @@ namespace Dravonix
     {
         public readonly int regionid;
         public readonly List<MapDungeon> dungeons = new List<MapDungeon>();
+        /// <summary>
+        /// The area that holds the region, and the region's place in it.
+        /// </summary>
+        public MapArea area;
+        public int regionIndex;
 
         public MapRegion(int regionid)
         {
@@ -24,6 +31,58 @@ namespace Dravonix
         {
             get { return Conf.type == RegionType.REGION_ACTIVITY; }
         }
+
+        public bool IsWorld
+        {
+            get { return Conf.type == RegionType.REGION_WORLD_MAP; }
+        }
+    }
+
+    /// <summary>
+    /// A part of the map and its regions in the order of their ids: the world is one area, the
+    /// activities another.
+    /// </summary>
+    public class MapArea
+    {
+        public readonly int areaIndex;
+        public readonly RegionType type;
+        public readonly List<MapRegion> regions = new List<MapRegion>();
+
+        public MapArea(int areaIndex, RegionType type)
+        {
+            this.areaIndex = areaIndex;
+            this.type = type;
+        }
+
+        public bool IsWorld
+        {
+            get { return type == RegionType.REGION_WORLD_MAP; }
+        }
+
+        public bool IsActivity
+        {
+            get { return type == RegionType.REGION_ACTIVITY; }
+        }
+    }
+
+    /// <summary>
+    /// Whether a region can be entered (its first dungeon is open) and whether all its dungeons
+    /// are cleared.
+    /// </summary>
+    public enum MapRegionState
+    {
+        MAP_REGION_STATE_LOCK,
+        MAP_REGION_STATE_INPROGRESS,
+        MAP_REGION_STATE_CLEARED,
+    }
+
+    /// <summary>
+    /// A mark on a region of the map.
+    /// </summary>
+    public enum MapReginFlag
+    {
+        MAP_REGION_FLAG_NONE,
+        MAP_REGION_FLAG_ACTIVITY_SHOW,
     }
 
     /// <summary>
@@ -38,6 +97,8 @@ namespace Dravonix
         private readonly Dictionary<int, MapDungeon> dungeons = new Dictionary<int, MapDungeon>();
         private readonly List<MapDungeon> worldDungeons = new List<MapDungeon>();
         private Dictionary<int, ConfRegion> builtFrom;
+        private MapArea worldArea;
+        private MapArea activityArea;
 
         /// <summary>
         /// Builds the map again whenever the config has been loaded again.
@@ -52,6 +113,8 @@ namespace Dravonix
             regions.Clear();
             dungeons.Clear();
             worldDungeons.Clear();
+            worldArea = new MapArea(0, RegionType.REGION_WORLD_MAP);
+            activityArea = new MapArea(0, RegionType.REGION_ACTIVITY);
             List<int> ids = new List<int>(Config.regions.Keys);
             ids.Sort();
             foreach (int id in ids)
@@ -59,6 +122,9 @@ namespace Dravonix
                 ConfRegion conf = Config.regions[id];
                 MapRegion region = new MapRegion(id);
                 regions.Add(id, region);
+                region.area = conf.type == RegionType.REGION_WORLD_MAP ? worldArea : activityArea;
+                region.regionIndex = region.area.regions.Count;
+                region.area.regions.Add(region);
                 foreach (int dungeonId in conf.dungeon_ids)
                 {
                     if (dungeons.ContainsKey(dungeonId) || Config.Get<ConfDungeon>(dungeonId, false) == null)
@@ -119,6 +185,85 @@ namespace Dravonix
             List<MapDungeon> order = dungeon.Region.IsActivity ? dungeon.Region.dungeons : worldDungeons;
             int index = order.IndexOf(dungeon);
             return index + 1 < order.Count ? order[index + 1] : null;
+        }
+
+        /// <summary>
+        /// The dungeon that opens before this one, or null if it is the first.
+        /// </summary>
+        public MapDungeon GetPrevDungeon(int dungeonId)
+        {
+            MapDungeon dungeon = GetMapDungeon(dungeonId);
+            if (dungeon == null)
+            {
+                return null;
+            }
+            List<MapDungeon> order = dungeon.Region.IsActivity ? dungeon.Region.dungeons : worldDungeons;
+            int index = order.IndexOf(dungeon);
+            return index > 0 ? order[index - 1] : null;
+        }
+
+        public MapArea WorldArea
+        {
+            get
+            {
+                Build();
+                return worldArea;
+            }
+        }
+
+        /// <summary>
+        /// The regions of the dungeon test menu: every region, in the order of their ids.
+        /// </summary>
+        public IEnumerable GetTestRegions()
+        {
+            Build();
+            return regions.Keys.OrderBy(id => id).Select(id => regions[id].Conf).ToList();
+        }
+
+        /// <summary>
+        /// The activity that opens the region, or null.
+        /// </summary>
+        public ConfActivityDungeon GetActivity(int regionId)
+        {
+            return Config.activitydungeons.Values.OrderBy(a => a.id).FirstOrDefault(a => a.region_id == regionId);
+        }
+
+        /// <summary>
+        /// Whether the activity is open now, by server time.
+        /// </summary>
+        public bool IsActivityOpen(ConfActivity activity)
+        {
+            long now = Bean<TimeMan>.Instance.CurTime();
+            return activity != null && (activity.begin_time == 0 || now >= activity.begin_time) && (activity.end_time == 0 || now < activity.end_time);
+        }
+
+        /// <summary>
+        /// The regions that the open activities of a building of the activity map open, in the
+        /// order of the activities.
+        /// </summary>
+        public List<MapRegion> GetActiveActivityRegions(int building)
+        {
+            var list = new List<MapRegion>();
+            foreach (ConfActivityDungeon activity in Config.activitydungeons.Values.OrderBy(a => a.id))
+            {
+                MapRegion region = GetRegion(activity.region_id);
+                if (activity.building == building && IsActivityOpen(activity) && region != null && !list.Contains(region))
+                {
+                    list.Add(region);
+                }
+            }
+            return list;
+        }
+
+        public MapRegionState GetRegionState(int regionId)
+        {
+            MapRegion region = GetRegion(regionId);
+            DungeonMan dungeonMan = Bean<DungeonMan>.Instance;
+            if (region == null || region.dungeons.Count == 0 || !dungeonMan.IsAccessible(region.dungeons[0].Dungeon))
+            {
+                return MapRegionState.MAP_REGION_STATE_LOCK;
+            }
+            return region.dungeons.All(d => dungeonMan.IsCleared(d.dungeonid)) ? MapRegionState.MAP_REGION_STATE_CLEARED : MapRegionState.MAP_REGION_STATE_INPROGRESS;
         }
 
         /// <summary>

@@ -95,6 +95,7 @@ namespace Dravonix
             {
                 data.net.items.items[i.itemid] = NetDataUtil.ToItem(i);
             }
+            data.net.team = NetDataUtil.ToTeamData(r.team);
         }
 
         public bool HasRole()

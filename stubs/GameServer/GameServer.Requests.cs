@@ -191,10 +191,17 @@ public partial class GameServer
         DungeonEnter_Re re = new DungeonEnter_Re();
         ConfDungeon conf = Config.Get<ConfDungeon>(request.dungeonid, false);
         re.retcode = conf == null ? NotFound : role.dungeonId != 0 ? NotAllowed : role.sp < conf.sp_cost ? NoStamina : Ok;
+        if (re.retcode == Ok && request.team.cards.Any(c => c.serial != 0 && FindCard(role, c.serial) == null))
+        {
+            re.retcode = NotFound;
+        }
         if (re.retcode != Ok)
         {
             return re;
         }
+        // The team the role enters with is its team from now on.
+        role.teams.Clear();
+        role.teams.Add((GTeam)request.team.Clone());
         SpendSp(role, conf.sp_cost);
         role.dungeonId = conf.id;
         role.fightId = ++lastFightId;

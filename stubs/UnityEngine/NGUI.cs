@@ -15,6 +15,23 @@ public class UILabel : MonoBehaviour
     public string text = "";
 }
 
+/// <summary>
+/// Something drawn: here only its tint.
+/// </summary>
+public class UIWidget : MonoBehaviour
+{
+    public Color color = Color.white;
+}
+
+/// <summary>
+/// A sprite of an atlas. No atlas is loaded here, so the sprite keeps its atlas by name.
+/// </summary>
+public class UISprite : UIWidget
+{
+    public string atlasName;
+    public string spriteName;
+}
+
 public class UIInput : MonoBehaviour
 {
     public string value = "";

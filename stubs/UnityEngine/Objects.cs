@@ -27,6 +27,16 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// A copy of a game object, or of a component's game object (then the copy's component):
+        /// its whole tree with its components and their public fields, references into the tree
+        /// pointing into the copy.
+        /// </summary>
+        public static Object Instantiate(Object original)
+        {
+            return Cloner.Clone(original);
+        }
+
+        /// <summary>
         /// As in Unity, the object goes away at the end of the frame.
         /// </summary>
         public static void Destroy(Object obj)
@@ -80,7 +90,7 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         private readonly Transform trans;
-        private bool activeSelf = true;
+        private bool selfActive = true;
 
         public GameObject() : this("New Game Object")
         {
@@ -98,19 +108,24 @@ namespace UnityEngine
             get { return trans; }
         }
 
+        public bool activeSelf
+        {
+            get { return selfActive; }
+        }
+
         public bool activeInHierarchy
         {
-            get { return activeSelf && !destroyed && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); }
+            get { return selfActive && !destroyed && (trans.parent == null || trans.parent.gameObject.activeInHierarchy); }
         }
 
         public void SetActive(bool value)
         {
-            if (activeSelf == value)
+            if (selfActive == value)
             {
                 return;
             }
             bool was = activeInHierarchy;
-            activeSelf = value;
+            selfActive = value;
             if (was != activeInHierarchy)
             {
                 trans.ActiveChanged(!was);
@@ -128,6 +143,22 @@ namespace UnityEngine
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The components of the type on the object and its active children, depth first.
+        /// </summary>
+        public T[] GetComponentsInChildren<T>() where T : class
+        {
+            var found = new List<T>();
+            trans.Collect(found);
+            return found.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() where T : class
+        {
+            T[] found = GetComponentsInChildren<T>();
+            return found.Length > 0 ? found[0] : null;
         }
 
         /// <summary>
@@ -341,6 +372,25 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             position = position + new Vector3(x, y, z);
+        }
+
+        internal void Collect<T>(List<T> found) where T : class
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            foreach (Component c in gameObject.components)
+            {
+                if (c is T)
+                {
+                    found.Add(c as T);
+                }
+            }
+            foreach (Transform child in children)
+            {
+                child.Collect(found);
+            }
         }
 
         internal void ActiveChanged(bool nowActive)

@@ -43,7 +43,7 @@ namespace Dravonix.Tests
             Assert.Equal(2, Config.rolelevels[2].level);
             Assert.Same(Config.giftitems[1001], Config.items[1001]);
             Assert.Same(Config.specialitems[2001], Config.Get<ConfItem>(2001));
-            Assert.Equal(new[] { 1, 2 }, Config.confSkillEffectMap.Keys.OrderBy(k => k));
+            Assert.Equal(new[] { 1, 2, 3 }, Config.confSkillEffectMap.Keys.OrderBy(k => k));
             Assert.Equal("Lv.5", Locale.L("mainmenu.team.card.lv", 5));
             Assert.Equal("Choose a server", Locale.L("bootup.dialog.selectserver"));
             Assert.Equal("no.such.key", Locale.L("no.such.key"));

@@ -26,7 +26,7 @@ namespace Dravonix.Tests
         }
 
         // A new role with its cards as its team, in dungeon 1 on the server, then the fight state.
-        static DataDungeon EnterDungeon(string name)
+        internal static DataDungeon EnterDungeon(string name)
         {
             var user = Bean<UserMan>.Instance;
             var data = Bean<GameData>.Instance;
@@ -81,19 +81,23 @@ namespace Dravonix.Tests
                 EnterDungeon("Wyn");
                 var data = Bean<GameData>.Instance;
                 int money = data.net.role.money;
-                // The engine's part: the fight is won in three moves.
-                for (int i = 0; i < 3; i++)
+                // The engine's part: three moves, then the monsters fall.
+                for (int i = 0; i < 3 && !data.localfight.IsSuccess(); i++)
                 {
-                    Bean<FightServer>.Instance.DoAction(new DataFightLogActionMoveCell());
+                    DataCellPosPair move = Bean<FightServer>.Instance.FindBestMove();
+                    Bean<FightServer>.Instance.DoAction(new DataFightLogActionMoveCell { row1 = move.Pos1.Row, col1 = move.Pos1.Col, row2 = move.Pos2.Row, col2 = move.Pos2.Col });
                 }
-                data.localfight.statistics.rounds = 3;
-                data.localfight.log.result = new DataFightResult { win = true, status = DungeonStatus.DUNGEON_STATUS_STAR_1, rounds = 3 };
+                if (!data.localfight.IsSuccess())
+                {
+                    Bean<FightServer>.Instance.DoAction(new DataFightLogActionKillMonsters());
+                }
+                int rounds = data.localfight.log.result.rounds;
                 Assert.False(Bean<DungeonMan>.Instance.IsCleared(1));
                 Bean<GameMan>.Instance.GetState<GameFight>().Win();
 
                 Frames(() => GameObject.Find("SceneFightResult/Result/Continue") != null);
-                Assert.Equal("Stars: 1 (1 new)", Text("SceneFightResult/Result/Stars"));
-                Assert.Equal("Your rank: 1 (3 rounds)", Text("SceneFightResult/Result/Rank"));
+                Assert.Equal("Stars: 3 (3 new)", Text("SceneFightResult/Result/Stars"));
+                Assert.Equal("Your rank: 1 (" + rounds + " rounds)", Text("SceneFightResult/Result/Rank"));
                 GameObject.Find("SceneFightResult/Result/Continue").SendMessage("OnClick");
                 Frames(() => Bean<GameMan>.Instance.GetState<GameMainMenu>() != null);
 
@@ -125,8 +129,8 @@ namespace Dravonix.Tests
                 team = new DataFightTeam(),
                 log = new DataFightLog(),
             };
-            replay.log.actions.Add(new DataFightLogActionMoveCell());
-            replay.log.actions.Add(new DataFightLogActionRevive());
+            replay.log.actions.Add(new DataFightLogActionSelectTarget { targetPos = 0 });
+            replay.log.actions.Add(new DataFightLogActionSelectTarget { targetPos = 1 });
             var e = Assert.Throws<DravonixException>(() => GameFight.BeginReplayFrom(replay, 3));
             Assert.Equal(Result.ReplayFail_BeginStepOutOfRange, e.result);
 

@@ -17,6 +17,7 @@ namespace Dravonix.Generated
 
             ConfBoard d = new ConfBoard();
             d.id = o.ReadInt32();
+            d.drop_types = (CellType)o.ReadInt32();
             return d;
         }
 
@@ -27,6 +28,7 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.drop_types);
         }
 	}
 
@@ -436,6 +438,13 @@ namespace Dravonix.Generated
             ConfCard d = new ConfCard();
             d.id = o.ReadInt32();
             d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.icon = (o.ReadBoolean() ? o.ReadString() : null);
+            d.star = o.ReadInt32();
+            d.type = (CellType)o.ReadInt32();
+            d.atk = o.ReadInt64();
+            d.hp = o.ReadInt64();
+            d.heal = o.ReadInt64();
+            d.skill = o.ReadInt32();
             return d;
         }
 
@@ -449,6 +458,15 @@ namespace Dravonix.Generated
             o.Write(d.name != null);
             if (d.name != null)
                 o.Write(d.name);
+            o.Write(d.icon != null);
+            if (d.icon != null)
+                o.Write(d.icon);
+            o.Write(d.star);
+            o.Write((int)d.type);
+            o.Write(d.atk);
+            o.Write(d.hp);
+            o.Write(d.heal);
+            o.Write(d.skill);
         }
 	}
 
@@ -461,6 +479,11 @@ namespace Dravonix.Generated
 
             ConfCardSkill d = new ConfCardSkill();
             d.id = o.ReadInt32();
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.skill_effect = o.ReadInt32();
+            d.cd = o.ReadInt32();
+            d.count = o.ReadInt32();
+            d.visual_effect = o.ReadInt32();
             return d;
         }
 
@@ -471,6 +494,13 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
+            o.Write(d.skill_effect);
+            o.Write(d.cd);
+            o.Write(d.count);
+            o.Write(d.visual_effect);
         }
 	}
 
@@ -951,6 +981,11 @@ namespace Dravonix.Generated
 
             ConfMonster d = new ConfMonster();
             d.id = o.ReadInt32();
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.hp = o.ReadInt64();
+            d.atk = o.ReadInt64();
+            d.def = o.ReadInt64();
+            d.cd = o.ReadInt32();
             return d;
         }
 
@@ -961,6 +996,13 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
+            o.Write(d.hp);
+            o.Write(d.atk);
+            o.Write(d.def);
+            o.Write(d.cd);
         }
 	}
 
@@ -1029,6 +1071,7 @@ namespace Dravonix.Generated
             {
                 d.dungeon_ids = null;
             }
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
             return d;
         }
 
@@ -1047,6 +1090,9 @@ namespace Dravonix.Generated
                 foreach (int v in d.dungeon_ids)
                     o.Write(v);
             }
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
         }
 	}
 
@@ -1105,6 +1151,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectAddBuff d = new ConfSkillEffectAddBuff();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1115,6 +1163,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1127,6 +1177,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectAddDebuff d = new ConfSkillEffectAddDebuff();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1137,6 +1189,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1149,6 +1203,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectAttackPlayer d = new ConfSkillEffectAttackPlayer();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1159,6 +1215,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1171,6 +1229,14 @@ namespace Dravonix.Generated
 
             ConfSkillEffectAttack d = new ConfSkillEffectAttack();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
+            d.damage_type = (SkillDamageType)o.ReadInt32();
+            d.atk = o.ReadInt64();
+            d.board_cell_type = (CellType)o.ReadInt32();
+            d.min_damage = o.ReadInt64();
+            d.max_damage = o.ReadInt64();
+            d.target_all = o.ReadBoolean();
             return d;
         }
 
@@ -1181,6 +1247,14 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
+            o.Write((int)d.damage_type);
+            o.Write(d.atk);
+            o.Write((int)d.board_cell_type);
+            o.Write(d.min_damage);
+            o.Write(d.max_damage);
+            o.Write(d.target_all);
         }
 	}
 
@@ -1193,6 +1267,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectCardAttack d = new ConfSkillEffectCardAttack();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1203,6 +1279,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1215,6 +1293,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectChangeCell d = new ConfSkillEffectChangeCell();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1225,6 +1305,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1237,6 +1319,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectCombineEffect d = new ConfSkillEffectCombineEffect();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1247,6 +1331,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1259,6 +1345,11 @@ namespace Dravonix.Generated
 
             ConfSkillEffectHealPlayer d = new ConfSkillEffectHealPlayer();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
+            d.heal_type = (SkillHealType)o.ReadInt32();
+            d.value = o.ReadInt64();
+            d.heal_cell_type = (CellType)o.ReadInt32();
             return d;
         }
 
@@ -1269,6 +1360,11 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
+            o.Write((int)d.heal_type);
+            o.Write(d.value);
+            o.Write((int)d.heal_cell_type);
         }
 	}
 
@@ -1281,6 +1377,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectRemoveCell d = new ConfSkillEffectRemoveCell();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1291,6 +1389,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1303,6 +1403,8 @@ namespace Dravonix.Generated
 
             ConfSkillEffectSetCell d = new ConfSkillEffectSetCell();
             d.id = o.ReadInt32();
+            d.select_cell_type = (CellType)o.ReadInt32();
+            d.select_cell_state = (CellState)o.ReadInt32();
             return d;
         }
 
@@ -1313,6 +1415,8 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
+            o.Write((int)d.select_cell_type);
+            o.Write((int)d.select_cell_state);
         }
 	}
 
@@ -1953,6 +2057,17 @@ namespace Dravonix.Generated
             {
                 d.actions = null;
             }
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.checksums = new List<DataFightStateCheckSum>(count);
+                for (int i = 0; i < count; i++)
+                    d.checksums.Add(DataFightStateCheckSumSerializer.Read(o));
+            }
+            else
+            {
+                d.checksums = null;
+            }
             d.result = DataFightResultSerializer.Read(o);
             return d;
         }
@@ -1969,6 +2084,13 @@ namespace Dravonix.Generated
                 o.Write(d.actions.Count);
                 foreach (DataFightLogItem v in d.actions)
                     DataFightLogItemSerializer.Write(o, v);
+            }
+            o.Write(d.checksums != null);
+            if (d.checksums != null)
+            {
+                o.Write(d.checksums.Count);
+                foreach (DataFightStateCheckSum v in d.checksums)
+                    DataFightStateCheckSumSerializer.Write(o, v);
             }
             DataFightResultSerializer.Write(o, d.result);
         }
@@ -2418,7 +2540,15 @@ namespace Dravonix.Generated
                 return null;
 
             DataFightLogItem d = new DataFightLogItem();
-
+            d.kind = (DataFightLogItem.Kind)o.ReadInt32();
+            d.row1 = o.ReadInt32();
+            d.col1 = o.ReadInt32();
+            d.row2 = o.ReadInt32();
+            d.col2 = o.ReadInt32();
+            d.cardIndex = o.ReadInt32();
+            d.skillRow = o.ReadInt32();
+            d.skillCol = o.ReadInt32();
+            d.targetPos = o.ReadInt32();
             return d;
         }
 
@@ -2428,7 +2558,15 @@ namespace Dravonix.Generated
             if (d == null)
                 return;
 
-
+            o.Write((int)d.kind);
+            o.Write(d.row1);
+            o.Write(d.col1);
+            o.Write(d.row2);
+            o.Write(d.col2);
+            o.Write(d.cardIndex);
+            o.Write(d.skillRow);
+            o.Write(d.skillCol);
+            o.Write(d.targetPos);
         }
 	}
 
@@ -2455,6 +2593,38 @@ namespace Dravonix.Generated
             o.Write(d.win);
             o.Write((int)d.status);
             o.Write(d.rounds);
+        }
+	}
+
+	public class DataFightStateCheckSumSerializer
+	{
+		public static DataFightStateCheckSum Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataFightStateCheckSum d = new DataFightStateCheckSum();
+            d.round = o.ReadInt32();
+            d.battle = o.ReadInt32();
+            d.playerHp = o.ReadInt64();
+            d.monsterHp = o.ReadInt64();
+            d.board = o.ReadInt32();
+            d.seed = o.ReadInt32();
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataFightStateCheckSum d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.round);
+            o.Write(d.battle);
+            o.Write(d.playerHp);
+            o.Write(d.monsterHp);
+            o.Write(d.board);
+            o.Write(d.seed);
         }
 	}
 

@@ -13,9 +13,15 @@ namespace Dravonix.Unity
         {
         }
 
+        /// <summary>
+        /// The main menu comes up in place of the screen before it and shows what the command
+        /// says: the world map, a region, an unlocked region, an activity's dungeons...
+        /// </summary>
         protected override void OnEnterState(object[] parameters)
         {
             LogMan.Log("Main menu opens on {0}", parameters.Length > 0 ? parameters[0] : "the map");
+            SceneMainMenu menu = Bean<SceneMainMenu>.Instance;
+            Bean<UISceneMan>.Instance.SwitchMainScene(menu, menu.Open(parameters.Length > 0 ? parameters[0] : null));
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Dravonix.Unity
         private UILabel dungeonLabel;
         private UILabel battleLabel;
         private UILabel replayLabel;
+        private GUIFight gui;
         // The log that a replay plays, and the step it starts from; no log in a fight of the
         // player's own.
         private DataFightLog replayLog;
@@ -24,6 +25,8 @@ namespace Dravonix.Unity
             replayLabel = UiWidgets.Label(root, "Replay", "");
             replayLabel.gameObject.SetActive(false);
             UiWidgets.Button(root, "GiveUp", Locale.L("fight.giveup"), DropAndLeaveDungeon);
+            gui = root.AddComponent<GUIFight>();
+            gui.Build();
         }
 
         /// <summary>
@@ -57,6 +60,7 @@ namespace Dravonix.Unity
             replayStep = step;
             replayLabel.text = Locale.L("fight.replay.mode", step, log.actions.Count);
             replayLabel.gameObject.SetActive(true);
+            gui.StartReplay(log, step);
         }
 
         /// <summary>
@@ -81,6 +85,11 @@ namespace Dravonix.Unity
         private void Show(DataLocalFight fight)
         {
             dungeonLabel.text = Locale.L("fight.dungeon", fight.dungeon.dungeonId);
+            gui.BeginFight();
+        }
+
+        internal void ShowBattle(DataLocalFight fight)
+        {
             battleLabel.text = Locale.L("fight.battle", fight.battle + 1, fight.dungeon.ConfDungeon.battles.Length);
         }
     }

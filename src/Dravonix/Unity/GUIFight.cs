@@ -1,0 +1,895 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using Dravonix.UI;
+using UnityEngine;
+
+namespace Dravonix.Unity
+{
+    /// <summary>
+    /// The fight screen's board, monsters, player, cards and messages, on the fight screen's
+    /// root. The player's input and a replay's actions both come in as MoveCell, CastSkill,
+    /// SelectMonster and Revive; each goes to the fight server, and the board stays locked for
+    /// the action's time.
+    /// </summary>
+    public class GUIFight : MonoBehaviour
+    {
+        private const float ActionTime = 0.2f;
+        private const float ReplayStartTime = 0.5f;
+        private const int InfoLines = 4;
+
+        public GUIBoardInputMan inputMan;
+        public GUIBoard uiBoard;
+        public GUIMonsterHudList uiMonsterHudList;
+        public GUIBoardMask uiBoardMask;
+        public FightOpMan fightOpMan;
+        public Camera ui3DCamera;
+        public Camera ui2DCamera;
+        public Transform uiFightPanel;
+        public Transform cardList;
+        public GUIFightCardList uiCardList;
+        public GUIAttackStore uiAttackStore;
+        public UILabel uiPlayerHpBar;
+        public GUIDungeonSceneMan dungeonSceneMan = new GUIDungeonSceneMan();
+        public GUIFightAudio uiAudioPlayer = new GUIFightAudio();
+
+        private UILabel info;
+        private readonly List<string> infoLines = new List<string>();
+        private readonly List<Co.Breaker> routines = new List<Co.Breaker>();
+        private FightGame game;
+
+        /// <summary>
+        /// Makes the screen's objects: the board of cells at (0, 0), where screen and board
+        /// points are one, with the monsters above it and the cards below.
+        /// </summary>
+        public void Build()
+        {
+            uiFightPanel = transform;
+            ui2DCamera = UiWidgets.Add(gameObject, "Camera2D").AddComponent<Camera>();
+            ui3DCamera = UiWidgets.Add(gameObject, "Camera3D").AddComponent<Camera>();
+            GameObject board = UiWidgets.Add(gameObject, "Board");
+            uiBoard = board.AddComponent<GUIBoard>();
+            uiBoard.Build();
+            inputMan = board.AddComponent<GUIBoardInputMan>();
+            inputMan.uiCamera = ui2DCamera;
+            uiBoardMask = UiWidgets.Add(gameObject, "Mask").AddComponent<GUIBoardMask>();
+            uiBoardMask.Build(OnReviveClick, OnLoseClick);
+            uiMonsterHudList = Place(UiWidgets.Add(gameObject, "Monsters"), 0, 700).AddComponent<GUIMonsterHudList>();
+            dungeonSceneMan.currentScene = new GUIDungeonScene(uiMonsterHudList);
+            uiPlayerHpBar = UiWidgets.Label(Place(UiWidgets.Add(gameObject, "PlayerPanel"), 0, 650), "Player", "");
+            cardList = Place(UiWidgets.Add(gameObject, "Cards"), 0, -100).transform;
+            uiCardList = cardList.gameObject.AddComponent<GUIFightCardList>();
+            uiAttackStore = Place(UiWidgets.Add(gameObject, "Store"), 0, -200).AddComponent<GUIAttackStore>();
+            info = UiWidgets.Label(gameObject, "Info", "");
+        }
+
+        private static GameObject Place(GameObject go, float x, float y)
+        {
+            go.transform.localPosition = new Vector3(x, y, 0);
+            return go;
+        }
+
+        /// <summary>
+        /// Shows the fight that the server has begun or taken up, ready for input.
+        /// </summary>
+        public void BeginFight()
+        {
+            StopRoutines();
+            if (fightOpMan != null)
+            {
+                fightOpMan.Clear();
+            }
+            fightOpMan = new FightOpMan();
+            fightOpMan.Init(this);
+            inputMan.EnableIdleEvent();
+            game = Bean<FightServer>.Instance.Game;
+            game.Coordinator.OnFloatInfo += ShowInfo;
+            game.SkillMan.OnCastSkill += OnCastSkill;
+            infoLines.Clear();
+            info.text = "";
+            uiAttackStore.Begin(game.StarMan.statistics);
+            Refresh();
+        }
+
+        /// <summary>
+        /// The log's actions play from the step on, after a moment.
+        /// </summary>
+        public void StartReplay(DataFightLog log, int step)
+        {
+            fightOpMan.StartReplay(log, step);
+            ScheduleNow(Hold(ReplayStartTime), "ReplayStart");
+        }
+
+        public Result MoveCell(DataCellPos pos1, DataCellPos pos2)
+        {
+            return Do(new DataFightLogActionMoveCell { row1 = pos1.Row, col1 = pos1.Col, row2 = pos2.Row, col2 = pos2.Col });
+        }
+
+        public Result CastSkill(int cardIndex, DataCellPos pos)
+        {
+            return Do(new DataFightLogActionCastSkill { cardIndex = cardIndex, skillPos = pos });
+        }
+
+        public Result Revive()
+        {
+            return Do(new DataFightLogActionRevive());
+        }
+
+        /// <summary>
+        /// Selects the monster that attacks go to; -1 selects none.
+        /// </summary>
+        public Result SelectMonster(int index)
+        {
+            return Do(new DataFightLogActionSelectTarget { targetPos = index });
+        }
+
+        public Result TutorialExplodeBombs()
+        {
+            return Do(new DataFightLogActionExplodeBombs());
+        }
+
+        public Result TutorialKillMonsters()
+        {
+            return Do(new DataFightLogActionKillMonsters());
+        }
+
+        /// <summary>
+        /// Runs the routine now, until it ends or the screen goes; the name is for the log.
+        /// </summary>
+        public void ScheduleNow(IEnumerator routine, string name)
+        {
+            LogMan.Verbose("GUIFight: {0}", name);
+            Co.Breaker breaker;
+            Co.Start(routine, out breaker);
+            routines.Add(breaker);
+            routines.RemoveAll(b => b.isBroken);
+        }
+
+        private Result Do(DataFightLogItem action)
+        {
+            // The screen drives only the fight it shows.
+            FightServer server = Bean<FightServer>.Instance;
+            Result result = server.Game == game ? server.CheckAction(action) : Result.ActionFail_FightOver;
+            if (result != Result.Success)
+            {
+                LogMan.Log("GUIFight: {0} not done: {1}", action.kind, result);
+                return result;
+            }
+            server.DoAction(action);
+            Refresh();
+            ScheduleNow(AfterAction(), "AfterAction");
+            return result;
+        }
+
+        /// <summary>
+        /// Holds the board for the action's time; then a won fight of the player's own goes on to
+        /// its result.
+        /// </summary>
+        private IEnumerator AfterAction()
+        {
+            yield return Hold(ActionTime);
+            FightServer server = Bean<FightServer>.Instance;
+            GameFight state = Bean<GameMan>.Instance.GetState<GameFight>();
+            if (server.Game == game && server.IsInNormalFight() && game.DungeonMan.state.progress == DataDungeonState.State.Won && state != null)
+            {
+                fightOpMan.Lock(FightOpMan.LockReason.DungeonWin);
+                state.Win();
+            }
+        }
+
+        /// <summary>
+        /// Locks the board for a time; it stays locked if the fight shown has ended meanwhile.
+        /// </summary>
+        private IEnumerator Hold(float seconds)
+        {
+            fightOpMan.Lock(FightOpMan.LockReason.Action);
+            yield return new WaitForSeconds(seconds);
+            if (Bean<FightServer>.Instance.Game == game)
+            {
+                fightOpMan.Unlock(FightOpMan.LockReason.Action);
+            }
+        }
+
+        /// <summary>
+        /// Shows the fight as it is now.
+        /// </summary>
+        public void Refresh()
+        {
+            FightServer server = Bean<FightServer>.Instance;
+            DataFightPlayer player = game.PlayerMan.player;
+            uiBoard.Refresh(game.BoardMan.board);
+            uiMonsterHudList.Refresh(game.DungeonMan.state);
+            uiPlayerHpBar.text = Locale.L("fight.player", player.hp, player.hpMax);
+            uiCardList.Refresh(player, game.SkillMan, OnCardClick);
+            uiAttackStore.Refresh();
+            DataDungeonState.State progress = game.DungeonMan.state.progress;
+            if (progress == DataDungeonState.State.Fighting)
+            {
+                uiBoardMask.Hide();
+            }
+            else
+            {
+                bool dead = progress == DataDungeonState.State.PlayerDead;
+                uiBoardMask.Show(Locale.L(dead ? "fight.dead" : "fight.won"), dead && server.IsInNormalFight());
+            }
+            Bean<SceneFight>.Instance.ShowBattle(server.GetFight());
+        }
+
+        private void ShowInfo(string text)
+        {
+            LogMan.Log("Fight: {0}", text);
+            infoLines.Add(text);
+            if (infoLines.Count > InfoLines)
+            {
+                infoLines.RemoveAt(0);
+            }
+            info.text = string.Join("\n", infoLines);
+        }
+
+        private void OnCastSkill(int cardIndex, ConfCardSkill skill, DataCellPos pos)
+        {
+            ShowInfo(Locale.L("fight.info.cast", game.PlayerMan.player.GetCard(cardIndex).Conf.name, skill.name));
+        }
+
+        /// <summary>
+        /// A card's click casts its skill when the fight allows it, else tells why not; a replay
+        /// takes no clicks.
+        /// </summary>
+        private void OnCardClick(int index)
+        {
+            FightServer server = Bean<FightServer>.Instance;
+            if (!server.IsInFight() || server.IsInReplay())
+            {
+                return;
+            }
+            Result result = server.CanCastSkill(index);
+            if (result != Result.Success)
+            {
+                ShowInfo(Locale.L("result." + result));
+                return;
+            }
+            fightOpMan.QueueCastSkill(index, DataCellPos.Invalid);
+        }
+
+        /// <summary>
+        /// The dead player pays for a revive (TaskBuyRevive), then fights on.
+        /// </summary>
+        private void OnReviveClick()
+        {
+            Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskBuyRevive.Result>(new TaskBuyRevive(), paid =>
+            {
+                DataNet net = Bean<GameData>.Instance.net;
+                DataItem item;
+                if (paid.costType == TaskBuyRevive.TaskBuyReviveCost.COIN)
+                {
+                    net.role.cash -= paid.costCount;
+                }
+                else if (net.items.items.TryGetValue(paid.costItemId, out item))
+                {
+                    item.count -= paid.costCount;
+                }
+                Revive();
+            }, (commit, paid) => ShowInfo(Locale.L("fight.revive.fail")));
+        }
+
+        private void OnLoseClick()
+        {
+            GameFight state = Bean<GameMan>.Instance.GetState<GameFight>();
+            if (state != null)
+            {
+                state.Lose();
+            }
+        }
+
+        private void StopRoutines()
+        {
+            foreach (Co.Breaker breaker in routines)
+            {
+                breaker.Break();
+            }
+            routines.Clear();
+        }
+
+        void OnDestroy()
+        {
+            StopRoutines();
+            if (fightOpMan != null)
+            {
+                fightOpMan.Clear();
+            }
+            if (game != null)
+            {
+                game.Coordinator.OnFloatInfo -= ShowInfo;
+                game.SkillMan.OnCastSkill -= OnCastSkill;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The board: a label of its rows, top row first, and a child Cell_ROW_COL a cell, whose
+    /// centre is at (col * 100 + 50, row * 100 + 50) on the board, row 0 at the bottom.
+    /// </summary>
+    public class GUIBoard : MonoBehaviour
+    {
+        public const float CellSize = 100;
+
+        private GUICell[,] cells;
+        private UILabel label;
+        private DataBoard data = new DataBoard();
+
+        public void Build()
+        {
+            label = gameObject.AddComponent<UILabel>();
+            cells = new GUICell[data.RowCount, data.ColCount];
+            for (int row = 0; row < data.RowCount; row++)
+            {
+                for (int col = 0; col < data.ColCount; col++)
+                {
+                    GameObject go = UiWidgets.Label(gameObject, string.Format("Cell_{0}_{1}", row, col), "").gameObject;
+                    go.transform.localPosition = CalcCellPos(row, col);
+                    cells[row, col] = go.AddComponent<GUICell>();
+                }
+            }
+        }
+
+        public void Refresh(DataBoard board)
+        {
+            data = board;
+            var lines = new List<string>();
+            for (int row = board.RowCount - 1; row >= 0; row--)
+            {
+                var letters = new List<string>();
+                for (int col = 0; col < board.ColCount; col++)
+                {
+                    cells[row, col].Show(board.GetCell(row, col));
+                    letters.Add(GUICell.Letter(board.GetCell(row, col)));
+                }
+                lines.Add(string.Join(" ", letters));
+            }
+            label.text = string.Join("\n", lines);
+        }
+
+        public void CalcCellIndex(Vector2 pos, out int row, out int col)
+        {
+            row = (int)Math.Floor(pos.y / CellSize);
+            col = (int)Math.Floor(pos.x / CellSize);
+        }
+
+        public Vector2 CalcCellPos(int row, int col)
+        {
+            return new Vector2(col * CellSize + CellSize / 2, row * CellSize + CellSize / 2);
+        }
+
+        public bool IsValidRow(int row)
+        {
+            return row >= 0 && row < data.RowCount;
+        }
+
+        public bool IsValidCol(int col)
+        {
+            return col >= 0 && col < data.ColCount;
+        }
+
+        public GUICell GetCell(int row, int col)
+        {
+            return IsValidRow(row) && IsValidCol(col) ? cells[row, col] : null;
+        }
+
+        public GUICell GetCell(DataCellPos pos)
+        {
+            return GetCell(pos.Row, pos.Col);
+        }
+
+        public DataCell GetCellData(int row, int col)
+        {
+            return data.GetCell(row, col);
+        }
+
+        public void PlayHintAnimationOnce(DataCellPos pos)
+        {
+            GUICell cell = GetCell(pos);
+            if (cell != null)
+            {
+                cell.PlayHintAni();
+            }
+        }
+
+        public void ClearHintAnimation(DataCellPos pos)
+        {
+            GUICell cell = GetCell(pos);
+            if (cell != null)
+            {
+                cell.ClearHintAni();
+            }
+        }
+
+        /// <summary>
+        /// Waits until no cell is on its way.
+        /// </summary>
+        public IEnumerator WaitCellMove()
+        {
+            for (bool moving = true; moving; )
+            {
+                moving = false;
+                foreach (GUICell cell in cells)
+                {
+                    moving |= cell.IsMoving;
+                }
+                yield return null;
+            }
+        }
+    }
+
+    /// <summary>
+    /// A cell's label: a letter of its kind, lower case when frozen, with a mark of its state
+    /// (! bomb, + cross, $ gold, # locked); for a while after a touch in brackets, after a hint
+    /// with a star. A cell moved by BoardMoveAni goes to its place at a steady speed.
+    /// </summary>
+    public class GUICell : MonoBehaviour
+    {
+        private const float MarkTime = 1.5f;
+        private const float Speed = 1000;
+
+        private DataCell cell;
+        private float hintUntil = -1;
+        private float bubbleUntil = -1;
+        private Vector3 target;
+        private bool marked;
+
+        void Awake()
+        {
+            target = transform.localPosition;
+        }
+
+        public bool IsMoving
+        {
+            get { return transform.localPosition != target; }
+        }
+
+        public static string Letter(DataCell cell)
+        {
+            string letter;
+            switch (cell.type)
+            {
+                case CellType.CELL_TYPE_RED: letter = "R"; break;
+                case CellType.CELL_TYPE_GREEN: letter = "G"; break;
+                case CellType.CELL_TYPE_BLUE: letter = "B"; break;
+                case CellType.CELL_TYPE_YELLOW: letter = "Y"; break;
+                case CellType.CELL_TYPE_PURPLE: letter = "P"; break;
+                case CellType.CELL_TYPE_LIFE: letter = "L"; break;
+                case CellType.CELL_TYPE_MACTH_ANY_ATTACK: letter = "W"; break;
+                case CellType.CELL_TYPE_IRON: letter = "I"; break;
+                case CellType.CELL_TYPE_ADOBE: letter = "A"; break;
+                case CellType.CELL_TYPE_DROP_BOTTOM: letter = "D"; break;
+                case CellType.CELL_TYPE_BOMB_ANY: letter = "X"; break;
+                default: letter = "."; break;
+            }
+            return cell.state == CellState.CELL_STATE_FREEZE ? letter.ToLowerInvariant() : letter;
+        }
+
+        public void Show(DataCell cell)
+        {
+            this.cell = cell;
+            string text = Letter(cell);
+            switch (cell.state)
+            {
+                case CellState.CELL_STATE_BOMB: text += "!"; break;
+                case CellState.CELL_STATE_CROSS: text += "+"; break;
+                case CellState.CELL_STATE_GOLD: text += "$"; break;
+                case CellState.CELL_STATE_LOCKED: text += "#"; break;
+            }
+            marked = Time.time < bubbleUntil || Time.time < hintUntil;
+            text = Time.time < bubbleUntil ? "(" + text + ")" : text;
+            GetComponent<UILabel>().text = Time.time < hintUntil ? text + "*" : text;
+        }
+
+        public void PlayBubbleAni()
+        {
+            bubbleUntil = Time.time + MarkTime;
+            Show(cell);
+        }
+
+        public void PlayHintAni()
+        {
+            hintUntil = Time.time + MarkTime;
+            Show(cell);
+        }
+
+        public void ClearHintAni()
+        {
+            hintUntil = -1;
+            Show(cell);
+        }
+
+        public void MoveTo(Vector3 place)
+        {
+            target = place;
+        }
+
+        void Update()
+        {
+            if (marked && Time.time >= bubbleUntil && Time.time >= hintUntil)
+            {
+                Show(cell);
+            }
+            Vector3 d = target - transform.localPosition;
+            float distance = (float)Math.Sqrt(d.x * d.x + d.y * d.y);
+            float step = Speed * Time.deltaTime;
+            transform.localPosition = distance <= step ? target : transform.localPosition + d * (step / distance);
+        }
+    }
+
+    public static class BoardMoveAni
+    {
+        /// <summary>
+        /// The cell at from goes to the place of to, or back to its own place.
+        /// </summary>
+        public static void MoveCell(GUIBoard board, DataCellPos from, DataCellPos to, bool back)
+        {
+            board.GetCell(from).MoveTo(board.CalcCellPos(back ? from.Row : to.Row, back ? from.Col : to.Col));
+        }
+    }
+
+    /// <summary>
+    /// Turns the pointer (the mouse on a desktop, a finger on a phone) into touch events at
+    /// board points, and an Idle event when the board has not been touched for a while.
+    /// </summary>
+    public class GUIBoardInputMan : MonoBehaviour
+    {
+        private const float IdleTime = 5;
+        private const int PointerId = 1;
+
+        public event Action<BoardTouchEvent> TouchBeginned;
+        public event Action<BoardTouchEvent> TouchMoved;
+        public event Action<BoardTouchEvent> TouchEnded;
+        public event Action<BoardTouchEvent> Idle;
+        public Camera uiCamera;
+
+        private IInputDevice device;
+        private bool pressed;
+        private Vector2 lastPos;
+        private bool idleEnabled = true;
+        private float idleSince;
+
+        void Awake()
+        {
+            bool phone = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
+            device = phone ? (IInputDevice)new TouchInputDevice() : new MouseInputDevice();
+            idleSince = Time.time;
+        }
+
+        void Update()
+        {
+            device.Update();
+            bool now = device.IsPressed();
+            Vector2 pos = now ? device.InputPos() : lastPos;
+            if (now && !pressed)
+            {
+                Raise(TouchBeginned, pos);
+            }
+            else if (now && pos != lastPos)
+            {
+                Raise(TouchMoved, pos);
+            }
+            else if (!now && pressed)
+            {
+                Raise(TouchEnded, pos);
+            }
+            if (now || pressed)
+            {
+                idleSince = Time.time;
+            }
+            pressed = now;
+            lastPos = pos;
+            if (idleEnabled && Time.time - idleSince >= IdleTime)
+            {
+                idleSince = Time.time;
+                Raise(Idle, pos);
+            }
+        }
+
+        private void Raise(Action<BoardTouchEvent> handler, Vector2 screen)
+        {
+            if (handler != null)
+            {
+                Vector2 local = transform.InverseTransformPoint(uiCamera.ScreenToWorldPoint(screen));
+                handler(new BoardTouchEvent { screenPosition = screen, localPosition = local, touchId = PointerId });
+            }
+        }
+
+        public void DisableIdleEvent()
+        {
+            idleEnabled = false;
+        }
+
+        public void EnableIdleEvent()
+        {
+            if (!idleEnabled)
+            {
+                idleSince = Time.time;
+            }
+            idleEnabled = true;
+        }
+    }
+
+    /// <summary>
+    /// A cover over the board while it takes no moves: its text, and for the dead player the
+    /// Revive and Lose buttons.
+    /// </summary>
+    public class GUIBoardMask : MonoBehaviour
+    {
+        private UILabel label;
+        private GameObject revive;
+        private GameObject lose;
+
+        public void Build(Action onRevive, Action onLose)
+        {
+            label = gameObject.AddComponent<UILabel>();
+            revive = UiWidgets.Button(gameObject, "Revive", Locale.L("fight.revive"), onRevive);
+            lose = UiWidgets.Button(gameObject, "Lose", Locale.L("fight.lose"), onLose);
+            Hide();
+        }
+
+        public void Show(string text, bool buttons)
+        {
+            label.text = text;
+            revive.SetActive(buttons);
+            lose.SetActive(buttons);
+            gameObject.SetActive(true);
+        }
+
+        public void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// The monsters of the battle, as buttons Monster0, Monster1... that select them.
+    /// </summary>
+    public class GUIMonsterHudList : MonoBehaviour
+    {
+        public event Action<int> OnMonsterClick;
+
+        private readonly List<GUIMonster> monsters = new List<GUIMonster>();
+
+        public GUIMonster GetMonster(int index)
+        {
+            return index >= 0 && index < monsters.Count && monsters[index].gameObject.activeSelf ? monsters[index] : null;
+        }
+
+        public void Refresh(DataDungeonState state)
+        {
+            List<DataMonster> data = state.battle.monsters;
+            for (int i = monsters.Count; i < data.Count; i++)
+            {
+                int index = i;
+                GameObject go = UiWidgets.Button(gameObject, "Monster" + i, "", () => Click(index));
+                go.transform.localPosition = new Vector3(i * 200, 0, 0);
+                monsters.Add(go.AddComponent<GUIMonster>());
+            }
+            for (int i = 0; i < monsters.Count; i++)
+            {
+                monsters[i].gameObject.SetActive(i < data.Count);
+                if (i < data.Count)
+                {
+                    DataMonster m = data[i];
+                    string text = m.IsDead ? Locale.L("fight.monster.dead", m.Conf.name)
+                        : Locale.L("fight.monster", m.Conf.name, m.hp, m.hpMax, m.atk, m.def, m.countdown);
+                    monsters[i].GetComponent<UILabel>().text = state.selected == i && !m.IsDead ? text + Locale.L("fight.monster.target") : text;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A replay takes no clicks.
+        /// </summary>
+        private void Click(int index)
+        {
+            if (OnMonsterClick != null && !Bean<FightServer>.Instance.IsInReplay())
+            {
+                OnMonsterClick(index);
+            }
+        }
+    }
+
+    /// <summary>
+    /// A monster on the screen.
+    /// </summary>
+    public class GUIMonster : MonoBehaviour
+    {
+    }
+
+    public class GUIDungeonSceneMan
+    {
+        public GUIDungeonScene currentScene;
+    }
+
+    /// <summary>
+    /// Where the monsters stand: the monsters' objects of the hud list.
+    /// </summary>
+    public class GUIDungeonScene
+    {
+        private readonly GUIMonsterHudList monsters;
+
+        public GUIDungeonScene(GUIMonsterHudList monsters)
+        {
+            this.monsters = monsters;
+        }
+
+        public GUIMonster GetMonster(int index)
+        {
+            return monsters.GetMonster(index);
+        }
+    }
+
+    /// <summary>
+    /// The team's cards as buttons Card0, Card1... that cast their skills.
+    /// </summary>
+    public class GUIFightCardList : MonoBehaviour
+    {
+        private readonly List<GUIFightCard> cards = new List<GUIFightCard>();
+
+        public GUIFightCard GetCard(int index)
+        {
+            return index >= 0 && index < cards.Count ? cards[index] : null;
+        }
+
+        public Vector2 GetCardPos(int index)
+        {
+            return cards[index].transform.localPosition;
+        }
+
+        public void Refresh(DataFightPlayer player, FightSkillMan skills, Action<int> onClick)
+        {
+            for (int i = cards.Count; i < player.cardList.Count; i++)
+            {
+                int index = i;
+                GameObject go = UiWidgets.Button(gameObject, "Card" + i, "", () => onClick(index));
+                go.transform.localPosition = new Vector3(i * 150, 0, 0);
+                cards.Add(go.AddComponent<GUIFightCard>());
+            }
+            for (int i = 0; i < cards.Count; i++)
+            {
+                DataFightCard card = player.GetCard(i);
+                cards[i].Data = card;
+                cards[i].gameObject.SetActive(card != null);
+                if (card == null)
+                {
+                    continue;
+                }
+                ConfCardSkill skill = card.CardSkill;
+                string state = skill == null ? Locale.L("fight.card.noskill") : !card.SkillHasCountLeft() ? Locale.L("fight.card.used", skill.name)
+                    : skills.IsCardSkillReady(i) ? Locale.L("fight.card.ready", skill.name) : Locale.L("fight.card.wait", skill.name, card.cd);
+                cards[i].GetComponent<UILabel>().text = Locale.L("fight.card", card.Conf.name, GUICell.Letter(new DataCell { type = card.Type }), card.Atk, state);
+            }
+        }
+    }
+
+    public class GUIFightCard : MonoBehaviour
+    {
+        public DataFightCard Data;
+
+        public Transform trans
+        {
+            get { return transform; }
+        }
+    }
+
+    /// <summary>
+    /// The cells of each colour removed by the last action, in a slot of its own.
+    /// </summary>
+    public class GUIAttackStore : MonoBehaviour
+    {
+        private static readonly CellType[] Slots =
+        {
+            CellType.CELL_TYPE_RED, CellType.CELL_TYPE_GREEN, CellType.CELL_TYPE_BLUE, CellType.CELL_TYPE_YELLOW,
+            CellType.CELL_TYPE_PURPLE, CellType.CELL_TYPE_LIFE, CellType.CELL_TYPE_MACTH_ANY_ATTACK,
+        };
+
+        private DataFightStatistics statistics;
+        private readonly Dictionary<CellType, int> seen = new Dictionary<CellType, int>();
+
+        public void Begin(DataFightStatistics statistics)
+        {
+            this.statistics = statistics;
+            seen.Clear();
+            foreach (KeyValuePair<CellType, int> kv in statistics.GetRemoveCellTypes())
+            {
+                seen[kv.Key] = kv.Value;
+            }
+        }
+
+        public Vector2 GetStorePos(CellType type)
+        {
+            return new Vector2(Math.Max(Array.IndexOf(Slots, type), 0) * 100 + 50, 0);
+        }
+
+        public void Refresh()
+        {
+            var parts = new List<string>();
+            foreach (CellType type in Slots)
+            {
+                int now, before;
+                statistics.removeCells.TryGetValue(type, out now);
+                seen.TryGetValue(type, out before);
+                seen[type] = now;
+                if (now > before)
+                {
+                    parts.Add(GUICell.Letter(new DataCell { type = type }) + " " + (now - before));
+                }
+            }
+            GetComponent<UILabel>().text = Locale.L("fight.store", string.Join(", ", parts));
+        }
+
+        void Awake()
+        {
+            gameObject.AddComponent<UILabel>();
+        }
+    }
+
+    /// <summary>
+    /// The fight's sounds, played on the sound track.
+    /// </summary>
+    public class GUIFightAudio
+    {
+        public void PlayHint()
+        {
+            Bean<AudioTrackPlayer>.Instance.Play("sound", "fight_hint", false);
+        }
+
+        public void PlaySelectCell()
+        {
+            Bean<AudioTrackPlayer>.Instance.Play("sound", "fight_select_cell", false);
+        }
+
+        public void PlayWrongMove()
+        {
+            Bean<AudioTrackPlayer>.Instance.Play("sound", "fight_wrong_move", false);
+        }
+    }
+
+    public static class GameObjectUtil
+    {
+        /// <summary>
+        /// A point local to one transform, local to another.
+        /// </summary>
+        public static Vector2 GetRelativePos(Transform to, Transform from, Vector2 localPos)
+        {
+            return to.InverseTransformPoint(from.TransformPoint(localPos));
+        }
+    }
+
+    public static class FightDebugUtils
+    {
+        /// <summary>
+        /// Writes the fight as XML for a look at it, leaving out the statistics' count of removed
+        /// cells (a dictionary); a fight that cannot be written is only logged.
+        /// </summary>
+        public static void SaveAsXML(DataLocalFight fight, string path)
+        {
+            var overrides = new XmlAttributeOverrides();
+            overrides.Add(typeof(DataFightStatistics), "removeCells", new XmlAttributes { XmlIgnore = true });
+            overrides.Add(typeof(DataFriend.Type), new XmlAttributes { XmlType = new XmlTypeAttribute("FriendType") });
+            try
+            {
+                var serializer = new XmlSerializer(typeof(DataLocalFight), overrides, new[]
+                {
+                    typeof(DataFightLogActionCastSkill), typeof(DataFightLogActionMoveCell), typeof(DataFightLogActionRevive),
+                    typeof(DataFightLogActionSelectTarget), typeof(DataFightLogActionExplodeBombs), typeof(DataFightLogActionKillMonsters),
+                }, null, null);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                using (StreamWriter writer = new StreamWriter(path))
+                {
+                    serializer.Serialize(writer, fight);
+                }
+            }
+            catch (Exception e)
+            {
+                LogMan.Warning("The fight cannot be written to {0}: {1}", path, e.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections;
+using UnityEngine;
+
+namespace Dravonix.Unity
+{
+    /// <summary>
+    /// The main menu, the hub of the game: its navigator has the world map at the bottom, and the
+    /// screens opened from there over it. The navigator calls do nothing while it is not loaded.
+    /// </summary>
+    public class SceneMainMenu : UIScene
+    {
+        private GUIMainMenu gui;
+
+        protected override void Build()
+        {
+            gui = root.AddComponent<GUIMainMenu>();
+        }
+
+        public GUIMainMenu GetGui()
+        {
+            return IsLoaded ? gui : null;
+        }
+
+        /// <summary>
+        /// Opens the menu on the command: null for the world map.
+        /// </summary>
+        public IEnumerator Open(object command)
+        {
+            NavigatorReset(command);
+            yield break;
+        }
+
+        /// <summary>
+        /// The world map alone, then the command's screen over it if another screen shows it.
+        /// </summary>
+        public void NavigatorReset(object command)
+        {
+            if (!IsLoaded)
+            {
+                return;
+            }
+            UIStack stack = gui.uiContent;
+            stack.Clear();
+            if (!(stack.Find(command) is GUIGlobalMap))
+            {
+                stack.Push(new GUIGlobalMap.Cmd());
+            }
+            if (command != null)
+            {
+                stack.Push(command);
+            }
+        }
+
+        public void NavigatorAdvance(object command)
+        {
+            if (IsLoaded)
+            {
+                gui.uiContent.Push(command);
+            }
+        }
+
+        public void NavigatorReturn()
+        {
+            if (IsLoaded)
+            {
+                gui.uiContent.Pop(null);
+            }
+        }
+
+        /// <summary>
+        /// The team screen, to enter the dungeon.
+        /// </summary>
+        public void NavigatorAdvanceBattleTeam(MapDungeon dungeon)
+        {
+            NavigatorAdvance(new GUIBattleTeam.Cmd(dungeon));
+        }
+
+        public void TryNavigatorResetGlobalMap()
+        {
+            NavigatorReset(null);
+        }
+
+        /// <summary>
+        /// The world map with the current region's map over it.
+        /// </summary>
+        public void TryNavigatorResetRegionMap()
+        {
+            GUIRegionMap.Cmd cmd = UIMapCommand.GetCurrentRegionCmd();
+            NavigatorReset(cmd.region != null ? cmd : null);
+        }
+
+        /// <summary>
+        /// The server has no request for the ranking, so the player is told that it is not open.
+        /// </summary>
+        public void TryRequireTopListAndShow()
+        {
+            LogMan.Warning("SceneMainMenu: the protocol has no top list request");
+            Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.toplist.none"));
+        }
+    }
+}

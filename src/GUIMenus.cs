@@ -1,0 +1,149 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Dravonix;
+using Dravonix.Unity;
+using UnityEngine;
+
+/// <summary>
+/// Shows a text menu: its title and an entry per button, named Menu0, Menu1... Back goes up a
+/// submenu, and out of the menu at its top.
+/// </summary>
+public class GUITextMenu : MonoBehaviour, IUIElem, IUIBackButton
+{
+    private CmdTextMenu cmd;
+    private UILabel title;
+    private GameObject items;
+
+    void Awake()
+    {
+        title = UiWidgets.Label(gameObject, "Title", "");
+        items = UiWidgets.Add(gameObject, "Items");
+    }
+
+    public void Show(object command, UIStack stack, object lastResult)
+    {
+        Hide();
+        cmd = (CmdTextMenu)command;
+        cmd.OnChange += Refresh;
+        Refresh();
+        gameObject.SetActive(true);
+    }
+
+    private void Refresh()
+    {
+        title.text = cmd.Title;
+        items.ClearAllChild();
+        int index = 0;
+        foreach (object item in cmd.Current)
+        {
+            object picked = item;
+            UiWidgets.Button(items, "Menu" + index++, cmd.TitleOf(item), () => cmd.Select(picked));
+        }
+    }
+
+    public IEnumerator PlayAnimation(UIElemAnimation anim)
+    {
+        yield break;
+    }
+
+    public ICollection<Type> GetCommandTypes()
+    {
+        return new[] { typeof(CmdTextMenu) };
+    }
+
+    public void Hide()
+    {
+        if (cmd != null)
+        {
+            cmd.OnChange -= Refresh;
+        }
+        gameObject.SetActive(false);
+    }
+
+    public object Command
+    {
+        get { return cmd; }
+    }
+
+    public void OnBackButtonClick()
+    {
+        if (!cmd.Back())
+        {
+            Bean<SceneMainMenu>.Instance.NavigatorReturn();
+        }
+    }
+
+    public bool BackButtonVisible
+    {
+        get { return true; }
+    }
+
+    public bool AllowTwiceClickBackButton
+    {
+        get { return true; }
+    }
+
+    public string BackButtonText
+    {
+        get { return Locale.L("mainmenu.backbutton.back"); }
+    }
+}
+
+/// <summary>
+/// Shows an icon selection: its title and its icons, named Icon0, Icon1...; the icons are shown
+/// again whenever the selection says they changed.
+/// </summary>
+public class GUIIconList : MonoBehaviour, IUIElem
+{
+    private CmdIconListSelection cmd;
+    private UILabel title;
+    private UIList list;
+
+    void Awake()
+    {
+        title = UiWidgets.Label(gameObject, "Title", "");
+        list = UiWidgets.Add(gameObject, "Icons").AddComponent<UIList>();
+    }
+
+    public void Show(object command, UIStack stack, object lastResult)
+    {
+        Hide();
+        cmd = (CmdIconListSelection)command;
+        cmd.OnDataItemChange += Refresh;
+        Refresh();
+        gameObject.SetActive(true);
+    }
+
+    private void Refresh()
+    {
+        title.text = cmd.Title;
+        // GetData sets where the separator goes, so it is read after.
+        var icons = new List<IDisplayIcon>(cmd.GetData());
+        list.Show(icons, cmd.SeparatorLocation);
+    }
+
+    public IEnumerator PlayAnimation(UIElemAnimation anim)
+    {
+        yield break;
+    }
+
+    public ICollection<Type> GetCommandTypes()
+    {
+        return new[] { typeof(CmdIconListSelection) };
+    }
+
+    public void Hide()
+    {
+        if (cmd != null)
+        {
+            cmd.OnDataItemChange -= Refresh;
+        }
+        gameObject.SetActive(false);
+    }
+
+    public object Command
+    {
+        get { return cmd; }
+    }
+}
