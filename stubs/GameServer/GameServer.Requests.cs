@@ -79,11 +79,7 @@ public partial class GameServer
         CreateRole_Re re = new CreateRole_Re();
         string name = request.rolename ?? string.Empty;
         ConfRoleCreate conf = Config.rolecreate;
-        if (!connection.LoggedIn)
-        {
-            re.retcode = NotAllowed;
-        }
-        else if (name.Trim().Length == 0)
+        if (name.Trim().Length == 0)
         {
             re.retcode = EmptyName;
         }

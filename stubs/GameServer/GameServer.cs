@@ -23,7 +23,7 @@ public partial class GameServer
     //    1  cannot pay: not enough cash, or not enough money
     //    2  limit reached: friend slots at their maximum, a friend list full
     //    3  not found: no such dungeon, card, item, role, friend request or friend; not in that dungeon
-    //    4  not allowed now: not logged in, in a dungeon or not in one, a dungeon not cleared, nothing
+    //    4  not allowed now: in a dungeon or not in one, a dungeon not cleared, nothing
     //       to evolve, an item without a forge recipe, a buy key or award category not handled, a
     //       request not handled
     //    5  the account has no role
@@ -283,9 +283,11 @@ public partial class GameServer
             case CreateRole.PROTOCOL_TYPE:
                 return OnCreateRole(connection, (CreateRole)request);
         }
-        Role role = connection.LoggedIn ? RoleOf(connection.Account) : null;
-        int check = !connection.LoggedIn ? NotAllowed : role == null ? NoRole : Ok;
-        string reason = !connection.LoggedIn ? "not logged in" : "no role";
+        // The handshake names the account: a client that takes up a fight after a restart sends
+        // its requests without a new Login.
+        Role role = RoleOf(connection.Account);
+        int check = role == null ? NoRole : Ok;
+        string reason = "no role";
         switch (request.Type)
         {
             case BuySomeValue.PROTOCOL_TYPE:
