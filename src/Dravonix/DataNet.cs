@@ -135,6 +135,37 @@ namespace Dravonix
         {
             get { return Config.Get<ConfCard>(id); }
         }
+
+        /// <summary>
+        /// The config's value at level 1, grown by a tenth a level past the first.
+        /// </summary>
+        private long Grown(long baseValue)
+        {
+            return baseValue * (9 + Math.Max(lv, 1)) / 10;
+        }
+
+        public long Atk
+        {
+            get { return Grown(Conf.atk); }
+        }
+
+        public long Hp
+        {
+            get { return Grown(Conf.hp); }
+        }
+
+        public long Heal
+        {
+            get { return Grown(Conf.heal); }
+        }
+
+        /// <summary>
+        /// One number for how strong the card is.
+        /// </summary>
+        public long FightPower
+        {
+            get { return Atk + Hp + Heal; }
+        }
     }
 
     public class DataItemSystem

@@ -87,9 +87,8 @@ namespace Dravonix
                 DataFightCard fightCard = null;
                 if (conf != null)
                 {
-                    long grow = 9 + Math.Max(card.lv, 1);
-                    fightCard = new DataFightCard { id = card.id, type = conf.type, atk = conf.atk * grow / 10, heal = conf.heal * grow / 10 };
-                    fightCard.hp = conf.hp * grow / 10 * propertyMap.hp.GetHp(conf.type) / 100;
+                    fightCard = new DataFightCard { id = card.id, type = conf.type, atk = card.Atk, heal = card.Heal };
+                    fightCard.hp = card.Hp * propertyMap.hp.GetHp(conf.type) / 100;
                     fightCard.cd = fightCard.CardSkill != null ? fightCard.CardSkill.cd : 0;
                     player.hpMax += fightCard.hp;
                 }
