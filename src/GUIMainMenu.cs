@@ -43,11 +43,26 @@ public class GUIMainMenu : MonoBehaviour
         AddScreen<GUIBattleTeam>("BattleTeam");
         AddScreen<GUITextMenu>("TextMenu");
         AddScreen<GUIIconList>("IconList");
+        AddScreen<GUITextList>("TextList");
+        AddScreen<GUIFriends>("FriendPanel");
+        AddScreen<GUISendMail>("SendMail");
+        AddScreen<GUIShop>("ShopPanel");
+        AddScreen<GUIGallery>("GalleryPanel");
+        AddScreen<GUICardViewAndCultivate>("CardView");
+        AddScreen<GUIMainDialogEquipInfo>("EquipInfo");
+        AddScreen<GUIMainDialogCardLink>("CardLink");
+        AddScreen<GUILottery>("LotteryScreen");
 
         SceneMainMenu menu = Bean<SceneMainMenu>.Instance;
         AddBottomButton("Map", "mainmenu.bottom.map", menu.TryNavigatorResetGlobalMap);
         AddBottomButton("Team", "mainmenu.bottom.team", () => menu.NavigatorReset(new GUIBattleTeam.Cmd(null)));
         AddBottomButton("Dungeons", "mainmenu.bottom.dungeons", () => menu.NavigatorReset(new CmdDungeonSelection()));
+        AddBottomButton("Friends", "mainmenu.bottom.friends", () => menu.NavigatorReset(new GUIFriends.Cmd()));
+        AddBottomButton("Gallery", "mainmenu.bottom.gallery", () => menu.NavigatorReset(new GUIGallery.Cmd()));
+        AddBottomButton("Shop", "mainmenu.bottom.shop", () => menu.NavigatorReset(new GUIShop.Cmd()));
+        AddBottomButton("Cards", "mainmenu.bottom.cards", () => menu.NavigatorReset(new CmdCardList()));
+        AddBottomButton("Bag", "mainmenu.bottom.bag", () => menu.NavigatorReset(new CmdBag()));
+        AddBottomButton("Lottery", "mainmenu.bottom.lottery", () => menu.NavigatorReset(new GUILottery.Cmd()));
     }
 
     public T AddScreen<T>(string name) where T : Component, IUIElem, new()
@@ -60,6 +75,15 @@ public class GUIMainMenu : MonoBehaviour
     public GameObject AddBottomButton(string name, string textKey, Action onClick)
     {
         return UiWidgets.Button(bottom, name, Locale.L(textKey), onClick);
+    }
+
+    /// <summary>
+    /// Shows or hides the role's bar and the bottom buttons.
+    /// </summary>
+    public void SetTopAndBottomVisible(bool visible)
+    {
+        roleInfo.gameObject.SetActive(visible);
+        bottom.SetActive(visible);
     }
 
     /// <summary>

@@ -306,6 +306,14 @@ public class DisplayIcon : IDisplayIcon, IUIListDataItem
 public static class IconUtils
 {
     /// <summary>
+    /// An icon cell of the icon ("atlas/sprite") alone.
+    /// </summary>
+    public static IDisplayIcon ToDisplayIconEx(this string icon, string center, string bottom, bool isNew, bool isLocked)
+    {
+        return new DisplayIcon { Icon = icon, CenterInfo = center, BottomInfo = bottom, isNew = isNew, isLocked = isLocked };
+    }
+
+    /// <summary>
     /// The card's icon cell, titled with the card's name.
     /// </summary>
     public static IDisplayIcon ToDisplayIconEx(this DataCard card, string center, string bottom, bool isNew, bool isLocked,

@@ -43,22 +43,45 @@ namespace Dravonix
         public int building;
     }
 
+    /// <summary>
+    /// What a lottery (id: its LotteryType) draws: each draw is one of the weights, picked with
+    /// the chance of its weight.
+    /// </summary>
     public class ConfActivityLotteryWeight
     {
         public int id;
+        public LotteryWeight[] weights = new LotteryWeight[0];
 
         public enum LotteryItemBonusType
         {
+            LOTTERY_ITEM_BONUS_CARD,
+            LOTTERY_ITEM_BONUS_ITEM,
         }
 
         public class LotteryWeight
         {
+            public LotteryItemBonusType bonus_type;
+            /// <summary>
+            /// The card id (at card_level) or the item id (count of it).
+            /// </summary>
+            public int bonusid;
+            public int count;
+            public int card_level;
+            public int weight;
         }
     }
 
+    /// <summary>
+    /// A shop item that sells cash for real money: its price (in yuan), the cash it gives, and the
+    /// product id and description that the payment SDK is given.
+    /// </summary>
     public class ConfAddCash
     {
         public int id;
+        public float price;
+        public int cash;
+        public string product;
+        public string desc;
     }
 
     public class ConfAwardChapter
@@ -216,6 +239,29 @@ namespace Dravonix
         /// Its skill (ConfCardSkill), 0 for none.
         /// </summary>
         public int skill;
+        /// <summary>
+        /// The money each level up takes (ConfExpType), and the card's suite (ConfCardSuite).
+        /// </summary>
+        public int exp_type_id;
+        public int suite;
+
+        public string Name
+        {
+            get { return Locale.L(name); }
+        }
+
+        /// <summary>
+        /// Its number in the gallery.
+        /// </summary>
+        public int card_number
+        {
+            get { return id; }
+        }
+
+        public CellType cell_type
+        {
+            get { return type; }
+        }
     }
 
     public class ConfCardConst
@@ -224,6 +270,10 @@ namespace Dravonix
         /// The icon of an empty card cell, "atlas/sprite".
         /// </summary>
         public string default_card_null_icon;
+        /// <summary>
+        /// The icon of a card or group not yet shown, "atlas/sprite".
+        /// </summary>
+        public string default_atlas_and_sprite;
     }
 
     public class ConfCardEvolve
@@ -262,9 +312,16 @@ namespace Dravonix
         public int id;
     }
 
+    /// <summary>
+    /// The cards of one kind and their soul stones: a drawn card of the suite, when the role
+    /// already has one of the suite with as many stars or more, is thrown for soul_stone_count
+    /// of the stone item.
+    /// </summary>
     public class ConfCardSuite
     {
         public int id;
+        public int soul_stone_item_id;
+        public int soul_stone_count;
     }
 
     public class ConfCell
@@ -652,6 +709,11 @@ namespace Dravonix
     public class ConfExpType
     {
         public int id;
+        /// <summary>
+        /// By level: the exp, paid in money, from that level to the next; a level past the last
+        /// entry is the highest.
+        /// </summary>
+        public int[] level_exp_values = new int[0];
     }
 
     public class ConfFightAni
@@ -690,12 +752,25 @@ namespace Dravonix
     {
         public int id;
         /// <summary>
+        /// Locale keys, and the group's icon ("atlas/sprite").
+        /// </summary>
+        public string name;
+        public string desc;
+        public string icon;
+        /// <summary>
         /// The card ids of the group; owning them all earns the award once.
         /// </summary>
-        public int[] cards = new int[0];
-        public int award_cash;
-        public int award_money;
-        public int award_friendpoint;
+        public int[] members = new int[0];
+        public int cash;
+        public int money;
+        public int friendpoint;
+        /// <summary>
+        /// An item (item_count of it) and a card (at card_level) in the award, 0 for none.
+        /// </summary>
+        public int item_id;
+        public int item_count;
+        public int card_id;
+        public int card_level;
     }
 
     public class ConfGiftItem : ConfItem
@@ -724,6 +799,10 @@ namespace Dravonix
     {
         public int itemid;
         public string name;
+        /// <summary>
+        /// "atlas/sprite".
+        /// </summary>
+        public string icon;
         /// <summary>
         /// Money for selling one.
         /// </summary>
@@ -930,12 +1009,26 @@ namespace Dravonix
         public int cash;
         public int money;
         public ConfNewRoleTeam[] teams = new ConfNewRoleTeam[0];
+        /// <summary>
+        /// The items in its bag.
+        /// </summary>
+        public Item[] items = new Item[0];
+
+        public class Item
+        {
+            public int itemid;
+            public int count;
+        }
     }
 
     public class ConfRoleLevel
     {
         public int level;
         public int sp_max;
+        /// <summary>
+        /// The highest level the role's cards can reach.
+        /// </summary>
+        public int card_level_max;
     }
 
     public class ConfRoleTip
@@ -980,6 +1073,14 @@ namespace Dravonix
         public int buy_sp_cost;
         public int buy_money_cost;
         public int buy_money_value;
+        /// <summary>
+        /// One draw of the lottery and ten at once: friend points for the friendship lottery,
+        /// cash for the cash lottery.
+        /// </summary>
+        public int lottery_friendship_cost;
+        public int lottery_friendship_ten_cost;
+        public int lottery_cash_cost;
+        public int lottery_cash_ten_cost;
     }
 
     public class ConfSimulator
@@ -1088,6 +1189,12 @@ namespace Dravonix
 
     public class ConfSound
     {
+        /// <summary>
+        /// The sounds of the ten-draw reveals, by lottery.
+        /// </summary>
+        public string tenRollCashLottery;
+        public string tenRollFriendLottery;
+        public string tenRollVipLottery;
     }
 
     public class ConfSpecialItem : ConfItem

@@ -14,6 +14,10 @@ namespace Dravonix
         public DataItemSystem items = new DataItemSystem();
         public DataFriendList friend = new DataFriendList();
         /// <summary>
+        /// Which cards the role has and has had, and the gallery awards it claimed.
+        /// </summary>
+        public DataCardGallery cardgallery = new DataCardGallery();
+        /// <summary>
         /// The role's battle team.
         /// </summary>
         public DataRoleTeam team = new DataRoleTeam();
@@ -65,6 +69,18 @@ namespace Dravonix
         {
             get { return sp >= SpMax; }
         }
+
+        /// <summary>
+        /// The highest level the role's cards reach at the role's level.
+        /// </summary>
+        public int LevelMax
+        {
+            get
+            {
+                ConfRoleLevel conf = Config.Get<ConfRoleLevel>(level, false);
+                return conf != null ? conf.card_level_max : 0;
+            }
+        }
     }
 
     public class DataVip
@@ -93,6 +109,25 @@ namespace Dravonix
         public IEnumerable<DataCard> Cards
         {
             get { return cards.Values; }
+        }
+
+        public bool HasCard(long serial)
+        {
+            return cards.ContainsKey(serial);
+        }
+
+        /// <summary>
+        /// The money that takes the role's card one level up: the exp of its level less the exp it
+        /// has; 0 at its highest level or for no such card.
+        /// </summary>
+        public int GetUpgradeCost(long serial)
+        {
+            DataCard card;
+            if (!cards.TryGetValue(serial, out card) || card.IsMaxLevel)
+            {
+                return 0;
+            }
+            return Math.Max(0, Config.Get<ConfExpType>(card.Conf.exp_type_id).level_exp_values[card.lv] - card.exp_in_current_lv);
         }
     }
 
@@ -166,6 +201,28 @@ namespace Dravonix
         {
             get { return Atk + Hp + Heal; }
         }
+
+        /// <summary>
+        /// At the highest level: the cap of the role's cards, or the last level of its exp type.
+        /// </summary>
+        public bool IsMaxLevel
+        {
+            get
+            {
+                ConfExpType exp = Config.Get<ConfExpType>(Conf.exp_type_id, false);
+                return exp == null || lv >= exp.level_exp_values.Length || lv >= Bean<GameData>.Instance.net.role.LevelMax;
+            }
+        }
+
+        public ConfCardSuite ConfSuite
+        {
+            get { return Config.Get<ConfCardSuite>(Conf.suite); }
+        }
+
+        /// <summary>
+        /// How a drawn card came to the role; only the lottery's cards have it, and it is not saved.
+        /// </summary>
+        public CardAddResult CardAddResult { get; set; }
     }
 
     public class DataItemSystem
@@ -252,6 +309,16 @@ namespace Dravonix
         public DateTime last_login_time;
         public int friendpoint;
         public Type type;
+        /// <summary>
+        /// Not yet seen in the friend list since it became a friend.
+        /// </summary>
+        public bool isnew;
+
+        public bool IsNew
+        {
+            get { return isnew; }
+            set { isnew = value; }
+        }
 
         public string Rolename
         {

@@ -55,14 +55,66 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// The gallery: each card id the role has (Got) or has had (Visible); a card never had is
+    /// Invisible. And each gallery group whose award the role claimed.
+    /// </summary>
     public class DataCardGallery
     {
         public enum CardGalleryAwardState
         {
+            NotGot,
+            Got,
         }
 
         public enum CardGalleryState
         {
+            Invisible,
+            Visible,
+            Got,
+        }
+
+        public SerializableDictionary<int, CardGalleryState> cards = new SerializableDictionary<int, CardGalleryState>();
+        public SerializableDictionary<int, CardGalleryAwardState> awards = new SerializableDictionary<int, CardGalleryAwardState>();
+
+        public CardGalleryState GetState(int cardId)
+        {
+            CardGalleryState state;
+            return cards.TryGetValue(cardId, out state) ? state : CardGalleryState.Invisible;
+        }
+
+        public CardGalleryAwardState GetAwardState(int groupId)
+        {
+            CardGalleryAwardState state;
+            return awards.TryGetValue(groupId, out state) ? state : CardGalleryAwardState.NotGot;
+        }
+
+        public void SetAwardGot(int groupId)
+        {
+            awards[groupId] = CardGalleryAwardState.Got;
+        }
+
+        /// <summary>
+        /// Takes the role's cards now: theirs are Got, a card it no longer has is Visible.
+        /// </summary>
+        public void Refresh(IEnumerable<DataCard> owned)
+        {
+            HashSet<int> ids = new HashSet<int>();
+            foreach (DataCard card in owned)
+            {
+                ids.Add(card.id);
+            }
+            foreach (int id in new List<int>(cards.Keys))
+            {
+                if (!ids.Contains(id))
+                {
+                    cards[id] = CardGalleryState.Visible;
+                }
+            }
+            foreach (int id in ids)
+            {
+                cards[id] = CardGalleryState.Got;
+            }
         }
     }
 

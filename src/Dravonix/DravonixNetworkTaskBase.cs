@@ -29,7 +29,10 @@ namespace Dravonix
         FRIEND_FIND,
         FRIEND_RECOMMEND,
         MUCH_AWARD,
+        MAIL_SEND,
         DUNGEON_FINISH,
+        CARD_UPGRADE,
+        LOTTERY,
     }
 
     /// <summary>

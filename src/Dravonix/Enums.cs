@@ -124,6 +124,9 @@ namespace Dravonix
     public enum SystemIconType
     {
         ICON_OPTION_ACTIVITY,
+        ICON_LARGE_CASH,
+        ICON_LARGE_MONEY,
+        ICON_LARGE_FRIEND_POINT,
     }
 
     public enum TaskFinishType

@@ -12,6 +12,10 @@ namespace Dravonix
         public enum Reason
         {
             BootGlobal,
+            /// <summary>
+            /// A place that a screen shows, such as the lottery's.
+            /// </summary>
+            Location,
         }
 
         public string resVersion = string.Empty;
@@ -39,9 +43,32 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Loads what is marked and not loaded, and lets go of what is loaded and no longer marked.
+        /// Keeps the bundle file loaded for the reason, with the files it depends on: a bundle of
+        /// the stand-in's depends on none.
         /// </summary>
-        public void LoadAndUnload()
+        public void MarkAllocMainAndDependent(string file, Reason reason)
+        {
+            marked[file] = reason;
+        }
+
+        /// <summary>
+        /// Nothing is kept for the reason any more; the next unload lets its files go.
+        /// </summary>
+        public void MarkDelloc(Reason reason)
+        {
+            foreach (string asset in new List<string>(marked.Keys))
+            {
+                if (marked[asset] == reason)
+                {
+                    marked.Remove(asset);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lets go of what is loaded and no longer marked.
+        /// </summary>
+        public void UnloadUnused()
         {
             foreach (string asset in new List<string>(loaded.Keys))
             {
@@ -50,6 +77,23 @@ namespace Dravonix
                     loaded.Remove(asset);
                 }
             }
+        }
+
+        /// <summary>
+        /// The bytes of a loaded file, or null.
+        /// </summary>
+        public byte[] GetLoaded(string asset)
+        {
+            byte[] bytes;
+            return loaded.TryGetValue(asset, out bytes) ? bytes : null;
+        }
+
+        /// <summary>
+        /// Loads what is marked and not loaded, and lets go of what is loaded and no longer marked.
+        /// </summary>
+        public void LoadAndUnload()
+        {
+            UnloadUnused();
             foreach (string asset in marked.Keys)
             {
                 if (!loaded.ContainsKey(asset))

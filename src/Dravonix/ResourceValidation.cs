@@ -37,7 +37,8 @@ namespace Dravonix
             }
             foreach (ConfGallery g in Config.gallerys.Values)
             {
-                Check(Config.cards, g.cards, "gallery " + g.id);
+                Check(Config.cards, g.members.Concat(new[] { g.card_id }), "gallery " + g.id);
+                Check(Config.items, new[] { g.item_id }, "gallery " + g.id);
             }
             if (Config.rolecreate != null)
             {

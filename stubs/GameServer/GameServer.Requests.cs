@@ -36,6 +36,7 @@ public partial class GameServer
     private readonly Dictionary<int, List<RankRecord>> dungeonRanks = new Dictionary<int, List<RankRecord>>();
     private long nextRoleId = FirstRoleId;
     private int lastFightId;
+    private int lastMailId;
 
     private Role RoleOf(Account account)
     {
@@ -109,6 +110,10 @@ public partial class GameServer
             team.cards.Add(new GCardID { serial = c.serial });
         }
         role.teams.Add(team);
+        foreach (ConfRoleCreate.Item item in conf.items)
+        {
+            AddItem(role, item.itemid, item.count);
+        }
         long inviter;
         Role invitedBy;
         if (long.TryParse(request.invite_code, out inviter) && roles.TryGetValue(inviter, out invitedBy))
@@ -448,6 +453,101 @@ public partial class GameServer
         return re;
     }
 
+    // count level ups of the card for the money that they take: each level's exp (less the exp
+    // that the card has in its level), up to the highest level of the role's cards and of the
+    // card's exp type.
+    private Protocol OnCardUpgrade(Role role, CardUpgrade request)
+    {
+        CardUpgrade_Re re = new CardUpgrade_Re();
+        GCard card = FindCard(role, request.id.serial);
+        if (card == null)
+        {
+            re.retcode = NotFound;
+            return re;
+        }
+        re.card = (GCard)card.Clone();
+        ConfCard conf = Config.Get<ConfCard>(card.cardid, false);
+        ConfExpType exp = conf != null ? Config.Get<ConfExpType>(conf.exp_type_id, false) : null;
+        ConfRoleLevel level = Config.Get<ConfRoleLevel>(role.level, false);
+        int max = exp != null && level != null ? Math.Min(exp.level_exp_values.Length, level.card_level_max) : 0;
+        int money = 0;
+        for (int i = 0; i < request.count && card.level + i < max; i++)
+        {
+            money += Math.Max(0, exp.level_exp_values[card.level + i] - (i == 0 ? card.exp : 0));
+        }
+        re.retcode = request.count < 1 ? BadArgument : card.level + request.count > max ? LimitReached : money != request.money ? BadArgument : role.money < money ? CannotPay : Ok;
+        if (re.retcode != Ok)
+        {
+            return re;
+        }
+        card.level += request.count;
+        card.exp = 0;
+        role.money -= money;
+        re.card = (GCard)card.Clone();
+        re.money = money;
+        return re;
+    }
+
+    // count draws (one or ten) of the lottery, paid in cash or friend points as the shop's config
+    // says; each draw is a card or an item of the lottery's pool, picked by weight. A card whose
+    // suite the role has with as many stars or more is thrown for the suite's soul stones.
+    private Protocol OnLottery(Role role, Lottery request)
+    {
+        Lottery_Re re = new Lottery_Re { type = request.type, count = request.count };
+        bool inCash;
+        int cost = TaskLottery.Cost((LotteryType)request.type, request.count, out inCash);
+        ConfActivityLotteryWeight pool = Config.Get<ConfActivityLotteryWeight>(request.type, false);
+        if (request.count != 1 && request.count != 10)
+        {
+            re.retcode = BadArgument;
+        }
+        else if (cost <= 0 || pool == null || pool.weights.Sum(w => Math.Max(w.weight, 0)) <= 0)
+        {
+            re.retcode = NotAllowed;
+        }
+        else if ((inCash ? role.cash : role.friendpoint) < cost)
+        {
+            re.retcode = CannotPay;
+        }
+        if (re.retcode != Ok)
+        {
+            return re;
+        }
+        if (inCash)
+        {
+            role.cash -= cost;
+            re.cash = cost;
+        }
+        else
+        {
+            role.friendpoint -= cost;
+            re.friendpoint = cost;
+        }
+        for (int i = 0; i < request.count; i++)
+        {
+            ConfActivityLotteryWeight.LotteryWeight drawn = TaskLottery.Pick(pool, random.Next);
+            if (drawn.bonus_type == ConfActivityLotteryWeight.LotteryItemBonusType.LOTTERY_ITEM_BONUS_ITEM)
+            {
+                // Each draw is a slot of its own, so equal items are not put together.
+                AddItem(role, drawn.bonusid, drawn.count);
+                re.items.Add(new GItem { itemid = drawn.bonusid, count = drawn.count });
+            }
+            else if (TaskLottery.IsThrownByHigherCard(drawn.bonusid, role.cards.Select(c => c.cardid)))
+            {
+                ConfCardSuite suite = Config.Get<ConfCardSuite>(Config.Get<ConfCard>(drawn.bonusid).suite);
+                AddItem(role, suite.soul_stone_item_id, suite.soul_stone_count);
+                re.cards.Add(new GCard { cardid = drawn.bonusid, level = drawn.card_level });
+                re.thrown.Add(suite.soul_stone_count);
+            }
+            else
+            {
+                re.cards.Add((GCard)NewCard(role, drawn.bonusid, drawn.card_level).Clone());
+                re.thrown.Add(0);
+            }
+        }
+        return re;
+    }
+
     private Protocol OnItemForge(Role role, ItemForge request)
     {
         ConfEquipItem conf;
@@ -628,15 +728,45 @@ public partial class GameServer
         {
             return Notify(request, AlreadyDone, "award already claimed");
         }
-        if (conf.cards.Any(id => !role.cards.Any(c => c.cardid == id)))
+        if (conf.members.Any(id => !role.cards.Any(c => c.cardid == id)))
         {
             return Notify(request, GalleryIncomplete, "a card of the group is missing");
         }
         role.claimedGalleries.Add(conf.id);
-        role.cash += conf.award_cash;
-        role.money += conf.award_money;
-        role.friendpoint += conf.award_friendpoint;
-        return new MuchAward_Re { category = request.category, value = request.value, cash = conf.award_cash, money = conf.award_money, friendpoint = conf.award_friendpoint };
+        role.cash += conf.cash;
+        role.money += conf.money;
+        role.friendpoint += conf.friendpoint;
+        MuchAward_Re re = new MuchAward_Re { category = request.category, value = request.value, cash = conf.cash, money = conf.money, friendpoint = conf.friendpoint };
+        if (conf.item_id != 0 && conf.item_count > 0)
+        {
+            AddItem(role, conf.item_id, conf.item_count);
+            re.items.Add(new GItem { itemid = conf.item_id, count = conf.item_count });
+        }
+        if (conf.card_id != 0)
+        {
+            re.cards.Add((GCard)NewCard(role, conf.card_id, Math.Max(conf.card_level, 1)).Clone());
+        }
+        return re;
+    }
+
+    // The mail goes to the friend's mailbox, from the role.
+    private Protocol OnMailSend(Role role, MailSend request)
+    {
+        MailSend_Re re = new MailSend_Re();
+        Role to;
+        if (!role.friends.ContainsKey(request.roleid) || !roles.TryGetValue(request.roleid, out to))
+        {
+            re.retcode = NotFound;
+            return re;
+        }
+        if (string.IsNullOrWhiteSpace(request.text))
+        {
+            re.retcode = BadArgument;
+            return re;
+        }
+        re.mail = new GMail { mailid = ++lastMailId, roleid = role.id, rolename = role.name, text = request.text, time = Now() };
+        to.mails.Add((GMail)re.mail.Clone());
+        return re;
     }
 
     private Protocol OnFriendList(Role role)
@@ -990,6 +1120,8 @@ public partial class GameServer
         public readonly Dictionary<long, int> friends = new Dictionary<long, int>();
         // The roles that asked this one to be friends, oldest first.
         public readonly List<long> applicants = new List<long>();
+        // The mails sent to this role.
+        public readonly List<GMail> mails = new List<GMail>();
         // Grows on every change of the friend list or the requests to this role.
         public long friendTimestamp;
     }

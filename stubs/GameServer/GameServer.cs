@@ -20,17 +20,20 @@ using LANRAREL.Realm;
 public partial class GameServer
 {
     // Retcodes of the stand-in's own refusals:
-    //    1  cannot pay: not enough cash, or not enough money
-    //    2  limit reached: friend slots at their maximum, a friend list full
-    //    3  not found: no such dungeon, card, item, role, friend request or friend; not in that dungeon
+    //    1  cannot pay: not enough cash, money or friend points
+    //    2  limit reached: friend slots at their maximum, a friend list full, a card at its
+    //       highest level
+    //    3  not found: no such dungeon, card, item, role, friend request or friend (also a mail's
+    //       addressee); not in that dungeon
     //    4  not allowed now: in a dungeon or not in one, a dungeon not cleared, nothing
     //       to evolve, an item without a forge recipe, a buy key or award category not handled, a
     //       request not handled
     //    5  the account has no role
     //    6  not enough stamina
     //    7  the bag holds too few of an item
-    //    8  bad argument: a count below 1, a slot outside 0..3, not an equip item, an item that
-    //       cannot be used, a choice that no bonus has, oneself as a friend
+    //    8  bad argument: a count below 1, a slot outside 0..3, not an equip item, level ups for
+    //       other money than they take, a lottery draw count other than 1 or 10, an item that
+    //       cannot be used, a choice that no bonus has, oneself as a friend, a mail without text
     //    9  already done: already friends, already asked, award already claimed
     //   10  the answer would be over its message's size limit (use fewer items at once)
     //   11  gallery award: the role lacks a card of the group
@@ -315,6 +318,11 @@ public partial class GameServer
                 return check != Ok ? Notify(request, check, reason) : OnItemSell(role, (ItemSell)request);
             case ItemUse.PROTOCOL_TYPE:
                 return check != Ok ? Notify(request, check, reason) : OnItemUse(role, (ItemUse)request);
+            case CardUpgrade.PROTOCOL_TYPE:
+                return check != Ok ? new CardUpgrade_Re { retcode = check } : OnCardUpgrade(role, (CardUpgrade)request);
+            case Lottery.PROTOCOL_TYPE:
+                Lottery lottery = (Lottery)request;
+                return check != Ok ? new Lottery_Re { retcode = check, type = lottery.type, count = lottery.count } : OnLottery(role, lottery);
             case MuchAward.PROTOCOL_TYPE:
                 return check != Ok ? Notify(request, check, reason) : OnMuchAward(role, (MuchAward)request);
             case FriendList.PROTOCOL_TYPE:
@@ -330,6 +338,8 @@ public partial class GameServer
                 return check != Ok ? Notify(request, check, reason) : OnFriendFind(role, (FriendFind)request);
             case FriendRecommend.PROTOCOL_TYPE:
                 return check != Ok ? Notify(request, check, reason) : OnFriendRecommend(role);
+            case MailSend.PROTOCOL_TYPE:
+                return check != Ok ? new MailSend_Re { retcode = check } : OnMailSend(role, (MailSend)request);
         }
         return Notify(request, NotAllowed, "not handled");
     }

@@ -74,6 +74,13 @@ namespace UnityEngine
         public float length;
     }
 
+    public enum WrapMode
+    {
+        Default = 0,
+        Once = 1,
+        Loop = 2,
+    }
+
     public sealed class AnimationState
     {
         public string name;
@@ -99,6 +106,26 @@ namespace UnityEngine
         public void AddClip(AnimationClip clip, string newName)
         {
             states[newName] = new AnimationState { name = newName, length = clip.length };
+        }
+
+        public WrapMode wrapMode;
+
+        /// <summary>
+        /// Not Unity's: the clip last played, or null.
+        /// </summary>
+        public string playing;
+
+        /// <summary>
+        /// Plays the clip; false if there is no clip of that name.
+        /// </summary>
+        public bool Play(string clipName)
+        {
+            if (this[clipName] == null)
+            {
+                return false;
+            }
+            playing = clipName;
+            return true;
         }
     }
 }

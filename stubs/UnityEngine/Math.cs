@@ -89,8 +89,34 @@ namespace UnityEngine
         public override int GetHashCode() { return r.GetHashCode() ^ (g.GetHashCode() << 2) ^ (b.GetHashCode() >> 2) ^ a.GetHashCode(); }
     }
 
+    /// <summary>
+    /// A rotation; nothing here turns objects, so only the rotation that leaves them as they are.
+    /// </summary>
+    public struct Quaternion
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public Quaternion(float x, float y, float z, float w)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+            this.w = w;
+        }
+
+        public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
+    }
+
     public static class Mathf
     {
+        public static float Abs(float f)
+        {
+            return Math.Abs(f);
+        }
+
         public static float Clamp01(float value)
         {
             return value < 0 ? 0 : (value > 1 ? 1 : value);

@@ -37,6 +37,18 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// A copy as Instantiate makes it, put at the position with the rotation.
+        /// </summary>
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object copy = Cloner.Clone(original);
+            Transform t = copy is GameObject ? ((GameObject)copy).transform : ((Component)copy).transform;
+            t.position = position;
+            t.localRotation = rotation;
+            return copy;
+        }
+
+        /// <summary>
         /// As in Unity, the object goes away at the end of the frame.
         /// </summary>
         public static void Destroy(Object obj)
@@ -275,6 +287,7 @@ namespace UnityEngine
         private Transform parentTrans;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
+        public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent
         {

@@ -445,6 +445,8 @@ namespace Dravonix.Generated
             d.hp = o.ReadInt64();
             d.heal = o.ReadInt64();
             d.skill = o.ReadInt32();
+            d.exp_type_id = o.ReadInt32();
+            d.suite = o.ReadInt32();
             return d;
         }
 
@@ -467,6 +469,8 @@ namespace Dravonix.Generated
             o.Write(d.hp);
             o.Write(d.heal);
             o.Write(d.skill);
+            o.Write(d.exp_type_id);
+            o.Write(d.suite);
         }
 	}
 
@@ -557,20 +561,27 @@ namespace Dravonix.Generated
 
             ConfGallery d = new ConfGallery();
             d.id = o.ReadInt32();
+            d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.desc = (o.ReadBoolean() ? o.ReadString() : null);
+            d.icon = (o.ReadBoolean() ? o.ReadString() : null);
             if (o.ReadBoolean())
             {
                 int count = o.ReadInt32();
-                d.cards = new int[count];
+                d.members = new int[count];
                 for (int i = 0; i < count; i++)
-                    d.cards[i] = o.ReadInt32();
+                    d.members[i] = o.ReadInt32();
             }
             else
             {
-                d.cards = null;
+                d.members = null;
             }
-            d.award_cash = o.ReadInt32();
-            d.award_money = o.ReadInt32();
-            d.award_friendpoint = o.ReadInt32();
+            d.cash = o.ReadInt32();
+            d.money = o.ReadInt32();
+            d.friendpoint = o.ReadInt32();
+            d.item_id = o.ReadInt32();
+            d.item_count = o.ReadInt32();
+            d.card_id = o.ReadInt32();
+            d.card_level = o.ReadInt32();
             return d;
         }
 
@@ -581,16 +592,29 @@ namespace Dravonix.Generated
                 return;
 
             o.Write(d.id);
-            o.Write(d.cards != null);
-            if (d.cards != null)
+            o.Write(d.name != null);
+            if (d.name != null)
+                o.Write(d.name);
+            o.Write(d.desc != null);
+            if (d.desc != null)
+                o.Write(d.desc);
+            o.Write(d.icon != null);
+            if (d.icon != null)
+                o.Write(d.icon);
+            o.Write(d.members != null);
+            if (d.members != null)
             {
-                o.Write(d.cards.Length);
-                foreach (int v in d.cards)
+                o.Write(d.members.Length);
+                foreach (int v in d.members)
                     o.Write(v);
             }
-            o.Write(d.award_cash);
-            o.Write(d.award_money);
-            o.Write(d.award_friendpoint);
+            o.Write(d.cash);
+            o.Write(d.money);
+            o.Write(d.friendpoint);
+            o.Write(d.item_id);
+            o.Write(d.item_count);
+            o.Write(d.card_id);
+            o.Write(d.card_level);
         }
 	}
 
@@ -604,6 +628,7 @@ namespace Dravonix.Generated
             ConfGiftItem d = new ConfGiftItem();
             d.itemid = o.ReadInt32();
             d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.icon = (o.ReadBoolean() ? o.ReadString() : null);
             d.sell_money = o.ReadInt32();
             d.gift_item_type = (ConfGiftItem.GiftType)o.ReadInt32();
             if (o.ReadBoolean())
@@ -630,6 +655,9 @@ namespace Dravonix.Generated
             o.Write(d.name != null);
             if (d.name != null)
                 o.Write(d.name);
+            o.Write(d.icon != null);
+            if (d.icon != null)
+                o.Write(d.icon);
             o.Write(d.sell_money);
             o.Write((int)d.gift_item_type);
             o.Write(d.gift_item_bonuses != null);
@@ -1106,6 +1134,7 @@ namespace Dravonix.Generated
             ConfRoleLevel d = new ConfRoleLevel();
             d.level = o.ReadInt32();
             d.sp_max = o.ReadInt32();
+            d.card_level_max = o.ReadInt32();
             return d;
         }
 
@@ -1117,6 +1146,7 @@ namespace Dravonix.Generated
 
             o.Write(d.level);
             o.Write(d.sp_max);
+            o.Write(d.card_level_max);
         }
 	}
 
@@ -1430,6 +1460,7 @@ namespace Dravonix.Generated
             ConfSpecialItem d = new ConfSpecialItem();
             d.itemid = o.ReadInt32();
             d.name = (o.ReadBoolean() ? o.ReadString() : null);
+            d.icon = (o.ReadBoolean() ? o.ReadString() : null);
             d.sell_money = o.ReadInt32();
             d.special_item_key = (ConfSpecialItem.Type)o.ReadInt32();
             d.special_item_value = o.ReadInt32();
@@ -1446,6 +1477,9 @@ namespace Dravonix.Generated
             o.Write(d.name != null);
             if (d.name != null)
                 o.Write(d.name);
+            o.Write(d.icon != null);
+            if (d.icon != null)
+                o.Write(d.icon);
             o.Write(d.sell_money);
             o.Write((int)d.special_item_key);
             o.Write(d.special_item_value);
@@ -1832,6 +1866,7 @@ namespace Dravonix.Generated
             d.card = DataCardSystemSerializer.Read(o);
             d.items = DataItemSystemSerializer.Read(o);
             d.friend = DataFriendListSerializer.Read(o);
+            d.cardgallery = DataCardGallerySerializer.Read(o);
             d.team = DataRoleTeamSerializer.Read(o);
             d.dungeon = DataDungeonHistorySerializer.Read(o);
             d.vip = DataVipSerializer.Read(o);
@@ -1849,6 +1884,7 @@ namespace Dravonix.Generated
             DataCardSystemSerializer.Write(o, d.card);
             DataItemSystemSerializer.Write(o, d.items);
             DataFriendListSerializer.Write(o, d.friend);
+            DataCardGallerySerializer.Write(o, d.cardgallery);
             DataRoleTeamSerializer.Write(o, d.team);
             DataDungeonHistorySerializer.Write(o, d.dungeon);
             DataVipSerializer.Write(o, d.vip);
@@ -2207,6 +2243,7 @@ namespace Dravonix.Generated
             d.last_login_time = System.DateTime.FromBinary(o.ReadInt64());
             d.friendpoint = o.ReadInt32();
             d.type = (DataFriend.Type)o.ReadInt32();
+            d.isnew = o.ReadBoolean();
             return d;
         }
 
@@ -2225,6 +2262,75 @@ namespace Dravonix.Generated
             o.Write(d.last_login_time.ToBinary());
             o.Write(d.friendpoint);
             o.Write((int)d.type);
+            o.Write(d.isnew);
+        }
+	}
+
+	public class DataCardGallerySerializer
+	{
+		public static DataCardGallery Read(BinaryReader o)
+        {
+            if (!o.ReadBoolean())
+                return null;
+
+            DataCardGallery d = new DataCardGallery();
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.cards = new SerializableDictionary<int, DataCardGallery.CardGalleryState>();
+                for (int i = 0; i < count; i++)
+                {
+                    int key = o.ReadInt32();
+                    d.cards.Add(key, (DataCardGallery.CardGalleryState)o.ReadInt32());
+                }
+            }
+            else
+            {
+                d.cards = null;
+            }
+            if (o.ReadBoolean())
+            {
+                int count = o.ReadInt32();
+                d.awards = new SerializableDictionary<int, DataCardGallery.CardGalleryAwardState>();
+                for (int i = 0; i < count; i++)
+                {
+                    int key = o.ReadInt32();
+                    d.awards.Add(key, (DataCardGallery.CardGalleryAwardState)o.ReadInt32());
+                }
+            }
+            else
+            {
+                d.awards = null;
+            }
+            return d;
+        }
+
+		public static void Write(BinaryWriter o, DataCardGallery d)
+        {
+            o.Write(d != null);
+            if (d == null)
+                return;
+
+            o.Write(d.cards != null);
+            if (d.cards != null)
+            {
+                o.Write(d.cards.Count);
+                foreach (System.Collections.Generic.KeyValuePair<int, DataCardGallery.CardGalleryState> kv in d.cards)
+                {
+                    o.Write(kv.Key);
+                    o.Write((int)kv.Value);
+                }
+            }
+            o.Write(d.awards != null);
+            if (d.awards != null)
+            {
+                o.Write(d.awards.Count);
+                foreach (System.Collections.Generic.KeyValuePair<int, DataCardGallery.CardGalleryAwardState> kv in d.awards)
+                {
+                    o.Write(kv.Key);
+                    o.Write((int)kv.Value);
+                }
+            }
         }
 	}
 

@@ -36,6 +36,14 @@ namespace Dravonix.Unity
             t.loop = loop;
             LogMan.Verbose("Audio {0}: {1}", track, clip);
         }
+
+        /// <summary>
+        /// Plays the sound once on the sound track.
+        /// </summary>
+        public void Play(string sound)
+        {
+            Play("sound", sound, false);
+        }
     }
 
     public class MusicPlayer : Bean<MusicPlayer>

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Dravonix.Unity
@@ -73,6 +74,41 @@ namespace Dravonix.Unity
         public void NavigatorAdvanceBattleTeam(MapDungeon dungeon)
         {
             NavigatorAdvance(new GUIBattleTeam.Cmd(dungeon));
+        }
+
+        /// <summary>
+        /// The card's screen, with a button per action; the role's own card is cultivated there.
+        /// </summary>
+        public void NavigatorAdvanceCardView(DataCard card, List<long> serials = null, string title = null, params MenuItem[] actions)
+        {
+            NavigatorAdvance(new GUICardViewAndCultivate.Cmd(card, serials, title, actions));
+        }
+
+        /// <summary>
+        /// The role's bar and the bottom buttons go while a screen wants the whole menu.
+        /// </summary>
+        public void HideTopAndBottom()
+        {
+            if (IsLoaded)
+            {
+                gui.SetTopAndBottomVisible(false);
+            }
+        }
+
+        public void ShowTopAndBottom()
+        {
+            if (IsLoaded)
+            {
+                gui.SetTopAndBottomVisible(true);
+            }
+        }
+
+        /// <summary>
+        /// A yes/no question over the menu; the result is whether the player said yes.
+        /// </summary>
+        public WaitResult<bool> ShowPrompt(string text)
+        {
+            return Bean<UiDialogMan>.Instance.ShowDialogYesNo(text);
         }
 
         public void TryNavigatorResetGlobalMap()
