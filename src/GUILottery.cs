@@ -11,7 +11,7 @@ using UnityEngine;
 /// The kind's place and chest come up through GUILotteryScene; a draw rolls the chest, then
 /// GUILotteryCardList shows what came, slot by slot, and Result says it in words.
 /// </summary>
-public class GUILottery : MonoBehaviour, IUIElem
+public class GUILottery : MonoBehaviour, IUIElem, IUIDynamicElem
 {
     public class Cmd
     {
@@ -26,6 +26,7 @@ public class GUILottery : MonoBehaviour, IUIElem
     private GUILotteryScene scene;
     private GUILotteryCardList cardList;
     private bool drawing;
+    private Action onContentChange;
 
     void Awake()
     {
@@ -183,6 +184,10 @@ public class GUILottery : MonoBehaviour, IUIElem
                 yield return scene.PlayRollTenAnimation();
                 yield return cardList.PlayTenRollShowAnimation(got.cards, got.items, kind);
             }
+            if (onContentChange != null)
+            {
+                onContentChange();
+            }
             yield return scene.PlayStandAnimation();
             result.text = Locale.L("lottery.result", string.Join(", ", got.cards.Select(Text).Concat(got.items.Select(i => Locale.L("cards.bag.item", Locale.L(i.Conf.name), i.count))).ToArray()));
         }
@@ -196,6 +201,19 @@ public class GUILottery : MonoBehaviour, IUIElem
             return Locale.L("lottery.result.thrown", Locale.L(card.Conf.name), card.CardAddResult.count, Locale.L(Config.Get<ConfItem>(card.ConfSuite.soul_stone_item_id).name));
         }
         return Locale.L("lottery.result.card", Locale.L(card.Conf.name), card.lv);
+    }
+
+    /// <summary>
+    /// A draw changes the role's cash or friend points.
+    /// </summary>
+    public void AddOnContentChange(Action action)
+    {
+        onContentChange += action;
+    }
+
+    public void RemoveOnContentChange(Action action)
+    {
+        onContentChange -= action;
     }
 
     public IEnumerator PlayAnimation(UIElemAnimation anim)
@@ -231,8 +249,8 @@ public class GUICardItemNormal : MonoBehaviour
     public void SetIcon(IDisplayIcon icon)
     {
         DisplayIcon shown = icon as DisplayIcon;
-        GetComponent<UILabel>().text = (shown != null && shown.title != null ? shown.title + " " : "") + icon.Icon
-            + (icon.CenterInfo != null ? " " + icon.CenterInfo : "") + (icon.BottomInfo != null ? " " + icon.BottomInfo : "");
+        string[] parts = { shown != null ? shown.title : null, icon.Icon, icon.CenterInfo, icon.BottomInfo };
+        GetComponent<UILabel>().text = string.Join(" ", parts.Where(p => !string.IsNullOrEmpty(p)).ToArray());
         item = icon as IUIListDataItem;
         holding = false;
         UIEventListener.Get(gameObject).onClick = go => OnHoldTap();

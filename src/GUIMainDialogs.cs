@@ -13,7 +13,7 @@ using UnityEngine;
 /// slot is empty); equip sale: Sell and Formula; equip stone and soul stone sale: Sell and Link;
 /// sale confirm: SellOne and SellAll.
 /// </summary>
-public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem
+public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem, IUIDynamicElem
 {
     public enum STATUS_STATE
     {
@@ -40,6 +40,7 @@ public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem
     private UILabel title;
     private UILabel info;
     private GameObject buttons;
+    private Action onContentChange;
 
     void Awake()
     {
@@ -59,7 +60,24 @@ public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem
         if (cmd != null && gameObject.activeSelf)
         {
             Refresh();
+            if (onContentChange != null)
+            {
+                onContentChange();
+            }
         }
+    }
+
+    /// <summary>
+    /// Forging changes the role's money.
+    /// </summary>
+    public void AddOnContentChange(Action action)
+    {
+        onContentChange += action;
+    }
+
+    public void RemoveOnContentChange(Action action)
+    {
+        onContentChange -= action;
     }
 
     public void Show(object command, UIStack stack, object lastResult)
