@@ -27,11 +27,15 @@ public class GUIBattleTeam : MonoBehaviour, IUIElem
         }
     }
 
+    /// <summary>
+    /// What the team tutorial shows; active only while it shows.
+    /// </summary>
+    public GameObject tutorialBounds;
+    public readonly UILabel[] members = new UILabel[TeamSize];
+    public GameObject helpers;
     private Cmd cmd;
     private UILabel title;
     private UILabel cost;
-    private readonly UILabel[] members = new UILabel[TeamSize];
-    private GameObject helpers;
     private GameObject start;
     private DataFriend helper;
 
@@ -45,6 +49,9 @@ public class GUIBattleTeam : MonoBehaviour, IUIElem
         }
         helpers = UiWidgets.Add(gameObject, "Helpers");
         start = UiWidgets.Button(gameObject, "Start", Locale.L("mainmenu.team.start"), () => Co.Start(StartDungeon()));
+        tutorialBounds = UiWidgets.Add(gameObject, "TutorialBounds");
+        tutorialBounds.AddComponent<UIWidget>();
+        tutorialBounds.SetActive(false);
         Bean<CardMan>.Instance.OnCardChange += Refresh;
     }
 
@@ -143,6 +150,7 @@ public class GUIBattleTeam : MonoBehaviour, IUIElem
         if (loading == cmd)
         {
             ShowHelpers();
+            Bean<TutorialMan>.Instance.TriggerSelectPartner(cmd.dungeon.dungeonid);
         }
     }
 

@@ -65,6 +65,8 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         }
     }
 
+    public UILabel btnLevelUp;
+    public UILabel btnShowLeft;
     private CommandCardViewAndCultivate cmd;
     private UILabel title;
     private UILabel cardName;
@@ -73,7 +75,6 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
     private UILabel skill;
     private GameObject cultivate;
     private UILabel money;
-    private UILabel levelUp;
     private GameObject evolve;
     private GameObject stones;
     private readonly UILabel[] slots = new UILabel[EquipSlots];
@@ -88,7 +89,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         skill = UiWidgets.Label(gameObject, "Skill", "");
         cultivate = UiWidgets.Add(gameObject, "Cultivate");
         money = UiWidgets.Label(cultivate, "Money", "");
-        levelUp = UiWidgets.Button(cultivate, "LevelUp", "", OnLevelUp).GetComponent<UILabel>();
+        btnLevelUp = UiWidgets.Button(cultivate, "LevelUp", "", DoLevelUp).GetComponent<UILabel>();
         for (int i = 0; i < EquipSlots; i++)
         {
             int index = i;
@@ -97,6 +98,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         evolve = UiWidgets.Button(cultivate, "Evolve", "", OnEvolve);
         stones = UiWidgets.Button(cultivate, "Stones", "", OnStones);
         actions = UiWidgets.Add(gameObject, "Actions");
+        btnShowLeft = UiWidgets.Button(gameObject, "ShowLeft", Locale.L("cards.view.left"), ShowLeft).GetComponent<UILabel>();
         Bean<CardMan>.Instance.OnCardChange += OnCardChange;
     }
 
@@ -172,6 +174,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         DataCard card = cmd.card;
         ConfCard conf = card.Conf;
         title.text = cmd.title ?? Locale.L("cards.view.title");
+        btnShowLeft.SetActiveEx(cmd.cardSerialList != null && cmd.cardSerialList.Count > 1);
         cardName.text = Locale.L("cards.view.name", Locale.L(conf.name), conf.star);
         level.text = cmd.LevelUpCount > 0 ? Locale.L("cards.view.level.pending", card.lv, cmd.LevelUpCount) : Locale.L("cards.view.level", card.lv);
         stats.text = Locale.L("cards.view.stats", card.Atk, card.Hp, card.Heal, card.FightPower);
@@ -183,7 +186,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
             return;
         }
         money.text = Locale.L("cards.view.money", cmd.GetRoleMoney());
-        levelUp.text = card.IsMaxLevel ? Locale.L("cards.view.levelup.max") : Locale.L("cards.view.levelup", cmd.GetUpgradeCost());
+        btnLevelUp.text = card.IsMaxLevel ? Locale.L("cards.view.levelup.max") : Locale.L("cards.view.levelup", cmd.GetUpgradeCost());
         for (int i = 0; i < EquipSlots; i++)
         {
             int itemId = card.GetEquipSlot(i);
@@ -214,11 +217,30 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         return sum;
     }
 
+    public IEnumerable<Transform> TransOfCardAndInfo()
+    {
+        return new[] { cardName.transform, level.transform, stats.transform, skill.transform };
+    }
+
+    // The card before this one in the list (the last before the first), in this view.
+    private void ShowLeft()
+    {
+        List<long> serials = cmd.cardSerialList;
+        int index = serials.IndexOf(cmd.card.serial);
+        DataCard card;
+        if (!Bean<GameData>.Instance.net.card.cards.TryGetValue(serials[(index - 1 + serials.Count) % serials.Count], out card))
+        {
+            return;
+        }
+        Cmd c = cmd as Cmd;
+        Show(new Cmd(card, serials, cmd.title, c != null ? c.actions : null), null, null);
+    }
+
     /// <summary>
     /// One more level up, counted here and shown at once; its cost is paid when the level ups
     /// are committed.
     /// </summary>
-    private void OnLevelUp()
+    public void DoLevelUp()
     {
         cmd.LevelUpCost = cmd.GetUpgradeCost();
         Result result = cmd.CanUpgradeCard(cmd.card.serial);
@@ -316,6 +338,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         }
     }
 
+    // A tutorial hears when the view closes, and when it is up, a frame after it shows.
     public IEnumerator PlayAnimation(UIElemAnimation anim)
     {
         if (cmd != null && anim == UIElemAnimation.ShowPushStack)
@@ -325,8 +348,13 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         if (cmd != null && anim == UIElemAnimation.HidePopStack)
         {
             cmd.PopFromStack();
+            Bean<SceneTutorial>.Instance.OnAnimationCheckpoint(TutorialPoint.CloseCardView);
         }
-        yield break;
+        if (anim == UIElemAnimation.ShowPushStack || anim == UIElemAnimation.ShowPopStack)
+        {
+            yield return null;
+            Bean<SceneTutorial>.Instance.OnAnimationCheckpoint(TutorialPoint.UpgradeUIReady);
+        }
     }
 
     public ICollection<Type> GetCommandTypes()

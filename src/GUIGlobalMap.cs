@@ -120,6 +120,11 @@ public class GUIGlobalMap : MonoBehaviour, IUIElem
         avatar = new MapAvatar(figure);
     }
 
+    public Transform TransOfRegion(MapRegion region)
+    {
+        return area.GetRegionTransfrom(region);
+    }
+
     private Vector3 RegionPosition(MapRegion region)
     {
         return area.GetRegionTransfrom(region).position;

@@ -17,6 +17,7 @@ public class GUIMainMenu : MonoBehaviour
     private const float BackClickGuard = 0.3f;
 
     public UIStack uiContent;
+    public GUINavigator uiNavigator;
     public GUIRender3dToTexture uiRender3dToTexture;
     private GameObject content;
     private GameObject bottom;
@@ -42,6 +43,7 @@ public class GUIMainMenu : MonoBehaviour
         AddActivityMap();
         AddScreen<GUIBattleTeam>("BattleTeam");
         AddScreen<GUITextMenu>("TextMenu");
+        AddScreen<GUICardPack>("CardPack");
         AddScreen<GUIIconList>("IconList");
         AddScreen<GUITextList>("TextList");
         AddScreen<GUIFriends>("FriendPanel");
@@ -54,6 +56,7 @@ public class GUIMainMenu : MonoBehaviour
         AddScreen<GUILottery>("LotteryScreen");
 
         SceneMainMenu menu = Bean<SceneMainMenu>.Instance;
+        uiNavigator = new GUINavigator(bottom.transform);
         AddBottomButton("Map", "mainmenu.bottom.map", menu.TryNavigatorResetGlobalMap);
         AddBottomButton("Team", "mainmenu.bottom.team", () => menu.NavigatorReset(new GUIBattleTeam.Cmd(null)));
         AddBottomButton("Dungeons", "mainmenu.bottom.dungeons", () => menu.NavigatorReset(new CmdDungeonSelection()));
@@ -171,6 +174,24 @@ public class GUIMainMenu : MonoBehaviour
         {
             optionButton.OnOptionButtonClick();
         }
+    }
+}
+
+/// <summary>
+/// The bottom row's buttons, in the order of the modules (ModuleName) that they open.
+/// </summary>
+public class GUINavigator
+{
+    private readonly Transform bottom;
+
+    public GUINavigator(Transform bottom)
+    {
+        this.bottom = bottom;
+    }
+
+    public Transform TransOfButton(ModuleName module)
+    {
+        return (int)module < bottom.childCount ? bottom.GetChild((int)module) : null;
     }
 }
 

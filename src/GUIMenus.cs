@@ -98,7 +98,7 @@ public class GUIIconList : MonoBehaviour, IUIElem
 {
     private CmdIconListSelection cmd;
     private UILabel title;
-    private UIList list;
+    protected UIList list;
 
     void Awake()
     {
@@ -123,12 +123,12 @@ public class GUIIconList : MonoBehaviour, IUIElem
         list.Show(icons, cmd.SeparatorLocation);
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
+    public virtual IEnumerator PlayAnimation(UIElemAnimation anim)
     {
         yield break;
     }
 
-    public ICollection<Type> GetCommandTypes()
+    public virtual ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(CmdIconListSelection) };
     }
@@ -145,5 +145,31 @@ public class GUIIconList : MonoBehaviour, IUIElem
     public object Command
     {
         get { return cmd; }
+    }
+}
+
+// The card bag: the role's cards; ready for a tutorial a frame after it shows.
+public class GUICardPack : GUIIconList
+{
+    public override IEnumerator PlayAnimation(UIElemAnimation anim)
+    {
+        if (anim == UIElemAnimation.ShowPushStack || anim == UIElemAnimation.ShowPopStack)
+        {
+            yield return null;
+            Bean<SceneTutorial>.Instance.OnAnimationCheckpoint(TutorialPoint.InventoryReady);
+        }
+    }
+
+    public override ICollection<Type> GetCommandTypes()
+    {
+        return new[] { typeof(CmdCardList) };
+    }
+
+    /// <summary>
+    /// Where the card's icon is; an empty box if the bag does not show it.
+    /// </summary>
+    public Bounds BoundsOfCard(DataCard card)
+    {
+        return TutorialMan.GetBounds(list.CellOf(icon => icon.card != null && icon.card.serial == card.serial));
     }
 }

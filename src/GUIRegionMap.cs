@@ -23,6 +23,13 @@ public class GUIRegionMap : MonoBehaviour, IUIElem
     private GameObject dungeons;
     private IEnumerator news;
 
+    public bool IsPlayingNews { get; private set; }
+
+    public Transform TransOfDungeon(int dungeonId)
+    {
+        return dungeons.transform.Find("Dungeon" + dungeonId);
+    }
+
     void Awake()
     {
         title = UiWidgets.Label(gameObject, "Title", "");
@@ -77,6 +84,10 @@ public class GUIRegionMap : MonoBehaviour, IUIElem
         }
         news = News(cmd, icons);
         gameObject.SetActive(true);
+        if (cmd.region.IsWorld)
+        {
+            Bean<TutorialMan>.Instance.TriggerOpenRegionMap(cmd.region);
+        }
     }
 
     private static string StateText(MapDungeon dungeon)
@@ -131,7 +142,15 @@ public class GUIRegionMap : MonoBehaviour, IUIElem
             news = null;
             if (shown != null)
             {
-                yield return shown;
+                IsPlayingNews = true;
+                try
+                {
+                    yield return shown;
+                }
+                finally
+                {
+                    IsPlayingNews = false;
+                }
             }
         }
     }

@@ -226,11 +226,24 @@ public class UIList : MonoBehaviour
     /// </summary>
     public static Vector3 lastHitObjectPosition;
 
+    private readonly List<IDisplayIcon> shown = new List<IDisplayIcon>();
+
+    /// <summary>
+    /// The cell of the first icon shown that matches, or null.
+    /// </summary>
+    public Transform CellOf(Func<DisplayIcon, bool> match)
+    {
+        int index = shown.FindIndex(icon => icon is DisplayIcon && match((DisplayIcon)icon));
+        return index < 0 ? null : transform.Find("Icon" + index);
+    }
+
     public void Show(IEnumerable<IDisplayIcon> icons, int separatorLocation)
     {
         gameObject.ClearAllChild();
+        shown.Clear();
+        shown.AddRange(icons);
         int index = 0;
-        foreach (IDisplayIcon icon in icons)
+        foreach (IDisplayIcon icon in shown)
         {
             if (index == separatorLocation)
             {
@@ -268,6 +281,7 @@ public class UIList : MonoBehaviour
 /// </summary>
 public class DisplayIcon : IDisplayIcon, IUIListDataItem
 {
+    public DataCard card;
     public string title;
     public bool isNew;
     public bool isLocked;
@@ -322,6 +336,7 @@ public static class IconUtils
     {
         return new DisplayIcon
         {
+            card = card,
             title = Locale.L(card.Conf.name),
             Icon = card.Conf.icon,
             CenterInfo = center,

@@ -29,6 +29,20 @@ namespace Dravonix
         CARD_COLOR_ORANGE,
     }
 
+    // Why a card cannot level up is a Result (CardSerialNotExist...); this names the one that lets it.
+    public static class CardCantUpgradeReason
+    {
+        public const Result can_upgrade = Result.Success;
+    }
+
+    public class TeamMan : Bean<TeamMan>
+    {
+        public DataRoleTeam DefaultTeam
+        {
+            get { return Bean<GameData>.Instance.net.team; }
+        }
+    }
+
     /// <summary>
     /// The role's cards as the screens see them.
     /// </summary>

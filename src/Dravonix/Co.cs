@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Dravonix
+namespace Dravonix.Unity
 {
     /// <summary>
     /// The game's coroutine scheduler, stepped once a frame through Update. A routine runs at once

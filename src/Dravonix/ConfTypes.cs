@@ -5,6 +5,7 @@ namespace Dravonix
     public class ConfAccess
     {
         public ModuleName module;
+        public int dungeon_id;
     }
 
     public class ConfActivity
@@ -137,6 +138,7 @@ namespace Dravonix
     public class ConfBuff
     {
         public int id;
+        public int cooldown;
     }
 
     public class ConfBuffEffect
@@ -244,6 +246,12 @@ namespace Dravonix
         /// </summary>
         public int exp_type_id;
         public int suite;
+        public int leader_skill;
+
+        public ConfLeaderSkill LeaderSkill
+        {
+            get { return leader_skill != 0 ? Config.Get<ConfLeaderSkill>(leader_skill, false) : null; }
+        }
 
         public string Name
         {
@@ -726,21 +734,33 @@ namespace Dravonix
         public int revive_alternative_item_cost_count;
     }
 
+    // A conversation that a battle's begin plays: its sentences in order.
     public class ConfFightConversation
     {
         public int id;
+        public FightConversationTrigger trigger_type;
+        public int trigger_id;
+        public bool repeat;
+        public int[] sentences = new int[0];
 
         public enum FightConversationTrigger
         {
+            FIGHT_CONVERSATION_TRIGGER_BATTLE_BEGIN,
         }
     }
 
+    // A sentence: who says it on which side, and what (locale keys).
     public class ConfFightConversationSentence
     {
         public int id;
+        public FightConversationPosition position;
+        public string speaker;
+        public string text;
 
         public enum FightConversationPosition
         {
+            FIGHT_CONVERSATION_POSITION_LEFT,
+            FIGHT_CONVERSATION_POSITION_RIGHT,
         }
     }
 
@@ -816,6 +836,7 @@ namespace Dravonix
     public class ConfLeaderSkill
     {
         public int id;
+        public int buff_id;
     }
 
     public class ConfMonster
@@ -1266,13 +1287,29 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// A tutorial: its type, the trigger and subject (0 for any) that start it, and whether it
+    /// plays only once.
+    /// </summary>
     public class ConfTutorial
     {
         public int id;
+        public TutorialType tutorial;
+        public TutorialTrigger trigger_type;
+        public int trigger_subject_id;
+        public bool show_once;
     }
 
     public class ConfTutorialConst
     {
+        public int[] specialcell_ignore_dungeons = new int[0];
+        /// <summary>
+        /// The conversation (ConfFightConversation) that teaches a special cell type or state.
+        /// </summary>
+        public SerializableDictionary<CellType, int> special_celltype_conversation = new SerializableDictionary<CellType, int>();
+        public SerializableDictionary<CellState, int> special_cellstate_conversation = new SerializableDictionary<CellState, int>();
+        public int upgrade_find_card_id;
+
         public class BoardPos
         {
         }

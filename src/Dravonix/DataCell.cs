@@ -126,6 +126,24 @@ namespace Dravonix
         MOVE_UP,
     }
 
+    public static class MoveDirectionEx
+    {
+        /// <summary>
+        /// The opposite direction; MOVE_NONE stays.
+        /// </summary>
+        public static MoveDirection Reverse(this MoveDirection direction)
+        {
+            switch (direction)
+            {
+                case MoveDirection.MOVE_LEFT: return MoveDirection.MOVE_RIGHT;
+                case MoveDirection.MOVE_RIGHT: return MoveDirection.MOVE_LEFT;
+                case MoveDirection.MOVE_DOWN: return MoveDirection.MOVE_UP;
+                case MoveDirection.MOVE_UP: return MoveDirection.MOVE_DOWN;
+                default: return direction;
+            }
+        }
+    }
+
     /// <summary>
     /// The two cells of a swap.
     /// </summary>

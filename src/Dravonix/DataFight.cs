@@ -13,6 +13,10 @@ namespace Dravonix
         public List<DataFightCard> cardList = new List<DataFightCard>();
         public long hp;
         public long hpMax;
+        /// <summary>
+        /// The buffs on the player's side; the engine has no buffs yet, so it stays empty.
+        /// </summary>
+        public List<DataFightBuff> buffList = new List<DataFightBuff>();
 
         /// <summary>
         /// The card in the slot; null for an empty slot or one past the team.
@@ -20,6 +24,18 @@ namespace Dravonix
         public DataFightCard GetCard(int index)
         {
             return index >= 0 && index < cardList.Count ? cardList[index] : null;
+        }
+    }
+
+    public class DataFightBuff
+    {
+        public int id;
+        public int cardIndex;
+        public int round;
+
+        public ConfBuff Conf
+        {
+            get { return Config.Get<ConfBuff>(id, false); }
         }
     }
 

@@ -27,6 +27,10 @@ namespace Dravonix
         public DataDungeonHistory dungeon = new DataDungeonHistory();
         public DataVip vip = new DataVip();
         /// <summary>
+        /// The tutorials played; the server's protocol carries none, so a new role has none.
+        /// </summary>
+        public DataTutorialHistory tutorials = new DataTutorialHistory();
+        /// <summary>
         /// The dungeon the server holds the role in since login, or 0.
         /// </summary>
         public int server_in_fight_dungeon_id;
@@ -114,6 +118,11 @@ namespace Dravonix
         public bool HasCard(long serial)
         {
             return cards.ContainsKey(serial);
+        }
+
+        public DataCard FindTutorialUpgradeCard(int cardId)
+        {
+            return Cards.Where(c => c.id == cardId).OrderBy(c => c.serial).FirstOrDefault();
         }
 
         /// <summary>
@@ -341,6 +350,11 @@ namespace Dravonix
         {
             DataCard card;
             return slot < cards.Count && Bean<GameData>.Instance.net.card.cards.TryGetValue(cards[slot], out card) ? card : null;
+        }
+
+        public DataCard Leader
+        {
+            get { return Member(0); }
         }
 
         public bool Contains(DataCard card)

@@ -484,8 +484,10 @@ namespace Dravonix
     {
     }
 
+    // What the server does not hold: the tutorial history once one is recorded, else null.
     public class DataLocalChange
     {
+        public DataTutorialHistory tutorials;
     }
 
     /// <summary>
@@ -709,6 +711,22 @@ namespace Dravonix
 
     public class DataTutorialHistory
     {
+        public List<int> ids = new List<int>();
+
+        public bool Contains(ConfTutorial tutorial)
+        {
+            return ids.Contains(tutorial.id);
+        }
+
+        public void Add(ConfTutorial tutorial)
+        {
+            ids.Add(tutorial.id);
+        }
+
+        public DataTutorialHistory Clone()
+        {
+            return new DataTutorialHistory { ids = new List<int>(ids) };
+        }
     }
 
     public class DataVipItem

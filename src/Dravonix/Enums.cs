@@ -60,8 +60,26 @@ namespace Dravonix
     {
     }
 
+    // In the order of the main menu's bottom buttons that open them.
     public enum ModuleName
     {
+        MODULE_NAME_MAP,
+        MODULE_NAME_TEAM,
+        MODULE_NAME_DUNGEONS,
+        MODULE_NAME_FRIENDS,
+        MODULE_NAME_GALLERY,
+        MODULE_NAME_SHOP,
+        MODULE_NAME_CARD_BAG,
+        MODULE_NAME_BAG,
+        MODULE_NAME_LOTTERY,
+    }
+
+    public static class ModuleNameEx
+    {
+        public static string ToLocaleName(this ModuleName module)
+        {
+            return Locale.L("module." + module);
+        }
     }
 
     public enum MonsterActionCastType
@@ -145,11 +163,52 @@ namespace Dravonix
     {
     }
 
+    // Where tutorials start; the subject is a cell type or state, or a dungeon, by the trigger.
     public enum TutorialTrigger
     {
+        TUTORIAL_TRIGGER_SPECIAL_CELL_TYPE,
+        TUTORIAL_TRIGGER_SPECIAL_CELL_STATUS,
+        TUTORIAL_TRIGGER_CAST_SKILL,
+        TUTORIAL_TRIGGER_UNFORCED_CAST_SKILL,
+        TUTORIAL_TRIGGER_BEFORE_DUNGEON,
+        TUTORIAL_TRIGGER_AFTER_DUNGEON,
+        TUTORIAL_TRIGGER_SELECT_PARTNER,
+        TUTORIAL_TRIGGER_OPEN_DUNGEON_LIST,
+        TUTORIAL_TRIGGER_CAST_LEADER_SKILL,
+        TUTORIAL_TRIGGER_ENTER_DUNGEON,
     }
 
     public enum TutorialType
     {
+        TUTORIAL_TYPE_BASIC_REMOVE,
+        TUTORIAL_TYPE_FIRST_SKILL_CAST,
+        TUTORIAL_TYPE_NORMAL_SKILL_CAST,
+        TUTORIAL_TYPE_FIRST_TRAINING,
+        TUTORIAL_TYPE_SECOND_TRAINING,
+        TUTORIAL_TYPE_THIRD_TRAINING,
+        TUTORIAL_TYPE_FOURTH_TRAINING,
+        TUTORIAL_TYPE_FIFTH_TRAINING,
+        TUTORIAL_TYPE_LEADER_SKILL_CAST,
+        TUTORIAL_TYPE_DUNGEON_LIST,
+        TUTORIAL_TYPE_SPECIAL_CELL_TYPE,
+        TUTORIAL_TYPE_SPECIAL_CELL_STATE,
+        TUTORIAL_TYPE_LOTTERY,
+        TUTORIAL_TYPE_CASH_TRIGGERED_LOTTERY,
+        TUTORIAL_TYPE_COLUMN_REMOVE,
+        TUTORIAL_TYPE_UPGRADE,
+        TUTORIAL_TYPE_DROP_BOTTOM,
+        TUTORIAL_TYPE_SUMMON,
+        TUTORIAL_TYPE_ACTIVITY,
+        TUTORIAL_TYPE_PARTNER,
+        TUTORIAL_TYPE_TEAM,
+        TUTORIAL_TYPE_WHOLE_TEAM,
+        TUTORIAL_TYPE_CONTINUE_MISSION,
+        TUTORIAL_TYPE_ALERT,
+        TUTORIAL_TYPE_SELECT_ENEMY,
+        TUTORIAL_TYPE_TASK,
+        TUTORIAL_TYPE_ENDLESS_SKILL,
+        TUTORIAL_TYPE_COLOR_OF_SLIME,
+        TUTORIAL_TYPE_MONSTER_TIPS,
+        TUTORIAL_TYPE_UNFORCED_DUNGEON,
     }
 }

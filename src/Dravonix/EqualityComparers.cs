@@ -26,6 +26,10 @@ namespace Dravonix
     {
     }
 
+    public class TutorialTypeEqualityComparer : ValueEqualityComparer<TutorialTypeEqualityComparer, TutorialType>
+    {
+    }
+
     public class CellTypeEqualityComparer : ValueEqualityComparer<CellTypeEqualityComparer, CellType>
     {
     }

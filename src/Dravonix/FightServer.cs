@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace Dravonix
 {
     /// <summary>
@@ -12,6 +14,9 @@ namespace Dravonix
         private FightGame game;
         private DataLocalFight lastFight;
         private FightDebugReplayRecorder debugListener;
+        // For the tutorials: the kinds of cell seen in the fight, the cards ready after the last action.
+        private readonly HashSet<KeyValuePair<CellType, CellState>> seenCells = new HashSet<KeyValuePair<CellType, CellState>>();
+        private int readySkills;
 
         /// <summary>
         /// The recorder hears of each fight that begins and ends, except simulations.
@@ -59,6 +64,8 @@ namespace Dravonix
             Bean<GameData>.Instance.localfight = record;
             game = new FightGame(record);
             fight = record;
+            seenCells.Clear();
+            readySkills = 0;
             if (record.type == DataLocalFight.Type.Normal)
             {
                 Bean<UserMan>.Instance.WriteData();
@@ -89,7 +96,33 @@ namespace Dravonix
             if (fight.type == DataLocalFight.Type.Normal)
             {
                 Bean<UserMan>.Instance.WriteData();
+                TriggerTutorials();
             }
+        }
+
+        /// <summary>
+        /// A kind of cell (type and state) new in the fight, or a skill just ready, may start a
+        /// tutorial; with no tutorial settings the cells start none.
+        /// </summary>
+        private void TriggerTutorials()
+        {
+            foreach (DataCell cell in game.BoardMan.board.cells)
+            {
+                if (Config.tutorialconst != null && seenCells.Add(new KeyValuePair<CellType, CellState>(cell.type, cell.state)))
+                {
+                    FightTutorial.TriggerCellTutorial(cell);
+                }
+            }
+            int ready = 0;
+            for (int i = 0; i < game.PlayerMan.player.cardList.Count; i++)
+            {
+                ready |= game.SkillMan.CanCastSkill(i) == Result.Success ? 1 << i : 0;
+            }
+            if ((ready & ~readySkills) != 0)
+            {
+                FightTutorial.TriggerSkillTutorial();
+            }
+            readySkills = ready;
         }
 
         /// <summary>

@@ -292,4 +292,17 @@ namespace Dravonix
             return dungeon != null ? dungeon.Region : null;
         }
     }
+
+    public class ActivityMan : Bean<ActivityMan>
+    {
+        /// <summary>
+        /// The activity flag on the region of an activity that is open now, else none.
+        /// </summary>
+        public MapReginFlag GetRegionUIFlag(int regionId)
+        {
+            MapMan map = Bean<MapMan>.Instance;
+            return Config.activitydungeons.Values.Any(a => a.region_id == regionId && map.IsActivityOpen(a))
+                ? MapReginFlag.MAP_REGION_FLAG_ACTIVITY_SHOW : MapReginFlag.MAP_REGION_FLAG_NONE;
+        }
+    }
 }

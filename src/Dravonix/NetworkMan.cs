@@ -8,6 +8,7 @@ using System.Text;
 using LANRAREL.Common;
 using LANRAREL.IO;
 using LANRAREL.Realm;
+using Dravonix.Unity;
 using UnityEngine;
 
 namespace Dravonix

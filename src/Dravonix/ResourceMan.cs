@@ -112,23 +112,6 @@ namespace Dravonix
     }
 
     /// <summary>
-    /// Stand-in for the analytics service: the events are written to the game's log instead of
-    /// being sent.
-    /// </summary>
-    public static class AnalyzeLogMan
-    {
-        public const string START_GAME = "start_game";
-        public const string LOGIN = "login";
-        public const string START_EXTRACT = "start_extract";
-        public const string FINISH_EXTRACT = "finish_extract";
-
-        public static void SendLog(string eventName)
-        {
-            LogMan.Log("Analytics: {0}", eventName);
-        }
-    }
-
-    /// <summary>
     /// The list of resource files of a data folder: one relative path a line, then optionally its
     /// size or hash after a space.
     /// </summary>

@@ -103,6 +103,12 @@ namespace Dravonix
             return Bean<GameData>.Instance.HasRole;
         }
 
+        // Until the role exists, what belongs to a role (its tutorials) waits.
+        public bool IsInBlockMode
+        {
+            get { return !HasRole(); }
+        }
+
         /// <summary>
         /// Loads the save into the game's data; throws if it is missing or broken.
         /// </summary>

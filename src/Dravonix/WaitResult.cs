@@ -52,6 +52,24 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// A result that is over when it arrives or when the seconds have passed, with no result.
+    /// </summary>
+    public class WaitResultOrTimeout<T> : WaitResult<T>
+    {
+        private readonly float until;
+
+        public WaitResultOrTimeout(float seconds)
+        {
+            until = UnityEngine.Time.time + seconds;
+        }
+
+        public override bool IsFinished
+        {
+            get { return base.IsFinished || UnityEngine.Time.time >= until; }
+        }
+    }
+
     public class WaitResult<T> : WaitResult
     {
         public T Result { get; private set; }

@@ -13,6 +13,28 @@ namespace UnityEngine
     /// </summary>
     public class Collider : Component
     {
+        /// <summary>
+        /// Here a square of Size world units at its object's place.
+        /// </summary>
+        private const float Size = 100;
+
+        public Bounds bounds
+        {
+            get { return SquareAt(transform); }
+        }
+
+        internal static Bounds SquareAt(Transform t)
+        {
+            return new Bounds(t.position, Vector3.Scale(new Vector3(Size, Size, 0), t.lossyScale));
+        }
+    }
+
+    public class Collider2D : Component
+    {
+        public Bounds bounds
+        {
+            get { return Collider.SquareAt(transform); }
+        }
     }
 
     public struct AnimatorStateInfo

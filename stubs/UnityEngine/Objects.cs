@@ -258,6 +258,11 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
+        public T[] GetComponentsInChildren<T>() where T : class
+        {
+            return go.GetComponentsInChildren<T>();
+        }
+
         public override string name
         {
             get { return go.name; }

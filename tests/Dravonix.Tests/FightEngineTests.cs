@@ -218,6 +218,12 @@ namespace Dravonix.Tests
                     {
                         gui.Revive();
                     }
+                    // The first fight's conversation and tutorial go on with Next; its swap is dragged.
+                    GameObject next = GameObject.Find("TutorialNext");
+                    if (next != null)
+                    {
+                        next.SendMessage("OnClick");
+                    }
                     DataCellPosPair p = Server.IsInFight() && !gui.fightOpMan.IsLocked() ? Server.FindBestMove() : new DataCellPosPair(-1, -1, -1, -1);
                     for (int k = 0; k < 3; k++)
                     {

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Dravonix;
+using Dravonix.Unity;
 using UnityEngine;
 using Xunit;
 

@@ -358,6 +358,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuff d = new ConfBuff();
 			d.id = o.ReadInt32();
+			d.cooldown = o.ReadInt32();
 			return d;
 		}
 
@@ -367,6 +368,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.cooldown);
 		}
 	}
 
@@ -408,6 +410,7 @@ namespace Dravonix.Generated
 			d.skill = o.ReadInt32();
 			d.exp_type_id = o.ReadInt32();
 			d.suite = o.ReadInt32();
+			d.leader_skill = o.ReadInt32();
 			return d;
 		}
 
@@ -431,6 +434,7 @@ namespace Dravonix.Generated
 			o.Write(d.skill);
 			o.Write(d.exp_type_id);
 			o.Write(d.suite);
+			o.Write(d.leader_skill);
 		}
 	}
 
@@ -494,6 +498,20 @@ namespace Dravonix.Generated
 				return null;
 			ConfFightConversation d = new ConfFightConversation();
 			d.id = o.ReadInt32();
+			d.trigger_type = (ConfFightConversation.FightConversationTrigger)o.ReadInt32();
+			d.trigger_id = o.ReadInt32();
+			d.repeat = o.ReadBoolean();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.sentences = new int[count];
+				for (int i = 0; i < count; i++)
+					d.sentences[i] = o.ReadInt32();
+			}
+			else
+			{
+				d.sentences = null;
+			}
 			return d;
 		}
 
@@ -503,6 +521,16 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.trigger_type);
+			o.Write(d.trigger_id);
+			o.Write(d.repeat);
+			o.Write(d.sentences != null);
+			if (d.sentences != null)
+			{
+				o.Write(d.sentences.Length);
+				foreach (int v in d.sentences)
+					o.Write(v);
+			}
 		}
 	}
 
@@ -628,6 +656,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfLeaderSkill d = new ConfLeaderSkill();
 			d.id = o.ReadInt32();
+			d.buff_id = o.ReadInt32();
 			return d;
 		}
 
@@ -637,6 +666,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.buff_id);
 		}
 	}
 
@@ -1480,6 +1510,10 @@ namespace Dravonix.Generated
 				return null;
 			ConfTutorial d = new ConfTutorial();
 			d.id = o.ReadInt32();
+			d.tutorial = (TutorialType)o.ReadInt32();
+			d.trigger_type = (TutorialTrigger)o.ReadInt32();
+			d.trigger_subject_id = o.ReadInt32();
+			d.show_once = o.ReadBoolean();
 			return d;
 		}
 
@@ -1489,6 +1523,10 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.tutorial);
+			o.Write((int)d.trigger_type);
+			o.Write(d.trigger_subject_id);
+			o.Write(d.show_once);
 		}
 	}
 
@@ -1643,7 +1681,7 @@ namespace Dravonix.Generated
 			if (!o.ReadBoolean())
 				return null;
 			DataLocalChange d = new DataLocalChange();
-
+			d.tutorials = DataTutorialHistorySerializer.Read(o);
 			return d;
 		}
 
@@ -1652,7 +1690,7 @@ namespace Dravonix.Generated
 			o.Write(d != null);
 			if (d == null)
 				return;
-
+			DataTutorialHistorySerializer.Write(o, d.tutorials);
 		}
 	}
 
@@ -1723,6 +1761,7 @@ namespace Dravonix.Generated
 			d.team = DataRoleTeamSerializer.Read(o);
 			d.dungeon = DataDungeonHistorySerializer.Read(o);
 			d.vip = DataVipSerializer.Read(o);
+			d.tutorials = DataTutorialHistorySerializer.Read(o);
 			d.server_in_fight_dungeon_id = o.ReadInt32();
 			return d;
 		}
@@ -1740,6 +1779,7 @@ namespace Dravonix.Generated
 			DataRoleTeamSerializer.Write(o, d.team);
 			DataDungeonHistorySerializer.Write(o, d.dungeon);
 			DataVipSerializer.Write(o, d.vip);
+			DataTutorialHistorySerializer.Write(o, d.tutorials);
 			o.Write(d.server_in_fight_dungeon_id);
 		}
 	}
@@ -1913,6 +1953,42 @@ namespace Dravonix.Generated
 			o.Write(d.bonusid);
 			o.Write(d.count);
 			o.Write(d.card_level);
+		}
+	}
+
+	public class DataTutorialHistorySerializer
+	{
+		public static DataTutorialHistory Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			DataTutorialHistory d = new DataTutorialHistory();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.ids = new List<int>(count);
+				for (int i = 0; i < count; i++)
+					d.ids.Add(o.ReadInt32());
+			}
+			else
+			{
+				d.ids = null;
+			}
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, DataTutorialHistory d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.ids != null);
+			if (d.ids != null)
+			{
+				o.Write(d.ids.Count);
+				foreach (int v in d.ids)
+					o.Write(v);
+			}
 		}
 	}
 

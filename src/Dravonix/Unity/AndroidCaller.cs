@@ -1,3 +1,4 @@
+// Stand-in for the bridge to the Android native plug-in, which this desktop machine lacks.
 using System;
 
 namespace Dravonix.Unity

@@ -33,6 +33,8 @@ namespace Dravonix.Unity
         public GUIAttackStore uiAttackStore;
         public UILabel uiPlayerHpBar;
         public GUIDungeonSceneMan dungeonSceneMan = new GUIDungeonSceneMan();
+        public GUIDungeonContainer uiDungeonContainer = new GUIDungeonContainer();
+        public GUICardStatusPanel uiCardStatusPanel;
         public GUIFightAudio uiAudioPlayer = new GUIFightAudio();
 
         private UILabel info;
@@ -49,6 +51,7 @@ namespace Dravonix.Unity
             uiFightPanel = transform;
             ui2DCamera = UiWidgets.Add(gameObject, "Camera2D").AddComponent<Camera>();
             ui3DCamera = UiWidgets.Add(gameObject, "Camera3D").AddComponent<Camera>();
+            uiDungeonContainer.cameraDungeon = UiWidgets.Add(gameObject, "CameraDungeon").AddComponent<Camera>();
             GameObject board = UiWidgets.Add(gameObject, "Board");
             uiBoard = board.AddComponent<GUIBoard>();
             uiBoard.Build();
@@ -62,6 +65,9 @@ namespace Dravonix.Unity
             cardList = Place(UiWidgets.Add(gameObject, "Cards"), 0, -100).transform;
             uiCardList = cardList.gameObject.AddComponent<GUIFightCardList>();
             uiAttackStore = Place(UiWidgets.Add(gameObject, "Store"), 0, -200).AddComponent<GUIAttackStore>();
+            uiCardStatusPanel = UiWidgets.Add(gameObject, "CardStatus").AddComponent<GUICardStatusPanel>();
+            uiCardStatusPanel.trigger = UiWidgets.Label(uiCardStatusPanel.gameObject, "TeamInfo", Locale.L("fight.teaminfo"));
+            UIEventListener.Get(uiCardStatusPanel.trigger.gameObject).onClick = go => cardList.gameObject.SetActive(!cardList.gameObject.activeSelf);
             info = UiWidgets.Label(gameObject, "Info", "");
         }
 
@@ -91,6 +97,29 @@ namespace Dravonix.Unity
             info.text = "";
             uiAttackStore.Begin(game.StarMan.statistics);
             Refresh();
+            ScheduleNow(Opening(), "Opening");
+        }
+
+        /// <summary>
+        /// In the player's own fight: the first battle's conversation, then the tutorial of
+        /// entering the dungeon.
+        /// </summary>
+        private IEnumerator Opening()
+        {
+            yield return Talk();
+            if (Bean<FightServer>.Instance.IsInNormalFight())
+            {
+                yield return Bean<TutorialMan>.Instance.TriggerEnterDungeon(game.DungeonMan.dungeon.dungeonId);
+            }
+        }
+
+        private IEnumerator Talk()
+        {
+            if (Bean<FightServer>.Instance.Game == game && Bean<FightServer>.Instance.IsInNormalFight())
+            {
+                yield return Bean<TutorialMan>.Instance.TriggerDungeonConversation(ConfFightConversation.FightConversationTrigger.FIGHT_CONVERSATION_TRIGGER_BATTLE_BEGIN,
+                    game.DungeonMan.dungeon.dungeonId, game.DungeonMan.state.battle.id);
+            }
         }
 
         /// <summary>
@@ -157,19 +186,28 @@ namespace Dravonix.Unity
                 LogMan.Log("GUIFight: {0} not done: {1}", action.kind, result);
                 return result;
             }
+            int battleId = game.DungeonMan.state.battle.id;
             server.DoAction(action);
             Refresh();
-            ScheduleNow(AfterAction(), "AfterAction");
+            ScheduleNow(AfterAction(battleId), "AfterAction");
             return result;
         }
 
         /// <summary>
-        /// Holds the board for the action's time; then a won fight of the player's own goes on to
-        /// its result.
+        /// Holds the board for the action's time, plays a new battle's conversation and the buff's
+        /// tutorial; then a won fight of the player's own goes on to its result.
         /// </summary>
-        private IEnumerator AfterAction()
+        private IEnumerator AfterAction(int battleId)
         {
             yield return Hold(ActionTime);
+            if (game.DungeonMan.state.battle.id != battleId)
+            {
+                yield return Talk();
+            }
+            if (Bean<FightServer>.Instance.Game == game)
+            {
+                yield return Bean<TutorialMan>.Instance.TriggerBuffCast();
+            }
             FightServer server = Bean<FightServer>.Instance;
             GameFight state = Bean<GameMan>.Instance.GetState<GameFight>();
             if (server.Game == game && server.IsInNormalFight() && game.DungeonMan.state.progress == DataDungeonState.State.Won && state != null)
@@ -228,9 +266,11 @@ namespace Dravonix.Unity
             info.text = string.Join("\n", infoLines);
         }
 
+        // The card's attack is an animation checkpoint ("CardAttack") that tutorials wait for.
         private void OnCastSkill(int cardIndex, ConfCardSkill skill, DataCellPos pos)
         {
             ShowInfo(Locale.L("fight.info.cast", game.PlayerMan.player.GetCard(cardIndex).Conf.name, skill.name));
+            Bean<SceneFight>.Instance.AnimationCheckpoint("CardAttack", uiCardList.GetCard(cardIndex).gameObject);
         }
 
         /// <summary>
@@ -443,6 +483,11 @@ namespace Dravonix.Unity
             target = transform.localPosition;
         }
 
+        public Transform mTrans
+        {
+            get { return transform; }
+        }
+
         public bool IsMoving
         {
             get { return transform.localPosition != target; }
@@ -553,17 +598,23 @@ namespace Dravonix.Unity
         private bool idleEnabled = true;
         private float idleSince;
 
-        void Awake()
+        public static IInputDevice NewInputDevice()
         {
             bool phone = Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer;
-            device = phone ? (IInputDevice)new TouchInputDevice() : new MouseInputDevice();
+            return phone ? (IInputDevice)new TouchInputDevice() : new MouseInputDevice();
+        }
+
+        void Awake()
+        {
+            device = NewInputDevice();
             idleSince = Time.time;
         }
 
+        // While the cameras are locked (a tutorial's mask is up) the board is not touched.
         void Update()
         {
             device.Update();
-            bool now = device.IsPressed();
+            bool now = device.IsPressed() && !Bean<UiMan>.Instance.IsCamerasLocked;
             Vector2 pos = now ? device.InputPos() : lastPos;
             if (now && !pressed)
             {
@@ -660,6 +711,12 @@ namespace Dravonix.Unity
             return index >= 0 && index < monsters.Count && monsters[index].gameObject.activeSelf ? monsters[index] : null;
         }
 
+        public GUIMonsterHud GetMonsterHud(int index)
+        {
+            GUIMonster monster = GetMonster(index);
+            return monster != null ? monster.GetComponent<GUIMonsterHud>() : null;
+        }
+
         public void Refresh(DataDungeonState state)
         {
             List<DataMonster> data = state.battle.monsters;
@@ -669,6 +726,7 @@ namespace Dravonix.Unity
                 GameObject go = UiWidgets.Button(gameObject, "Monster" + i, "", () => Click(index));
                 go.transform.localPosition = new Vector3(i * 200, 0, 0);
                 monsters.Add(go.AddComponent<GUIMonster>());
+                go.AddComponent<GUIMonsterHud>();
             }
             for (int i = 0; i < monsters.Count; i++)
             {
@@ -702,9 +760,24 @@ namespace Dravonix.Unity
     {
     }
 
+    public class GUIMonsterHud : MonoBehaviour
+    {
+    }
+
     public class GUIDungeonSceneMan
     {
         public GUIDungeonScene currentScene;
+    }
+
+    public class GUIDungeonContainer
+    {
+        public Camera cameraDungeon;
+    }
+
+    // The team's cards, shown and hidden by its trigger button, TeamInfo.
+    public class GUICardStatusPanel : MonoBehaviour
+    {
+        public UILabel trigger;
     }
 
     /// <summary>
@@ -726,7 +799,8 @@ namespace Dravonix.Unity
     }
 
     /// <summary>
-    /// The team's cards as buttons Card0, Card1... that cast their skills.
+    /// The team's cards as buttons Card0, Card1... that cast their skills; a card is a collider,
+    /// a place to tap.
     /// </summary>
     public class GUIFightCardList : MonoBehaviour
     {
@@ -749,6 +823,7 @@ namespace Dravonix.Unity
                 int index = i;
                 GameObject go = UiWidgets.Button(gameObject, "Card" + i, "", () => onClick(index));
                 go.transform.localPosition = new Vector3(i * 150, 0, 0);
+                go.AddComponent<Collider>();
                 cards.Add(go.AddComponent<GUIFightCard>());
             }
             for (int i = 0; i < cards.Count; i++)

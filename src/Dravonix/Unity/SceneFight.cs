@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using UnityEngine;
 
@@ -17,6 +18,7 @@ namespace Dravonix.Unity
         // player's own.
         private DataFightLog replayLog;
         private int replayStep;
+        private Action<string, GameObject> checkpointListeners;
 
         protected override void Build()
         {
@@ -27,6 +29,29 @@ namespace Dravonix.Unity
             UiWidgets.Button(root, "GiveUp", Locale.L("fight.giveup"), DropAndLeaveDungeon);
             gui = root.AddComponent<GUIFight>();
             gui.Build();
+        }
+
+        public GUIFight GetGui()
+        {
+            return IsLoaded ? gui : null;
+        }
+
+        public void AddAnimationCheckpointListener(Action<string, GameObject> listener)
+        {
+            checkpointListeners += listener;
+        }
+
+        public void RemoveAnimationCheckpointListener(Action<string, GameObject> listener)
+        {
+            checkpointListeners -= listener;
+        }
+
+        public void AnimationCheckpoint(string name, GameObject go)
+        {
+            if (checkpointListeners != null)
+            {
+                checkpointListeners(name, go);
+            }
         }
 
         /// <summary>

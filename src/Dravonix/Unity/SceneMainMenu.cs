@@ -11,10 +11,36 @@ namespace Dravonix.Unity
     public class SceneMainMenu : UIScene
     {
         private GUIMainMenu gui;
+        private UILabel autoHideText;
 
         protected override void Build()
         {
             gui = root.AddComponent<GUIMainMenu>();
+            autoHideText = UiWidgets.Label(root, "AutoHideText", "");
+            autoHideText.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The lines over the menu for the seconds, unless others take their place.
+        /// </summary>
+        public void ShowAutoHideText(List<string> lines, int seconds)
+        {
+            if (IsLoaded)
+            {
+                Co.Start(AutoHide(string.Join("\n", lines), seconds));
+            }
+        }
+
+        private IEnumerator AutoHide(string text, int seconds)
+        {
+            UILabel label = autoHideText;
+            label.text = text;
+            label.gameObject.SetActive(true);
+            yield return new WaitForSeconds(seconds);
+            if (label != null && label.text == text)
+            {
+                label.gameObject.SetActive(false);
+            }
         }
 
         public GUIMainMenu GetGui()
@@ -23,11 +49,26 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// Opens the menu on the command: null for the world map.
+        /// Opens the menu on the command: null for the world map. Then the tutorials after a won
+        /// dungeon (and its modules' news after a first clear) and before the next.
         /// </summary>
         public IEnumerator Open(object command)
         {
+            GUIRegionMap.Cmd map = command as GUIRegionMap.Cmd;
+            GUIMapCmdUnlockRegion unlock = command as GUIMapCmdUnlockRegion;
+            int won = map != null ? map.clearedDungeonId : unlock != null ? unlock.clearedDungeon : 0;
+            bool firstClear = unlock != null || (map != null && map.starChange != null && map.starChange.oldStars == DungeonStatus.DUNGEON_STATUS_NONE);
             NavigatorReset(command);
+            TutorialMan tutorials = Bean<TutorialMan>.Instance;
+            if (firstClear && won != 0)
+            {
+                tutorials.SetCheckModulesBeforeTutorial(won);
+            }
+            if (won != 0)
+            {
+                tutorials.TriggerAfterDungeonTutorial(won);
+            }
+            tutorials.TriggerBeforeDungeonTutorial();
             yield break;
         }
 
@@ -58,6 +99,16 @@ namespace Dravonix.Unity
             {
                 gui.uiContent.Push(command);
             }
+        }
+
+        public void TryNavigatorResetCardBag()
+        {
+            NavigatorReset(new CmdCardList());
+        }
+
+        public void NavigatorAdvanceCardViewAndCultivate(DataCard card, List<long> serials)
+        {
+            NavigatorAdvanceCardView(card, serials);
         }
 
         public void NavigatorReturn()

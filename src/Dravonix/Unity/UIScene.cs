@@ -135,6 +135,9 @@ namespace Dravonix.Unity
                 {
                     main.DestroyScene();
                     loaded.Remove(main);
+                    // A tutorial teaches on the screen that goes, so it goes too.
+                    Co.Start(Bean<TutorialMan>.Instance.BreakCurrentTutorial());
+                    Bean<SceneTutorial>.Instance.End();
                 }
                 main = scene;
                 yield return LoadIfNeed(scene);

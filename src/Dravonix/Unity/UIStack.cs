@@ -102,6 +102,21 @@ namespace Dravonix.Unity
             return command == null ? null : elems.FirstOrDefault(e => e.GetCommandTypes().Any(t => t.IsInstanceOfType(command)));
         }
 
+        public GUICardPack GetGUICardPack()
+        {
+            return elems.OfType<GUICardPack>().FirstOrDefault();
+        }
+
+        public GUICardViewAndCultivate GetGUICardViewAndCultivate()
+        {
+            return elems.OfType<GUICardViewAndCultivate>().FirstOrDefault();
+        }
+
+        public GUIBattleTeam GetGUIBattleTeam()
+        {
+            return elems.OfType<GUIBattleTeam>().FirstOrDefault();
+        }
+
         public IUIElem Top
         {
             get { return stack.Count > 0 ? stack[stack.Count - 1].elem : null; }
@@ -188,9 +203,13 @@ namespace Dravonix.Unity
     /// </summary>
     public class UiMan : Bean<UiMan>
     {
+        public const int LayerScene = 8;
+        public const int LayerNGUI = 9;
+
         public enum LockReason
         {
             PanelAnimation,
+            TutorialMask,
         }
 
         private readonly List<LockReason> locks = new List<LockReason>();
@@ -211,6 +230,26 @@ namespace Dravonix.Unity
         public bool IsCamerasLocked
         {
             get { return locks.Count > 0; }
+        }
+    }
+
+    public static class AnimationConst
+    {
+        public const float MAP_ICON_MLUTI_ANIM_DELAY = 0.1f;
+    }
+
+    public static class UIUtils
+    {
+        // Where the other camera sees the box on the screen; a missing camera leaves it.
+        public static Bounds TransformBounds(this Bounds bounds, Camera from, Camera to)
+        {
+            if (from == null || to == null)
+            {
+                return bounds;
+            }
+            Vector3 min = to.ScreenToWorldPoint(from.WorldToScreenPoint(bounds.min));
+            Vector3 max = to.ScreenToWorldPoint(from.WorldToScreenPoint(bounds.max));
+            return new Bounds((min + max) * 0.5f, max - min);
         }
     }
 
