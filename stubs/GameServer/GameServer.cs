@@ -105,11 +105,27 @@ public partial class GameServer
     /// </summary>
     public void Start(string host, int port)
     {
-        listener = new TcpListener(Resolve(host), port);
-        listener.Start();
-        Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        logUploads = new LogUploadListener(host, Port + 1, Path.Combine(dataFolder, "log", "uploads"));
-        logUploads.Start();
+        // With port 0 any free port will do, as long as the next one is free for the uploads.
+        for (int attempt = 0; ; attempt++)
+        {
+            listener = new TcpListener(Resolve(host), port);
+            listener.Start();
+            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            logUploads = new LogUploadListener(host, Port + 1, Path.Combine(dataFolder, "log", "uploads"));
+            try
+            {
+                logUploads.Start();
+                break;
+            }
+            catch (HttpListenerException)
+            {
+                listener.Stop();
+                if (port != 0 || attempt == 9)
+                {
+                    throw;
+                }
+            }
+        }
         Thread accept = new Thread(AcceptLoop);
         accept.IsBackground = true;
         accept.Name = "GameServer accept";

@@ -55,12 +55,15 @@ namespace Dravonix.Tests
             string boot = Path.Combine(data, "boot", "config", "boot.xml");
             File.WriteAllText(boot, File.ReadAllText(boot).Replace("instant_log=\"true\"", "instant_log=\"false\""));
             Environment.SetEnvironmentVariable("STREAMING_ASSETS", data);
+            var entered = new List<string>();
+            Action<LogLine> listen = l => entered.Add(l.msg);
+            LogMan.EventReceiveLog += listen;
             var start = new GameObject("GameStart");
             try
             {
                 start.AddComponent<GameStart>();
                 FrameLoop.Tick(0.05f);
-                Assert.NotNull(Bean<GameMan>.Instance.GetState<GameBootUp>());
+                Assert.Contains("GameMan: enter state BootUp", entered);
                 Click("Login");
                 Click("Skip");
                 Until(() => Bean<GameMan>.Instance.GetState<GameCreateRole>() != null);
@@ -78,6 +81,7 @@ namespace Dravonix.Tests
             }
             finally
             {
+                LogMan.EventReceiveLog -= listen;
                 UnityEngine.Object.Destroy(start);
                 FrameLoop.Tick(0.05f);
                 Environment.SetEnvironmentVariable("STREAMING_ASSETS", null);
