@@ -30,23 +30,25 @@ namespace Dravonix.Generated
 		}
 	}
 
-	public class ConfBuffEffectAttackPlayerSerializer
+	public class ConfBuffSerializer
 	{
-		public static ConfBuffEffectAttackPlayer Read(BinaryReader o)
+		public static ConfBuff Read(BinaryReader o)
 		{
 			if (!o.ReadBoolean())
 				return null;
-			ConfBuffEffectAttackPlayer d = new ConfBuffEffectAttackPlayer();
+			ConfBuff d = new ConfBuff();
 			d.id = o.ReadInt32();
+			d.cooldown = o.ReadInt32();
 			return d;
 		}
 
-		public static void Write(BinaryWriter o, ConfBuffEffectAttackPlayer d)
+		public static void Write(BinaryWriter o, ConfBuff d)
 		{
 			o.Write(d != null);
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.cooldown);
 		}
 	}
 
@@ -62,6 +64,26 @@ namespace Dravonix.Generated
 		}
 
 		public static void Write(BinaryWriter o, ConfBuffEffectAttack d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.id);
+		}
+	}
+
+	public class ConfBuffEffectAttackPlayerSerializer
+	{
+		public static ConfBuffEffectAttackPlayer Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfBuffEffectAttackPlayer d = new ConfBuffEffectAttackPlayer();
+			d.id = o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfBuffEffectAttackPlayer d)
 		{
 			o.Write(d != null);
 			if (d == null)
@@ -350,48 +372,6 @@ namespace Dravonix.Generated
 		}
 	}
 
-	public class ConfBuffSerializer
-	{
-		public static ConfBuff Read(BinaryReader o)
-		{
-			if (!o.ReadBoolean())
-				return null;
-			ConfBuff d = new ConfBuff();
-			d.id = o.ReadInt32();
-			d.cooldown = o.ReadInt32();
-			return d;
-		}
-
-		public static void Write(BinaryWriter o, ConfBuff d)
-		{
-			o.Write(d != null);
-			if (d == null)
-				return;
-			o.Write(d.id);
-			o.Write(d.cooldown);
-		}
-	}
-
-	public class ConfCardEvolveSerializer
-	{
-		public static ConfCardEvolve Read(BinaryReader o)
-		{
-			if (!o.ReadBoolean())
-				return null;
-			ConfCardEvolve d = new ConfCardEvolve();
-			d.star = o.ReadInt32();
-			return d;
-		}
-
-		public static void Write(BinaryWriter o, ConfCardEvolve d)
-		{
-			o.Write(d != null);
-			if (d == null)
-				return;
-			o.Write(d.star);
-		}
-	}
-
 	public class ConfCardSerializer
 	{
 		public static ConfCard Read(BinaryReader o)
@@ -435,6 +415,26 @@ namespace Dravonix.Generated
 			o.Write(d.exp_type_id);
 			o.Write(d.suite);
 			o.Write(d.leader_skill);
+		}
+	}
+
+	public class ConfCardEvolveSerializer
+	{
+		public static ConfCardEvolve Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfCardEvolve d = new ConfCardEvolve();
+			d.star = o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfCardEvolve d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.star);
 		}
 	}
 
@@ -667,6 +667,38 @@ namespace Dravonix.Generated
 				return;
 			o.Write(d.id);
 			o.Write(d.buff_id);
+		}
+	}
+
+	public class ConfMonsterSerializer
+	{
+		public static ConfMonster Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfMonster d = new ConfMonster();
+			d.id = o.ReadInt32();
+			d.name = (o.ReadBoolean() ? o.ReadString() : null);
+			d.hp = o.ReadInt64();
+			d.atk = o.ReadInt64();
+			d.def = o.ReadInt64();
+			d.cd = o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfMonster d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.id);
+			o.Write(d.name != null);
+			if (d.name != null)
+				o.Write(d.name);
+			o.Write(d.hp);
+			o.Write(d.atk);
+			o.Write(d.def);
+			o.Write(d.cd);
 		}
 	}
 
@@ -950,38 +982,6 @@ namespace Dravonix.Generated
 		}
 	}
 
-	public class ConfMonsterSerializer
-	{
-		public static ConfMonster Read(BinaryReader o)
-		{
-			if (!o.ReadBoolean())
-				return null;
-			ConfMonster d = new ConfMonster();
-			d.id = o.ReadInt32();
-			d.name = (o.ReadBoolean() ? o.ReadString() : null);
-			d.hp = o.ReadInt64();
-			d.atk = o.ReadInt64();
-			d.def = o.ReadInt64();
-			d.cd = o.ReadInt32();
-			return d;
-		}
-
-		public static void Write(BinaryWriter o, ConfMonster d)
-		{
-			o.Write(d != null);
-			if (d == null)
-				return;
-			o.Write(d.id);
-			o.Write(d.name != null);
-			if (d.name != null)
-				o.Write(d.name);
-			o.Write(d.hp);
-			o.Write(d.atk);
-			o.Write(d.def);
-			o.Write(d.cd);
-		}
-	}
-
 	public class ConfPurchaseMoneySerializer
 	{
 		public static ConfPurchaseMoney Read(BinaryReader o)
@@ -1158,30 +1158,6 @@ namespace Dravonix.Generated
 		}
 	}
 
-	public class ConfSkillEffectAttackPlayerSerializer
-	{
-		public static ConfSkillEffectAttackPlayer Read(BinaryReader o)
-		{
-			if (!o.ReadBoolean())
-				return null;
-			ConfSkillEffectAttackPlayer d = new ConfSkillEffectAttackPlayer();
-			d.id = o.ReadInt32();
-			d.select_cell_type = (CellType)o.ReadInt32();
-			d.select_cell_state = (CellState)o.ReadInt32();
-			return d;
-		}
-
-		public static void Write(BinaryWriter o, ConfSkillEffectAttackPlayer d)
-		{
-			o.Write(d != null);
-			if (d == null)
-				return;
-			o.Write(d.id);
-			o.Write((int)d.select_cell_type);
-			o.Write((int)d.select_cell_state);
-		}
-	}
-
 	public class ConfSkillEffectAttackSerializer
 	{
 		public static ConfSkillEffectAttack Read(BinaryReader o)
@@ -1215,6 +1191,30 @@ namespace Dravonix.Generated
 			o.Write(d.min_damage);
 			o.Write(d.max_damage);
 			o.Write(d.target_all);
+		}
+	}
+
+	public class ConfSkillEffectAttackPlayerSerializer
+	{
+		public static ConfSkillEffectAttackPlayer Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfSkillEffectAttackPlayer d = new ConfSkillEffectAttackPlayer();
+			d.id = o.ReadInt32();
+			d.select_cell_type = (CellType)o.ReadInt32();
+			d.select_cell_state = (CellState)o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfSkillEffectAttackPlayer d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.id);
+			o.Write((int)d.select_cell_type);
+			o.Write((int)d.select_cell_state);
 		}
 	}
 
@@ -1462,26 +1462,6 @@ namespace Dravonix.Generated
 		}
 	}
 
-	public class ConfTopListBonusSerializer
-	{
-		public static ConfTopListBonus Read(BinaryReader o)
-		{
-			if (!o.ReadBoolean())
-				return null;
-			ConfTopListBonus d = new ConfTopListBonus();
-			d.id = o.ReadInt32();
-			return d;
-		}
-
-		public static void Write(BinaryWriter o, ConfTopListBonus d)
-		{
-			o.Write(d != null);
-			if (d == null)
-				return;
-			o.Write(d.id);
-		}
-	}
-
 	public class ConfTopListSerializer
 	{
 		public static ConfTopList Read(BinaryReader o)
@@ -1494,6 +1474,26 @@ namespace Dravonix.Generated
 		}
 
 		public static void Write(BinaryWriter o, ConfTopList d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.id);
+		}
+	}
+
+	public class ConfTopListBonusSerializer
+	{
+		public static ConfTopListBonus Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfTopListBonus d = new ConfTopListBonus();
+			d.id = o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfTopListBonus d)
 		{
 			o.Write(d != null);
 			if (d == null)
@@ -1674,6 +1674,26 @@ namespace Dravonix.Generated
 		}
 	}
 
+	public class DataLocalSerializer
+	{
+		public static DataLocal Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			DataLocal d = new DataLocal();
+
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, DataLocal d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+
+		}
+	}
+
 	public class DataLocalChangeSerializer
 	{
 		public static DataLocalChange Read(BinaryReader o)
@@ -1723,26 +1743,6 @@ namespace Dravonix.Generated
 			o.Write(d.battle);
 			DataFightLogSerializer.Write(o, d.log);
 			DataFightStatisticsSerializer.Write(o, d.statistics);
-		}
-	}
-
-	public class DataLocalSerializer
-	{
-		public static DataLocal Read(BinaryReader o)
-		{
-			if (!o.ReadBoolean())
-				return null;
-			DataLocal d = new DataLocal();
-
-			return d;
-		}
-
-		public static void Write(BinaryWriter o, DataLocal d)
-		{
-			o.Write(d != null);
-			if (d == null)
-				return;
-
 		}
 	}
 
