@@ -10,7 +10,7 @@ using UnityEngine;
 /// For a dungeon it also shows the stamina it takes, the friends who may help (Friend&lt;id&gt;,
 /// a tap picks or drops one) and Start, which enters the dungeon and begins the fight.
 /// </summary>
-public class GUIBattleTeam : MonoBehaviour, IUIElem
+public class GUIBattleTeam : UIElemScreen
 {
     public const int TeamSize = 5;
 
@@ -60,7 +60,7 @@ public class GUIBattleTeam : MonoBehaviour, IUIElem
         Bean<CardMan>.Instance.OnCardChange -= Refresh;
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         if (command != cmd)
         {
@@ -219,22 +219,12 @@ public class GUIBattleTeam : MonoBehaviour, IUIElem
         Bean<GameMan>.Instance.SwitchTo(GameStateType.Fight, started.dungeon);
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

@@ -44,7 +44,7 @@ public class MenuItem
 /// slots (Slot0..Slot3: a filled one shows its item's formula, an empty one picks an equip item
 /// for it), Evolve (the items in the slots) and Stones (the card's soul stones).
 /// </summary>
-public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
+public class GUICardViewAndCultivate : UIElemScreen
 {
     public const int EquipSlots = 4;
 
@@ -124,7 +124,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         }
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         Hide();
         cmd = (CommandCardViewAndCultivate)command;
@@ -339,7 +339,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
     }
 
     // A tutorial hears when the view closes, and when it is up, a frame after it shows.
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
+    public override IEnumerator PlayAnimation(UIElemAnimation anim)
     {
         if (cmd != null && anim == UIElemAnimation.ShowPushStack)
         {
@@ -357,7 +357,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         }
     }
 
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(CommandCardViewAndCultivate) };
     }
@@ -365,7 +365,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
     /// <summary>
     /// Leaving the card, by going back or to another screen, commits its waiting level ups.
     /// </summary>
-    public void Hide()
+    public override void Hide()
     {
         if (cmd != null && gameObject.activeSelf)
         {
@@ -379,7 +379,7 @@ public class GUICardViewAndCultivate : MonoBehaviour, IUIElem
         gameObject.SetActive(false);
     }
 
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

@@ -53,7 +53,7 @@ public static class FriendOrder
 /// search by name or id (Keyword, Find) and the recommended roles (Recommend); a found or
 /// recommended role (Found&lt;i&gt;) is asked to be a friend with a tap.
 /// </summary>
-public class GUIFriends : MonoBehaviour, IUIElem
+public class GUIFriends : UIElemScreen
 {
     public class Cmd
     {
@@ -87,7 +87,7 @@ public class GUIFriends : MonoBehaviour, IUIElem
         Bean<FriendMan>.Instance.OnFriendChange -= Refresh;
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         if (command != cmd)
         {
@@ -191,22 +191,12 @@ public class GUIFriends : MonoBehaviour, IUIElem
         return true;
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }
@@ -215,7 +205,7 @@ public class GUIFriends : MonoBehaviour, IUIElem
 /// <summary>
 /// A mail to a friend: its text (Text) and Send, which sends it and goes back.
 /// </summary>
-public class GUISendMail : MonoBehaviour, IUIElem
+public class GUISendMail : UIElemScreen
 {
     /// <summary>
     /// Longer texts do not fit in the mail message.
@@ -243,7 +233,7 @@ public class GUISendMail : MonoBehaviour, IUIElem
         UiWidgets.Button(gameObject, "Send", Locale.L("mainmenu.social.mail.send"), () => Co.Start(Send()));
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         if (command != cmd)
         {
@@ -275,22 +265,12 @@ public class GUISendMail : MonoBehaviour, IUIElem
         }
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

@@ -11,7 +11,7 @@ using UnityEngine;
 /// the award claimable first); a tap chooses a group, whose cards show as icons (Icon0...) and
 /// whose award is claimed with Claim once every card of it is the role's.
 /// </summary>
-public class GUIGallery : MonoBehaviour, IUIElem
+public class GUIGallery : UIElemScreen
 {
     public class Cmd
     {
@@ -37,7 +37,7 @@ public class GUIGallery : MonoBehaviour, IUIElem
         Bean<GalleryMan>.Instance.Refresh();
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         if (command != cmd || list == null)
         {
@@ -103,22 +103,12 @@ public class GUIGallery : MonoBehaviour, IUIElem
         }
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

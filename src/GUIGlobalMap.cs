@@ -11,7 +11,7 @@ using UnityEngine;
 /// tap opens the region's map. The role's figure stands at the current region and walks to a
 /// region just unlocked. An Activity button opens the activity map while an activity is open.
 /// </summary>
-public class GUIGlobalMap : MonoBehaviour, IUIElem
+public class GUIGlobalMap : UIElemScreen
 {
     /// <summary>
     /// Shows the world map.
@@ -66,7 +66,7 @@ public class GUIGlobalMap : MonoBehaviour, IUIElem
         }
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         gameObject.SetActive(true);
         MapMan map = Bean<MapMan>.Instance;
@@ -151,22 +151,12 @@ public class GUIGlobalMap : MonoBehaviour, IUIElem
         Bean<SceneMainMenu>.Instance.NavigatorAdvance(new GUIRegionMap.Cmd(region, 0, 0, null));
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd), typeof(GameMainMenu.CmdFromLogin), typeof(GUIMapCmdAfterCreateRole), typeof(GUIMapCmdUnlockRegion) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

@@ -11,7 +11,7 @@ using UnityEngine;
 /// The kind's place and chest come up through GUILotteryScene; a draw rolls the chest, then
 /// GUILotteryCardList shows what came, slot by slot, and Result says it in words.
 /// </summary>
-public class GUILottery : MonoBehaviour, IUIElem, IUIDynamicElem
+public class GUILottery : UIElemScreen, IUIDynamicElem
 {
     public class Cmd
     {
@@ -113,7 +113,7 @@ public class GUILottery : MonoBehaviour, IUIElem, IUIDynamicElem
         return list;
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         cmd = (Cmd)command;
         gameObject.SetActive(true);
@@ -216,22 +216,12 @@ public class GUILottery : MonoBehaviour, IUIElem, IUIDynamicElem
         onContentChange -= action;
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

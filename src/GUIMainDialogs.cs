@@ -13,7 +13,7 @@ using UnityEngine;
 /// slot is empty); equip sale: Sell and Formula; equip stone and soul stone sale: Sell and Link;
 /// sale confirm: SellOne and SellAll.
 /// </summary>
-public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem, IUIDynamicElem
+public class GUIMainDialogEquipInfo : UIElemScreen, IUIDynamicElem
 {
     public enum STATUS_STATE
     {
@@ -80,7 +80,7 @@ public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem, IUIDynamicElem
         onContentChange -= action;
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         cmd = (Cmd)command;
         gameObject.SetActive(true);
@@ -198,22 +198,12 @@ public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem, IUIDynamicElem
             Bean<SceneMainMenu>.Instance.NavigatorReturn));
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }
@@ -224,7 +214,7 @@ public class GUIMainDialogEquipInfo : MonoBehaviour, IUIElem, IUIDynamicElem
 /// the card; by the stone: the cards of its suite), or an equip stone and the items it forges
 /// (a button each, Equip0, Equip1..., to their formula).
 /// </summary>
-public class GUIMainDialogCardLink : MonoBehaviour, IUIElem
+public class GUIMainDialogCardLink : UIElemScreen
 {
     public enum SHOW_STATE
     {
@@ -255,7 +245,7 @@ public class GUIMainDialogCardLink : MonoBehaviour, IUIElem
         buttons = UiWidgets.Add(gameObject, "Buttons");
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         cmd = (Cmd)command;
         gameObject.SetActive(true);
@@ -289,22 +279,12 @@ public class GUIMainDialogCardLink : MonoBehaviour, IUIElem
         }
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

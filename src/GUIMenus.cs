@@ -9,7 +9,7 @@ using UnityEngine;
 /// Shows a text menu: its title and an entry per button, named Menu0, Menu1... Back goes up a
 /// submenu, and out of the menu at its top.
 /// </summary>
-public class GUITextMenu : MonoBehaviour, IUIElem, IUIBackButton
+public class GUITextMenu : UIElemScreen, IUIBackButton
 {
     private CmdTextMenu cmd;
     private UILabel title;
@@ -21,7 +21,7 @@ public class GUITextMenu : MonoBehaviour, IUIElem, IUIBackButton
         items = UiWidgets.Add(gameObject, "Items");
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         Hide();
         cmd = (CmdTextMenu)command;
@@ -42,17 +42,12 @@ public class GUITextMenu : MonoBehaviour, IUIElem, IUIBackButton
         }
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(CmdTextMenu) };
     }
 
-    public void Hide()
+    public override void Hide()
     {
         if (cmd != null)
         {
@@ -61,7 +56,7 @@ public class GUITextMenu : MonoBehaviour, IUIElem, IUIBackButton
         gameObject.SetActive(false);
     }
 
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }
@@ -94,7 +89,7 @@ public class GUITextMenu : MonoBehaviour, IUIElem, IUIBackButton
 /// Shows an icon selection: its title and its icons, named Icon0, Icon1...; the icons are shown
 /// again whenever the selection says they changed.
 /// </summary>
-public class GUIIconList : MonoBehaviour, IUIElem
+public class GUIIconList : UIElemScreen
 {
     private CmdIconListSelection cmd;
     private UILabel title;
@@ -106,7 +101,7 @@ public class GUIIconList : MonoBehaviour, IUIElem
         list = UiWidgets.Add(gameObject, "Icons").AddComponent<UIList>();
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         Hide();
         cmd = (CmdIconListSelection)command;
@@ -123,17 +118,12 @@ public class GUIIconList : MonoBehaviour, IUIElem
         list.Show(icons, cmd.SeparatorLocation);
     }
 
-    public virtual IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public virtual ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(CmdIconListSelection) };
     }
 
-    public void Hide()
+    public override void Hide()
     {
         if (cmd != null)
         {
@@ -142,7 +132,7 @@ public class GUIIconList : MonoBehaviour, IUIElem
         gameObject.SetActive(false);
     }
 
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

@@ -11,7 +11,7 @@ using UnityEngine;
 /// an open dungeon opens the team screen for it. After a fight the cleared dungeon shows its new
 /// stars and the dungeon that opened shows as new.
 /// </summary>
-public class GUIRegionMap : MonoBehaviour, IUIElem
+public class GUIRegionMap : UIElemScreen
 {
     private const float DungeonSpacing = 100;
 
@@ -61,7 +61,7 @@ public class GUIRegionMap : MonoBehaviour, IUIElem
         return go;
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         GUIMapCmdShowWorldDungeonDetails details = command as GUIMapCmdShowWorldDungeonDetails;
         cmd = details != null ? new Cmd(details.dungeon.Region, 0, 0, null) : (Cmd)command;
@@ -134,7 +134,7 @@ public class GUIRegionMap : MonoBehaviour, IUIElem
         Bean<SceneMainMenu>.Instance.NavigatorAdvanceBattleTeam(dungeon);
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
+    public override IEnumerator PlayAnimation(UIElemAnimation anim)
     {
         if (anim == UIElemAnimation.ShowPushStack || anim == UIElemAnimation.ShowPopStack)
         {
@@ -155,18 +155,18 @@ public class GUIRegionMap : MonoBehaviour, IUIElem
         }
     }
 
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd), typeof(GUIMapCmdShowWorldDungeonDetails) };
     }
 
-    public void Hide()
+    public override void Hide()
     {
         news = null;
         gameObject.SetActive(false);
     }
 
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

@@ -10,7 +10,7 @@ using UnityEngine;
 /// The shop: stamina (BuySp) and money (BuyMoney) for cash, and where the shop sells cash, a
 /// button per cash item (Cash0, Cash1...) that asks for the payment.
 /// </summary>
-public class GUIShop : MonoBehaviour, IUIElem
+public class GUIShop : UIElemScreen
 {
     public class Cmd
     {
@@ -29,7 +29,7 @@ public class GUIShop : MonoBehaviour, IUIElem
         cashItems = UiWidgets.Add(gameObject, "CashItems");
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         cmd = (Cmd)command;
         ConfShopConst shop = Config.shopconst;
@@ -54,22 +54,12 @@ public class GUIShop : MonoBehaviour, IUIElem
         }
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
     }
 
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

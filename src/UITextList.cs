@@ -166,7 +166,7 @@ public abstract class CmdSortableMenu : IEnumerable
 /// Shows a sortable menu: its title, a button per order (Order0, Order1..., the current one
 /// marked), a row per item (Row0, Row1...), or the no-data tip when there is none.
 /// </summary>
-public class GUITextList : MonoBehaviour, IUIElem
+public class GUITextList : UIElemScreen
 {
     private CmdSortableMenu cmd;
     private UILabel title;
@@ -182,7 +182,7 @@ public class GUITextList : MonoBehaviour, IUIElem
         noData = UiWidgets.Label(gameObject, "NoData", "");
     }
 
-    public void Show(object command, UIStack stack, object lastResult)
+    public override void Show(object command, UIStack stack, object lastResult)
     {
         Hide();
         cmd = (CmdSortableMenu)command;
@@ -224,17 +224,12 @@ public class GUITextList : MonoBehaviour, IUIElem
         return string.Format("{0} [{1} {2}]", item.Text, shown != null ? shown.title : icon.Icon, icon.BottomInfo ?? icon.CenterInfo);
     }
 
-    public IEnumerator PlayAnimation(UIElemAnimation anim)
-    {
-        yield break;
-    }
-
-    public ICollection<Type> GetCommandTypes()
+    public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(CmdSortableMenu) };
     }
 
-    public void Hide()
+    public override void Hide()
     {
         if (cmd != null)
         {
@@ -243,7 +238,7 @@ public class GUITextList : MonoBehaviour, IUIElem
         gameObject.SetActive(false);
     }
 
-    public object Command
+    public override object Command
     {
         get { return cmd; }
     }

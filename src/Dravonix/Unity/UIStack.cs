@@ -32,6 +32,29 @@ namespace Dravonix.Unity
     }
 
     /// <summary>
+    /// A screen of the main menu's stack; it goes in and out with no animation, and hiding it
+    /// puts it away.
+    /// </summary>
+    public abstract class UIElemScreen : MonoBehaviour, IUIElem
+    {
+        public abstract void Show(object command, UIStack stack, object lastResult);
+
+        public virtual IEnumerator PlayAnimation(UIElemAnimation anim)
+        {
+            yield break;
+        }
+
+        public abstract ICollection<Type> GetCommandTypes();
+
+        public virtual void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+
+        public abstract object Command { get; }
+    }
+
+    /// <summary>
     /// A screen that handles the back button itself.
     /// </summary>
     public interface IUIBackButton
