@@ -127,31 +127,3 @@ public class CmdBag : CmdTextMenu
         return Locale.L("cards.bag.item", Locale.L(name), count);
     }
 }
-
-public static class ItemIconUtils
-{
-    /// <summary>
-    /// The item's icon cell, titled with the item's name.
-    /// </summary>
-    public static IDisplayIcon ToDisplayIconEx(this DataItem item, string center, string bottom, bool isNew, bool isLocked,
-        int star = 0, CardFlag flag = CardFlag.CARD_FLAG_NULL, CardColor color = CardColor.CARD_COLOR_NULL,
-        DisplayIconStatus status = DisplayIconStatus.Normal, Action onClick = null, Func<bool> onHold = null, Func<bool, bool> onHoldHover = null)
-    {
-        return new DisplayIcon
-        {
-            title = Locale.L(item.Conf.name),
-            Icon = item.Conf.icon,
-            CenterInfo = center,
-            BottomInfo = bottom,
-            isNew = isNew,
-            isLocked = isLocked,
-            CardStar = star,
-            CardFlag = flag,
-            CardColor = color,
-            Status = status,
-            onClick = onClick,
-            onHold = onHold,
-            onHoldHover = onHoldHover,
-        };
-    }
-}

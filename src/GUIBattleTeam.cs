@@ -165,7 +165,7 @@ public class GUIBattleTeam : UIElemScreen
                 continue;
             }
             DataFriend f = friend;
-            string text = Locale.L("mainmenu.team.helper", f.Rolename, Locale.L(f.main_card.Conf.name), f.main_card.lv) + (f == helper ? " " + Locale.L("mainmenu.team.helper.picked") : "");
+            string text = Locale.L("mainmenu.team.helper", f.Rolename.SensitiveFilter(), Locale.L(f.main_card.Conf.name), f.main_card.lv) + (f == helper ? " " + Locale.L("mainmenu.team.helper.picked") : "");
             UiWidgets.Button(helpers, "Friend" + f.id, text, () =>
             {
                 helper = helper == f ? null : f;

@@ -144,7 +144,7 @@ public class GUIMainMenu : MonoBehaviour
         if (optionButton != null)
         {
             int num = optionButton.OptionButtonNum;
-            option.GetComponent<UILabel>().text = optionButton.OptionButtonText + (num > 0 ? " (" + num + ")" : "");
+            option.GetComponent<UILabel>().text = num > 0 ? Locale.L("mainmenu.optionbutton.count", optionButton.OptionButtonText, num) : optionButton.OptionButtonText;
         }
     }
 

@@ -334,11 +334,28 @@ public static class IconUtils
         int star = 0, CardFlag flag = CardFlag.CARD_FLAG_NULL, CardColor color = CardColor.CARD_COLOR_NULL,
         DisplayIconStatus status = DisplayIconStatus.Normal, Action onClick = null, Func<bool> onHold = null, Func<bool, bool> onHoldHover = null)
     {
+        DisplayIcon icon = Titled(card.Conf.name, card.Conf.icon, center, bottom, isNew, isLocked, star, flag, color, status, onClick, onHold, onHoldHover);
+        icon.card = card;
+        return icon;
+    }
+
+    /// <summary>
+    /// The item's icon cell, titled with the item's name.
+    /// </summary>
+    public static IDisplayIcon ToDisplayIconEx(this DataItem item, string center, string bottom, bool isNew, bool isLocked,
+        int star = 0, CardFlag flag = CardFlag.CARD_FLAG_NULL, CardColor color = CardColor.CARD_COLOR_NULL,
+        DisplayIconStatus status = DisplayIconStatus.Normal, Action onClick = null, Func<bool> onHold = null, Func<bool, bool> onHoldHover = null)
+    {
+        return Titled(item.Conf.name, item.Conf.icon, center, bottom, isNew, isLocked, star, flag, color, status, onClick, onHold, onHoldHover);
+    }
+
+    private static DisplayIcon Titled(string name, string icon, string center, string bottom, bool isNew, bool isLocked, int star,
+        CardFlag flag, CardColor color, DisplayIconStatus status, Action onClick, Func<bool> onHold, Func<bool, bool> onHoldHover)
+    {
         return new DisplayIcon
         {
-            card = card,
-            title = Locale.L(card.Conf.name),
-            Icon = card.Conf.icon,
+            title = Locale.L(name),
+            Icon = icon,
             CenterInfo = center,
             BottomInfo = bottom,
             isNew = isNew,

@@ -81,11 +81,6 @@ namespace Dravonix
             info = connectInfo;
         }
 
-        public bool IsOnline
-        {
-            get { return online; }
-        }
-
         public void Disconnect()
         {
             if (client != null)

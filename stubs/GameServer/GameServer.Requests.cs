@@ -749,12 +749,11 @@ public partial class GameServer
         return re;
     }
 
-    // The mail goes to the friend's mailbox, from the role.
+    // A mail goes only to a friend, from the role.
     private Protocol OnMailSend(Role role, MailSend request)
     {
         MailSend_Re re = new MailSend_Re();
-        Role to;
-        if (!role.friends.ContainsKey(request.roleid) || !roles.TryGetValue(request.roleid, out to))
+        if (!role.friends.ContainsKey(request.roleid) || !roles.ContainsKey(request.roleid))
         {
             re.retcode = NotFound;
             return re;
@@ -765,7 +764,6 @@ public partial class GameServer
             return re;
         }
         re.mail = new GMail { mailid = ++lastMailId, roleid = role.id, rolename = role.name, text = request.text, time = Now() };
-        to.mails.Add((GMail)re.mail.Clone());
         return re;
     }
 
@@ -1120,8 +1118,6 @@ public partial class GameServer
         public readonly Dictionary<long, int> friends = new Dictionary<long, int>();
         // The roles that asked this one to be friends, oldest first.
         public readonly List<long> applicants = new List<long>();
-        // The mails sent to this role.
-        public readonly List<GMail> mails = new List<GMail>();
         // Grows on every change of the friend list or the requests to this role.
         public long friendTimestamp;
     }

@@ -77,22 +77,12 @@ public partial class GameServer
     private volatile bool stopping;
 
     /// <summary>
-    /// Loads the game's config from dataFolder/config as the client does; throws if that folder
-    /// is missing.
+    /// Loads the game's config from dataFolder/config as the client does.
     /// </summary>
     public GameServer(string dataFolder)
     {
-        if (dataFolder == null)
-        {
-            throw new ArgumentNullException("dataFolder");
-        }
         this.dataFolder = Path.GetFullPath(dataFolder);
-        string config = Path.Combine(this.dataFolder, "config");
-        if (!Directory.Exists(config))
-        {
-            throw new DirectoryNotFoundException("No config folder " + config + ".");
-        }
-        ConfigSerializer.ReadStaticFields(typeof(Config), new[] { config }, DravonixDataFormat.DATA_FORMAT_XML, true);
+        ConfigSerializer.ReadStaticFields(typeof(Config), new[] { Path.Combine(this.dataFolder, "config") }, DravonixDataFormat.DATA_FORMAT_XML, true);
     }
 
     /// <summary>

@@ -2,10 +2,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
+using Microsoft.AspNetCore.WebUtilities;
+using Microsoft.Extensions.Primitives;
+using Microsoft.Net.Http.Headers;
 
 /// <summary>
 /// Takes multipart/form-data POSTs on any path and saves each file of the field "fileUpload" as
@@ -75,19 +77,21 @@ internal class LogUploadListener
     private void Serve(HttpListenerContext context)
     {
         HttpListenerRequest request = context.Request;
-        string boundary = request.HttpMethod == "POST" ? Boundary(request.ContentType) : null;
+        MediaTypeHeaderValue type;
         List<string> saved = new List<string>();
-        if (boundary != null)
+        if (request.HttpMethod == "POST" && MediaTypeHeaderValue.TryParse(request.ContentType, out type)
+            && type.MediaType.Equals("multipart/form-data", StringComparison.OrdinalIgnoreCase) && !StringSegment.IsNullOrEmpty(type.Boundary))
         {
-            byte[] body;
-            using (MemoryStream read = new MemoryStream())
+            MultipartReader reader = new MultipartReader(HeaderUtilities.RemoveQuotes(type.Boundary).Value, request.InputStream);
+            MultipartSection section;
+            while ((section = reader.ReadNextSectionAsync().GetAwaiter().GetResult()) != null)
             {
-                request.InputStream.CopyTo(read);
-                body = read.ToArray();
-            }
-            foreach (Part part in Parts(body, boundary).Where(p => p.name == FileField && p.fileName != null))
-            {
-                saved.Add(Save(part));
+                ContentDispositionHeaderValue disposition;
+                if (ContentDispositionHeaderValue.TryParse(section.ContentDisposition, out disposition) && disposition.IsFileDisposition()
+                    && HeaderUtilities.RemoveQuotes(disposition.Name).Value == FileField)
+                {
+                    saved.Add(Save(HeaderUtilities.RemoveQuotes(disposition.FileName).Value, section.Body));
+                }
             }
         }
         HttpListenerResponse response = context.Response;
@@ -100,9 +104,9 @@ internal class LogUploadListener
         response.Close();
     }
 
-    private string Save(Part part)
+    private string Save(string fileName, Stream content)
     {
-        string name = Path.GetFileName(part.fileName.Replace('\\', '/'));
+        string name = Path.GetFileName(fileName.Replace('\\', '/'));
         foreach (char c in Path.GetInvalidFileNameChars())
         {
             name = name.Replace(c, '_');
@@ -118,105 +122,10 @@ internal class LogUploadListener
         {
             path = Path.Combine(folder, time + "-" + n + "_" + name);
         }
-        File.WriteAllBytes(path, part.content);
+        using (FileStream file = File.Create(path))
+        {
+            content.CopyTo(file);
+        }
         return Path.GetFileName(path);
-    }
-
-    // The boundary of a multipart/form-data content type, or null.
-    private static string Boundary(string contentType)
-    {
-        if (contentType == null)
-        {
-            return null;
-        }
-        string[] parts = contentType.Split(';').Select(p => p.Trim()).ToArray();
-        if (!parts[0].Equals("multipart/form-data", StringComparison.OrdinalIgnoreCase))
-        {
-            return null;
-        }
-        string boundary = Parameter(parts.Skip(1), "boundary");
-        return string.IsNullOrEmpty(boundary) ? null : boundary;
-    }
-
-    private static string Parameter(IEnumerable<string> parameters, string key)
-    {
-        foreach (string p in parameters)
-        {
-            int eq = p.IndexOf('=');
-            if (eq > 0 && p.Substring(0, eq).Trim().Equals(key, StringComparison.OrdinalIgnoreCase))
-            {
-                return p.Substring(eq + 1).Trim().Trim('"');
-            }
-        }
-        return null;
-    }
-
-    // The parts of a multipart body: each starts after a "--boundary" line, has its headers up to
-    // an empty line, and its content up to the CRLF before the next "--boundary".
-    private static List<Part> Parts(byte[] body, string boundary)
-    {
-        List<Part> result = new List<Part>();
-        byte[] delimiter = Encoding.ASCII.GetBytes("--" + boundary);
-        byte[] next = Encoding.ASCII.GetBytes("\r\n--" + boundary);
-        byte[] headerEnd = Encoding.ASCII.GetBytes("\r\n\r\n");
-        int pos = IndexOf(body, delimiter, 0);
-        while (pos >= 0)
-        {
-            int start = pos + delimiter.Length;
-            if (start + 2 > body.Length || (body[start] == '-' && body[start + 1] == '-'))
-            {
-                break;
-            }
-            int end = IndexOf(body, next, start);
-            int headers = IndexOf(body, headerEnd, start);
-            if (end < 0)
-            {
-                break;
-            }
-            if (headers >= 0 && headers + headerEnd.Length <= end)
-            {
-                Part part = new Part();
-                foreach (string line in Encoding.UTF8.GetString(body, start, headers - start).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    int colon = line.IndexOf(':');
-                    if (colon > 0 && line.Substring(0, colon).Trim().Equals("Content-Disposition", StringComparison.OrdinalIgnoreCase))
-                    {
-                        string[] values = line.Substring(colon + 1).Split(';').Select(v => v.Trim()).ToArray();
-                        part.name = Parameter(values, "name");
-                        part.fileName = Parameter(values, "filename");
-                    }
-                }
-                int contentStart = headers + headerEnd.Length;
-                part.content = new byte[end - contentStart];
-                Buffer.BlockCopy(body, contentStart, part.content, 0, part.content.Length);
-                result.Add(part);
-            }
-            pos = end + 2;
-        }
-        return result;
-    }
-
-    private static int IndexOf(byte[] data, byte[] pattern, int from)
-    {
-        for (int i = from; i <= data.Length - pattern.Length; i++)
-        {
-            int j = 0;
-            while (j < pattern.Length && data[i + j] == pattern[j])
-            {
-                j++;
-            }
-            if (j == pattern.Length)
-            {
-                return i;
-            }
-        }
-        return -1;
-    }
-
-    private class Part
-    {
-        public string name;
-        public string fileName;
-        public byte[] content;
     }
 }

@@ -75,28 +75,18 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void SwapThatMakesARunIsSwapable()
+        public void SwapNeedsARunANeighbourAndNoFixedCellButABombReachesAnyColour()
         {
             var board = Board("RRGR", "GBBY");
             Assert.Equal(BoardSwapState.Swapable, BoardScanner.CheckSwapable(board, 0, 2, 0, 3));
             Assert.Equal(BoardSwapState.NotSwapable, BoardScanner.CheckSwapable(board, 0, 0, 1, 0));
-        }
-
-        [Fact]
-        public void SwapChecksPlaceNeighbourhoodAndFixedCells()
-        {
-            var board = Board("RRGR", "GrBY");
+            board = Board("RRGR", "GrBY");
             Assert.Equal(BoardSwapState.InvalidMove, BoardScanner.CheckSwapable(board, 0, 0, 1, 1));
             Assert.Equal(BoardSwapState.InvalidMove, BoardScanner.CheckSwapable(board, 0, 0, 0, 2));
             Assert.Equal(BoardSwapState.InvalidMove, BoardScanner.CheckSwapable(board, 0, 6, 0, 7));
             Assert.Equal(BoardSwapState.FixLeft, BoardScanner.CheckSwapable(board, 1, 1, 0, 1));
             Assert.Equal(BoardSwapState.FixRight, BoardScanner.CheckSwapable(board, 0, 1, 1, 1));
-        }
-
-        [Fact]
-        public void BombSwapsWithAColourAtAnyDistanceButNotWithAFixedCell()
-        {
-            var board = Board("XIIR", "IIIr");
+            board = Board("XIIR", "IIIr");
             Assert.Equal(BoardSwapState.Swapable, BoardScanner.CheckSwapable(board, 0, 0, 0, 3));
             Assert.Equal(BoardSwapState.InvalidMove, BoardScanner.CheckSwapable(board, 0, 0, 1, 3));
         }

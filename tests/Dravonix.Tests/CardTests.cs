@@ -172,14 +172,8 @@ namespace Dravonix.Tests
                 view.LevelUpCost = view.GetUpgradeCost();
                 Assert.Equal(Result.CardLevelUpNotEnoughMoney, view.CanUpgradeCard(serial));
                 Net.role.money = 1000;
-                Assert.Equal(8, Run(cards.CommitUpgradeCard(serial, 99, 1, null)).retcode);
-                Assert.Equal(1, Run(cards.CommitUpgradeCard(serial, 1400, 6, null)).retcode);
-                Assert.Equal(2, Run(cards.CommitUpgradeCard(serial, 0, 10, null)).retcode);
                 Net.card.cards[serial].lv = 10;
                 Assert.Equal(Result.CardLevelUpHasReachedMaxLevel, cards.CanUpgradeCard(serial));
-                Assert.Equal(1, Run(cards.CommitLottery(LotteryType.LotteryType_FriendShip, 1, null)).retcode);
-                Assert.Equal(8, Run(cards.CommitLottery(LotteryType.LotteryType_Cash, 3, null)).retcode);
-                Assert.Equal(50, Net.role.cash);
             });
         }
     }

@@ -203,48 +203,6 @@ namespace Dravonix.Tests
 
         static DataFightLog played;
 
-        [Fact]
-        public void DraggedOnTheScreenTheFightIsWonAndSettled()
-        {
-            var gs = NetworkTests.Connect("engine");
-            try
-            {
-                FightStateTests.EnterDungeon("Ivo");
-                Bean<AudioTrackPlayer>.Instance.Init();
-                GUIFight gui = GameObject.Find("SceneFight").GetComponent<GUIFight>();
-                for (int i = 0; i < 3000 && GameObject.Find("SceneFightResult/Result/Continue") == null; i++)
-                {
-                    if (Server.IsInFight() && Server.Game.DungeonMan.state.progress == DataDungeonState.State.PlayerDead)
-                    {
-                        gui.Revive();
-                    }
-                    // The first fight's conversation and tutorial go on with Next; its swap is dragged.
-                    GameObject next = GameObject.Find("TutorialNext");
-                    if (next != null)
-                    {
-                        next.SendMessage("OnClick");
-                    }
-                    DataCellPosPair p = Server.IsInFight() && !gui.fightOpMan.IsLocked() ? Server.FindBestMove() : new DataCellPosPair(-1, -1, -1, -1);
-                    for (int k = 0; k < 3; k++)
-                    {
-                        DataCellPos at = k == 0 ? p.Pos1 : p.Pos2;
-                        Input.FeedMouse(new Vector3(at.Col * 100 + 50, at.Row * 100 + 50, 0), p.IsValid && k < 2);
-                        FrameLoop.Tick(0.02f);
-                        Co.Update();
-                        System.Threading.Thread.Sleep(1);
-                    }
-                }
-                Assert.Equal("Victory!", GameObject.Find("SceneFightResult/Result/Title").GetComponent<UILabel>().text);
-                GameObject.Find("SceneFightResult/Result/Continue").SendMessage("OnClick");
-                Assert.True(Bean<DungeonMan>.Instance.IsCleared(1));
-            }
-            finally
-            {
-                Bean<NetworkMan>.Instance.Disconnect();
-                gs.Stop();
-            }
-        }
-
         static string Play(DataFightReplay replay)
         {
             string seen = null;

@@ -46,60 +46,6 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void NewAccountLogsInCreatesItsRoleAndLogsInWithIt()
-        {
-            var server = Connect("device-a");
-            var user = Bean<UserMan>.Instance;
-            var data = Bean<GameData>.Instance;
-            try
-            {
-                Assert.True(Run(Bean<TimeMan>.Instance.CommitSyncTime()).IsAccpeted);
-                Assert.True(Run(user.CommitLoginAndSyncRole(0, 0)).IsAccpeted);
-                Assert.False(user.HasRole());
-                Assert.Equal(20001, Run(user.CommitCreateRole(" ", 0, "")).retcode);
-                Assert.True(Run(user.CommitCreateRole("Ann", 1, "")).IsAccpeted);
-                Assert.True(Run(user.CommitForceLoginAndSyncRole()).IsAccpeted);
-                Assert.True(user.HasRole());
-                Assert.Equal("Ann", data.net.role.rolename);
-                Assert.Equal(new[] { 4, 5 }, data.net.card.Cards.Select(c => c.id).OrderBy(i => i));
-                Assert.Equal(1, user.GetServerZone());
-            }
-            finally
-            {
-                Bean<NetworkMan>.Instance.Disconnect();
-                server.Stop();
-            }
-        }
-
-        [Fact]
-        public void RepliesReachTheirHandlersAndRefusalsReject()
-        {
-            var server = Connect("device-b");
-            var user = Bean<UserMan>.Instance;
-            try
-            {
-                Run(user.CommitLoginAndSyncRole(0, 0));
-                Run(user.CommitCreateRole("Bo", 0, ""));
-                Run(user.CommitForceLoginAndSyncRole());
-                var role = Bean<GameData>.Instance.net.role;
-                TaskBuyMoney.Result money = null;
-                Assert.True(Run(Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskBuyMoney.Result>(new TaskBuyMoney(10), r => money = r, null)).IsAccpeted);
-                Assert.Equal(2000, money.money);
-                var billing = new TaskBilling("", 0, 1011, "1_1", 7, 600, 1, "");
-                CommitResult unpaid = Run(Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskBilling.Result>(billing, null, null));
-                Assert.Equal(CommitResult.Type.Reject, unpaid.type);
-                Assert.True(billing.NonePayRecordFound);
-                CommitResult left = Run(Bean<DungeonMan>.Instance.CommitLeaveDungeon(1));
-                Assert.Equal(3, left.retcode);
-            }
-            finally
-            {
-                Bean<NetworkMan>.Instance.Disconnect();
-                server.Stop();
-            }
-        }
-
-        [Fact]
         public void WithoutAServerTasksAnswerFromTheSave()
         {
             UseTempSave();

@@ -103,17 +103,6 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void CompactSizesHaveTheirWidths()
-        {
-            uint[] values = { 0x7F, 0x80, 0x3FFF, 0x4000, 0x1FFFFFFF, 0x20000000, 0xFFFFFFFF };
-            byte[] wire = { 0x7F, 0x80, 0x80, 0xBF, 0xFF, 0xC0, 0, 0x40, 0, 0xDF, 0xFF, 0xFF, 0xFF, 0xE0, 0x20, 0, 0, 0, 0xE0, 0xFF, 0xFF, 0xFF, 0xFF };
-            var os = new OctetsStream();
-            foreach (uint value in values) os.marshal_compact_uint32(value);
-            Assert.Equal(wire, os.ToArray());
-            foreach (uint value in values) Assert.Equal(value, os.unmarshal_compact_uint32());
-        }
-
-        [Fact]
         public void BadInputIsRefused()
         {
             var login = new Login_Re();

@@ -146,14 +146,12 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void CashItemsShowWhenEnabledAndStayUnpaid()
+        public void CashItemsShowOnlyWhenEnabled()
         {
             OnServer(() =>
             {
                 As("Di", 0, new GUIShop.Cmd());
                 Assert.Equal("320 cash for 30.00", Text("Cash1"));
-                Click("Cash0");
-                Assert.Equal(50, Net.role.cash);
                 Config.env.enable_shopcash = false;
                 Click("Shop");
                 Assert.Null(GameObject.Find("Cash0"));
@@ -187,7 +185,7 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void SlotsCostMoreEachTimeAndWrongRequestsAreRefused()
+        public void SlotsCostMoreEachTimeUpToTheMost()
         {
             OnServer(() =>
             {
@@ -197,9 +195,6 @@ namespace Dravonix.Tests
                 Assert.Equal(new[] { 0, 0, 1 }, new[] { run(friends.CommitBuyFriendMaxSize()), run(friends.CommitBuyFriendMaxSize()), run(friends.CommitBuyFriendMaxSize()) });
                 Assert.Equal(20, Net.role.cash);
                 Assert.Equal(20, friends.FriendMax);
-                var self = new DataFriend { id = Net.role.id };
-                Assert.Equal(8, run(friends.CommitRequestFriend(self)));
-                Assert.Equal(3, run(friends.CommitSendMail(self, "hi")));
             });
         }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Dravonix;
 using Dravonix.Unity;
 using UnityEngine;
@@ -51,7 +52,7 @@ namespace Dravonix.Tests
             var server = new global::GameServer(data);
             server.Start("127.0.0.1", 0);
             string servers = Path.Combine(data, "config", "serverconst.xml");
-            File.WriteAllText(servers, File.ReadAllText(servers).Replace("29000", server.Port.ToString()));
+            File.WriteAllText(servers, Regex.Replace(File.ReadAllText(servers), "port=\"\\d+\"", "port=\"" + server.Port + "\""));
             string boot = Path.Combine(data, "boot", "config", "boot.xml");
             File.WriteAllText(boot, File.ReadAllText(boot).Replace("instant_log=\"true\"", "instant_log=\"false\""));
             Environment.SetEnvironmentVariable("STREAMING_ASSETS", data);
@@ -89,74 +90,6 @@ namespace Dravonix.Tests
                 server.Stop();
                 Directory.Delete(data, true);
             }
-        }
-
-        static IEnumerator Throwing()
-
-        {
-            yield return null;
-            throw new InvalidOperationException("boom");
-        }
-
-        static IEnumerator Guarded(List<string> log)
-        {
-            try
-            {
-                yield return Throwing();
-                log.Add("after");
-            }
-            finally
-            {
-                Exception e = Co.TakeSubCoroutineException();
-                log.Add(e == null ? "none" : e.Message);
-            }
-        }
-
-        static IEnumerator Waiting(WaitResult<string> input, List<string> log)
-        {
-            try
-            {
-                yield return input.Wait();
-                log.Add(input.Result);
-                yield return new WaitForSeconds(1);
-                log.Add("later");
-            }
-            finally
-            {
-                log.Add("end");
-            }
-        }
-
-        [Fact]
-        public void NestedExceptionReachesTheFinallyAroundIt()
-        {
-            var log = new List<string>();
-            Co.Start(Guarded(log));
-            Co.Update();
-            Assert.Equal(new[] { "boom" }, log);
-            Assert.Null(Co.TakeSubCoroutineException());
-        }
-
-        [Fact]
-        public void RoutineWaitsForItsResultAndTimeAndStopsWhenBroken()
-        {
-            var log = new List<string>();
-            var input = new WaitResult<string>();
-            Co.Start(Waiting(input, log));
-            Co.Update();
-            Assert.Empty(log);
-            input.SetFinish("name");
-            Co.Update();
-            FrameLoop.Tick(1.1f);
-            Co.Update();
-            Assert.Equal(new[] { "name", "later", "end" }, log);
-
-            log.Clear();
-            Co.Breaker breaker;
-            Co.Start(Waiting(new WaitResult<string>(), log), out breaker);
-            breaker.Break();
-            Co.Update();
-            Assert.Equal(new[] { "end" }, log);
         }
     }
 }

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 namespace Dravonix.Unity
 {
     /// <summary>
-    /// The game's sound tracks (music, sound) and their volumes. The engine stand-in has no sound
-    /// device, so a track is what it plays, not how it sounds.
+    /// The game's sound tracks (music, sound).
     /// </summary>
     public class AudioTrackPlayer : Bean<AudioTrackPlayer>
     {
@@ -12,7 +11,6 @@ namespace Dravonix.Unity
         {
             public string clip;
             public bool loop;
-            public float volume = 1;
         }
 
         private readonly Dictionary<string, Track> tracks = new Dictionary<string, Track>();

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using System.Xml.Linq;
 using UnityEngine;
 
 namespace Dravonix.Unity
@@ -123,8 +122,7 @@ namespace Dravonix.Unity
     }
 
     /// <summary>
-    /// Makes the objects of loaded bundles. A bundle of the stand-in is the tree of its main
-    /// object's names in XML (object elements with a name), without art.
+    /// Makes the objects of loaded bundles.
     /// </summary>
     public class BundleLoader : Bean<BundleLoader>
     {
@@ -138,19 +136,9 @@ namespace Dravonix.Unity
             {
                 return null;
             }
-            GameObject go = Make(XDocument.Load(new MemoryStream(bytes)).Root);
+            GameObject go = AssetBundle.LoadMainObject(bytes);
             go.name += "(Clone)";
             return go as T;
-        }
-
-        private static GameObject Make(XElement element)
-        {
-            var go = new GameObject((string)element.Attribute("name"));
-            foreach (XElement child in element.Elements("object"))
-            {
-                Make(child).transform.SetParent(go.transform);
-            }
-            return go;
         }
     }
 

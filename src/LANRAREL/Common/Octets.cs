@@ -18,10 +18,6 @@ namespace LANRAREL.Common
 
         public Octets(byte[] bytes)
         {
-            if (bytes == null)
-            {
-                throw new ArgumentNullException("bytes");
-            }
             this.bytes = bytes.Length == 0 ? Empty : (byte[])bytes.Clone();
         }
 

@@ -21,10 +21,6 @@ namespace LANRAREL.Common
 
         public OctetsStream(byte[] data)
         {
-            if (data == null)
-            {
-                throw new ArgumentNullException("data");
-            }
             buffer = (byte[])data.Clone();
             count = buffer.Length;
         }

@@ -14,13 +14,11 @@ namespace LANRAREL.IO
 
         private readonly int type;
         private readonly int maxSize;
-        private readonly int priority;
 
         protected Protocol(int type, int maxSize, int priority)
         {
             this.type = type;
             this.maxSize = maxSize;
-            this.priority = priority;
         }
 
         public int Type
@@ -31,11 +29,6 @@ namespace LANRAREL.IO
         public int MaxSize
         {
             get { return maxSize; }
-        }
-
-        public int Priority
-        {
-            get { return priority; }
         }
 
         public abstract object Clone();

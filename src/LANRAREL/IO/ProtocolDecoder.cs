@@ -18,14 +18,6 @@ namespace LANRAREL.IO
 
         public void Feed(byte[] buffer, int offset, int count)
         {
-            if (buffer == null)
-            {
-                throw new ArgumentNullException("buffer");
-            }
-            if (offset < 0 || count < 0 || count > buffer.Length - offset)
-            {
-                throw new ArgumentOutOfRangeException("count");
-            }
             if (this.buffer.Length - end < count)
             {
                 int size = end - start;
