@@ -211,7 +211,6 @@ public class GUIBattleTeam : UIElemScreen
         }
         if (!wait.Result.IsAccpeted)
         {
-            yield return Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.team.start.fail", wait.Result.retcode)).Wait();
             yield break;
         }
         // FightServer takes the helper from the save's local fight of this same fight.

@@ -320,21 +320,14 @@ public class GUICardViewAndCultivate : UIElemScreen
     }
 
     /// <summary>
-    /// Waits for the commit; on accept runs the action, else tells the player the server's code.
+    /// Waits for the commit; on accept runs the action. A refusal the commit tells itself.
     /// </summary>
     public static IEnumerator CommitAndTell(WaitResult<CommitResult> commit, Action onAccept)
     {
         yield return commit.Wait();
-        if (commit.Result.IsAccpeted)
+        if (commit.Result.IsAccpeted && onAccept != null)
         {
-            if (onAccept != null)
-            {
-                onAccept();
-            }
-        }
-        else
-        {
-            Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("cards.fail", commit.Result.retcode));
+            onAccept();
         }
     }
 

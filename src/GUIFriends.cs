@@ -72,7 +72,7 @@ public class GUIFriends : UIElemScreen
         UiWidgets.Label(gameObject, "Title", Locale.L("mainmenu.social.friendlist"));
         count = UiWidgets.Label(gameObject, "Count", "");
         UiWidgets.Button(gameObject, "FriendList", Locale.L("mainmenu.social.friendlist"), () => Bean<SceneMainMenu>.Instance.NavigatorAdvance(new CmdFriendList()));
-        buySlots = UiWidgets.Button(gameObject, "BuySlots", "", () => Co.Start(BuySlots()));
+        buySlots = UiWidgets.Button(gameObject, "BuySlots", "", () => Bean<FriendMan>.Instance.CommitBuyFriendMaxSize());
         requests = UiWidgets.Add(gameObject, "Requests");
         keyword = UiWidgets.Input(gameObject, "Keyword", "");
         UiWidgets.Button(gameObject, "Find", Locale.L("mainmenu.social.find"), () => Co.Start(Find()));
@@ -112,24 +112,11 @@ public class GUIFriends : UIElemScreen
         {
             DataFriend f = request;
             UiWidgets.Label(requests, "Request" + i, Locale.L("mainmenu.social.request", f.Rolename.SensitiveFilter(), f.level));
-            UiWidgets.Button(requests, "Accept" + i, Locale.L("mainmenu.social.accept"), () => Co.Start(Answer(Bean<FriendMan>.Instance.CommitAcceptRequest(f))));
-            UiWidgets.Button(requests, "Reject" + i, Locale.L("mainmenu.social.reject"), () => Co.Start(Answer(Bean<FriendMan>.Instance.CommitRejectRequest(f))));
+            UiWidgets.Button(requests, "Accept" + i, Locale.L("mainmenu.social.accept"), () => Bean<FriendMan>.Instance.CommitAcceptRequest(f));
+            UiWidgets.Button(requests, "Reject" + i, Locale.L("mainmenu.social.reject"), () => Bean<FriendMan>.Instance.CommitRejectRequest(f));
             i++;
         }
         Bean<SceneMainMenu>.Instance.GetGui().RefreshBars();
-    }
-
-    private IEnumerator Answer(WaitResult<CommitResult> wait)
-    {
-        yield return wait.Wait();
-        TellIfRejected(wait.Result);
-    }
-
-    private IEnumerator BuySlots()
-    {
-        var wait = Bean<FriendMan>.Instance.CommitBuyFriendMaxSize();
-        yield return wait.Wait();
-        TellIfRejected(wait.Result);
     }
 
     private IEnumerator Find()
@@ -141,7 +128,7 @@ public class GUIFriends : UIElemScreen
         }
         var wait = Bean<FriendMan>.Instance.CommitFindFriend(keyword.value);
         yield return wait.Wait();
-        if (!TellIfRejected(wait.Result))
+        if (wait.Result.IsAccpeted)
         {
             ShowFound(Locale.L("mainmenu.social.found"), (TaskFriendFind.Result)wait.Result.result);
         }
@@ -151,7 +138,7 @@ public class GUIFriends : UIElemScreen
     {
         var wait = Bean<FriendMan>.Instance.CommitGetRecommend();
         yield return wait.Wait();
-        if (!TellIfRejected(wait.Result))
+        if (wait.Result.IsAccpeted)
         {
             ShowFound(Locale.L("mainmenu.social.recommend"), ((TaskFriendRecommendGet.Result)wait.Result.result).recommand);
         }
@@ -172,23 +159,10 @@ public class GUIFriends : UIElemScreen
     {
         var wait = Bean<FriendMan>.Instance.CommitRequestFriend(f);
         yield return wait.Wait();
-        if (!TellIfRejected(wait.Result))
+        if (wait.Result.IsAccpeted)
         {
             Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.social.asked", f.Rolename.SensitiveFilter()));
         }
-    }
-
-    /// <summary>
-    /// A rejected commit is told with its code; true if it was rejected.
-    /// </summary>
-    public static bool TellIfRejected(CommitResult result)
-    {
-        if (result.IsAccpeted)
-        {
-            return false;
-        }
-        Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.commit.fail", result.retcode));
-        return true;
     }
 
     public override ICollection<Type> GetCommandTypes()
@@ -255,7 +229,7 @@ public class GUISendMail : UIElemScreen
         Cmd sending = cmd;
         var wait = Bean<FriendMan>.Instance.CommitSendMail(cmd.to, mail);
         yield return wait.Wait();
-        if (!GUIFriends.TellIfRejected(wait.Result))
+        if (wait.Result.IsAccpeted)
         {
             Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.social.mail.sent", sending.to.Rolename.SensitiveFilter()));
             if (cmd == sending && gameObject.activeSelf)

@@ -92,7 +92,7 @@ public class GUIGallery : UIElemScreen
         claim.SetActive(false);
         var wait = Bean<GalleryMan>.Instance.CommitGalleryAward(groupId);
         yield return wait.Wait();
-        if (!GUIFriends.TellIfRejected(wait.Result))
+        if (wait.Result.IsAccpeted)
         {
             Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.gallery.claimed", Locale.L(Config.gallerys[groupId].name)));
             Bean<SceneMainMenu>.Instance.GetGui().RefreshBars();

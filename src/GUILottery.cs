@@ -7,7 +7,7 @@ using Dravonix.Unity;
 using UnityEngine;
 
 /// <summary>
-/// The lottery: its kinds (FriendShip, Cash), what a draw of the kind costs, DrawOne and DrawTen.
+/// The lottery: its kinds (FriendShip, Cash, VIP), what a draw of the kind costs, DrawOne and DrawTen.
 /// The kind's place and chest come up through GUILotteryScene; a draw rolls the chest, then
 /// GUILotteryCardList shows what came, slot by slot, and Result says it in words.
 /// </summary>
@@ -17,7 +17,7 @@ public class GUILottery : UIElemScreen, IUIDynamicElem
     {
     }
 
-    private static readonly LotteryType[] Kinds = { LotteryType.LotteryType_FriendShip, LotteryType.LotteryType_Cash };
+    private static readonly LotteryType[] Kinds = { LotteryType.LotteryType_FriendShip, LotteryType.LotteryType_Cash, LotteryType.LotteryType_VIP };
 
     private Cmd cmd;
     private LotteryType kind = LotteryType.LotteryType_Cash;
@@ -145,6 +145,7 @@ public class GUILottery : UIElemScreen, IUIDynamicElem
     private IEnumerator Enter()
     {
         yield return scene.LoadLotteryScene(kind);
+        scene.SetSceneBgShow(true);
         yield return scene.PlayEnterAnimation();
     }
 
@@ -152,6 +153,11 @@ public class GUILottery : UIElemScreen, IUIDynamicElem
     {
         if (drawing)
         {
+            return;
+        }
+        if (!TaskLottery.IsOpen(kind, Bean<GameData>.Instance.net.vip.level))
+        {
+            Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("lottery.vip.need"));
             return;
         }
         bool inCash;
@@ -216,6 +222,15 @@ public class GUILottery : UIElemScreen, IUIDynamicElem
         onContentChange -= action;
     }
 
+    /// <summary>
+    /// The slots go with the screen, and the tip of a tapped one with them.
+    /// </summary>
+    public override void Hide()
+    {
+        cardList.Hide();
+        base.Hide();
+    }
+
     public override ICollection<Type> GetCommandTypes()
     {
         return new[] { typeof(Cmd) };
@@ -229,7 +244,7 @@ public class GUILottery : UIElemScreen, IUIDynamicElem
 
 /// <summary>
 /// A card cell: its label shows the icon's data. A tap shows the icon's tip, another takes it
-/// away, as holding it would.
+/// away, as holding it would; so does the cell's going.
 /// </summary>
 public class GUICardItemNormal : MonoBehaviour
 {
@@ -244,6 +259,14 @@ public class GUICardItemNormal : MonoBehaviour
         item = icon as IUIListDataItem;
         holding = false;
         UIEventListener.Get(gameObject).onClick = go => OnHoldTap();
+    }
+
+    void OnDisable()
+    {
+        if (holding)
+        {
+            OnHoldTap();
+        }
     }
 
     private void OnHoldTap()

@@ -66,6 +66,12 @@ public class GUIMainMenu : MonoBehaviour
         AddBottomButton("Cards", "mainmenu.bottom.cards", () => menu.NavigatorReset(new CmdCardList()));
         AddBottomButton("Bag", "mainmenu.bottom.bag", () => menu.NavigatorReset(new CmdBag()));
         AddBottomButton("Lottery", "mainmenu.bottom.lottery", () => menu.NavigatorReset(new GUILottery.Cmd()));
+        Bean<CardMan>.Instance.OnCardChange += RefreshBars;
+    }
+
+    void OnDestroy()
+    {
+        Bean<CardMan>.Instance.OnCardChange -= RefreshBars;
     }
 
     public T AddScreen<T>(string name) where T : Component, IUIElem, new()

@@ -87,7 +87,7 @@ public class GUITextMenu : UIElemScreen, IUIBackButton
 
 /// <summary>
 /// Shows an icon selection: its title and its icons, named Icon0, Icon1...; the icons are shown
-/// again whenever the selection says they changed.
+/// again whenever the selection says they changed, or the role's cards change.
 /// </summary>
 public class GUIIconList : UIElemScreen
 {
@@ -99,6 +99,20 @@ public class GUIIconList : UIElemScreen
     {
         title = UiWidgets.Label(gameObject, "Title", "");
         list = UiWidgets.Add(gameObject, "Icons").AddComponent<UIList>();
+        Bean<CardMan>.Instance.OnCardChange += OnCardChange;
+    }
+
+    void OnDestroy()
+    {
+        Bean<CardMan>.Instance.OnCardChange -= OnCardChange;
+    }
+
+    private void OnCardChange()
+    {
+        if (cmd != null && gameObject.activeSelf)
+        {
+            Refresh();
+        }
     }
 
     public override void Show(object command, UIStack stack, object lastResult)

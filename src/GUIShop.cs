@@ -48,7 +48,7 @@ public class GUIShop : UIElemScreen
     private IEnumerator Buy(WaitResult<CommitResult> wait)
     {
         yield return wait.Wait();
-        if (!GUIFriends.TellIfRejected(wait.Result))
+        if (wait.Result.IsAccpeted)
         {
             Bean<SceneMainMenu>.Instance.GetGui().RefreshBars();
         }

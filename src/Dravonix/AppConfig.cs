@@ -16,6 +16,7 @@ namespace Dravonix
         public static ConfUpdate update = new ConfUpdate();
         public static PathContext path_context = new PathContext();
         public static Paths path = new Paths();
+        [OData]
         public static Validation validation = new Validation();
         public static EditorDebug editor_debug = new EditorDebug();
 

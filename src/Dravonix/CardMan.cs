@@ -172,14 +172,14 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Uses count of the item; what it gives comes to the role. chooseIndex is the bonus
-        /// chosen of a choose gift.
+        /// Uses count of the item; what it gives comes to the role, and the reply's count is what
+        /// is left of the item. chooseIndex is the bonus chosen of a choose gift.
         /// </summary>
         public WaitResult<CommitResult> CommitUseItem(DataItem item, int chooseIndex, int count, Action<TaskItemUse.Result> onAccept)
         {
             return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskItemUse.Result>(new TaskItemUse(item, chooseIndex, count), r =>
             {
-                AddItem(r.itemid, -r.count);
+                AddItem(r.itemid, r.count - Net.items.Count(r.itemid));
                 r.cards.ForEach(PutCard);
                 r.items.ForEach(i => AddItem(i.id, i.count));
                 DataRoleSystem role = Net.role;

@@ -74,11 +74,17 @@ namespace Dravonix
         private bool online;
         private bool running;
         private float lastSend;
+        // The message of the last failed connection: no new one is tried while it is up.
+        private WaitResult networkFailure;
+        // A server notice is rebooting the game: the task it ended has been told.
+        private bool rebooting;
 
         public void SetupConnection(ConnectInfo connectInfo)
         {
             Disconnect();
             info = connectInfo;
+            rebooting = false;
+            networkFailure = null;
         }
 
         public bool IsOnline
@@ -95,7 +101,6 @@ namespace Dravonix
             }
             client = null;
             online = false;
-            received.Clear();
         }
 
         /// <summary>
@@ -139,6 +144,10 @@ namespace Dravonix
                     }
                     else
                     {
+                        while (networkFailure != null && !networkFailure.IsFinished)
+                        {
+                            yield return null;
+                        }
                         if (!online)
                         {
                             yield return Connect();
@@ -203,10 +212,24 @@ namespace Dravonix
                 else
                 {
                     LogMan.Warning("NetworkMan: {0} rejected, {1}", c.task.GetType().Name, result.retcode);
+                    if (!rebooting)
+                    {
+                        WaitResult shown = Bean<UiDialogMan>.Instance.ShowMessage(FailureText(result.retcode));
+                        networkFailure = result.retcode == RETCODE_NETWORK ? shown : networkFailure;
+                    }
                 }
                 c.onReject(result, c.task.FinishResult);
             }
             c.wait.SetFinish(result);
+        }
+
+        /// <summary>
+        /// What a task's retcode means to the player: its own text, else that the server refused.
+        /// </summary>
+        public static string FailureText(int retcode)
+        {
+            string key = "retcode." + retcode;
+            return Locale.texts.ContainsKey(key) ? Locale.L(key) : Locale.L("retcode.other", retcode);
         }
 
         private void Send(Protocol p)
@@ -241,7 +264,8 @@ namespace Dravonix
                     if (task == null || task.Notified(notify))
                     {
                         Disconnect();
-                        Bean<Unity.GameMan>.Instance.Reboot();
+                        rebooting = true;
+                        Bean<Unity.GameMan>.Instance.ShowMessageBoxAndReboot(FailureText(notify.retcode));
                         return;
                     }
                 }
@@ -275,8 +299,11 @@ namespace Dravonix
                 {
                     received.Enqueue(p);
                 }
-                if (!client.Connected)
+                // Readable with nothing to read: the server has closed the connection. What it sent
+                // before stays to be handed out.
+                if (client.Client.Poll(0, SelectMode.SelectRead) && client.Available == 0)
                 {
+                    LogMan.Warning("NetworkMan: the server closed the connection");
                     Disconnect();
                 }
             }
@@ -292,6 +319,7 @@ namespace Dravonix
             LogMan.Log("NetworkMan: connect to {0} {1}:{2}", info.server.name, info.server.host, info.server.port);
             client = new TcpClient();
             decoder = new ProtocolDecoder();
+            received.Clear();
             var connecting = client.ConnectAsync(info.server.host, info.server.port);
             float start = Time.realtimeSinceStartup;
             while (!connecting.IsCompleted && Time.realtimeSinceStartup - start < ReplyTimeout)

@@ -30,7 +30,8 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// shopconst.buy_money_value money for buy_money_cost cash; the server gives the new money.
+        /// shopconst.buy_money_value money for buy_money_cost cash; the server gives the new money
+        /// and cash.
         /// </summary>
         public WaitResult<CommitResult> CommitBuyMoney()
         {
@@ -38,7 +39,7 @@ namespace Dravonix
             {
                 DataRoleSystem role = Role;
                 role.money = r.money;
-                Bean<RoleMan>.Instance.SetCash(role.cash - r.coin_cost);
+                Bean<RoleMan>.Instance.SetCash(r.coin_cost);
             }, null);
         }
 

@@ -28,8 +28,8 @@ namespace Dravonix
         {
             if (Bean<GameData>.Instance.net.role.cash >= cashNeed)
             {
-                // Offline mode reports the current balances without changing them.
-                SetFinishAccept(new Result { money = Bean<GameData>.Instance.net.role.money, coin_cost = Bean<GameData>.Instance.net.role.cash });
+                // Offline mode reports the balances after the purchase.
+                SetFinishAccept(new Result { money = Bean<GameData>.Instance.net.role.money + Config.shopconst.buy_money_value, coin_cost = Bean<GameData>.Instance.net.role.cash - cashNeed });
             }
 			else
 			{

@@ -23,7 +23,7 @@ namespace Dravonix
         {
             if (string.IsNullOrEmpty(name))
             {
-                SetFinishReject(1);
+                SetFinishReject(20001);
                 return;
             }
             SetFinishAccept(1L);

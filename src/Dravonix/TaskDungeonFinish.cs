@@ -31,6 +31,14 @@ namespace Dravonix
             this.result = result;
         }
 
+        /// <summary>
+        /// GameFightResult tells its failure, and starts the game again.
+        /// </summary>
+        public override bool IsSilent
+        {
+            get { return true; }
+        }
+
         public class Result
         {
             public int dungeonId;

@@ -46,7 +46,7 @@ namespace Dravonix
 			var result = new Result
 			{
 				itemid = item.id,
-				count = item.count,
+				count = item.count - count,
 			};
 			// Each use applies the bonus again, so totals add up: 3 uses of a 100 cash item give
 			// 300.

@@ -38,6 +38,14 @@ namespace Dravonix
         }
 
         /// <summary>
+        /// The role logged in elsewhere: the boot asks, or takes it over, itself.
+        /// </summary>
+        public override bool IsSilent
+        {
+            get { return GetRetCode() == 10018 || GetRetCode() == 10038; }
+        }
+
+        /// <summary>
         /// The boot handles a refused login itself: it may ask to take over the role.
         /// </summary>
         protected override bool NeedReboot(ServerNotify serverNotify)

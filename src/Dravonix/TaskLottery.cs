@@ -61,14 +61,22 @@ namespace Dravonix
         }
 
         /// <summary>
+        /// Whether a role of the VIP level may draw from the lottery: the VIP lottery is for VIPs.
+        /// </summary>
+        public static bool IsOpen(LotteryType type, int vipLevel)
+        {
+            return type != LotteryType.LotteryType_VIP || vipLevel > 0;
+        }
+
+        /// <summary>
         /// What count draws of the lottery cost, in cash or in friend points; 0 if it has no such
-        /// draw.
+        /// draw. The VIP lottery costs what the cash lottery does.
         /// </summary>
         public static int Cost(LotteryType type, int count, out bool inCash)
         {
             ConfShopConst shop = Config.shopconst;
-            inCash = type == LotteryType.LotteryType_Cash;
-            if (type == LotteryType.LotteryType_Cash)
+            inCash = type != LotteryType.LotteryType_FriendShip;
+            if (inCash)
             {
                 return count == 1 ? shop.lottery_cash_cost : count == 10 ? shop.lottery_cash_ten_cost : 0;
             }
@@ -120,7 +128,7 @@ namespace Dravonix
             bool inCash;
             int cost = Cost(type, count, out inCash);
             ConfActivityLotteryWeight pool = Config.Get<ConfActivityLotteryWeight>((int)type, false);
-            if (cost <= 0 || pool == null)
+            if (cost <= 0 || pool == null || !IsOpen(type, data.net.vip.level))
             {
                 SetFinishReject(NotAllowed);
                 return;

@@ -84,6 +84,12 @@ namespace Dravonix
                 friend_max_by_cash = r.friend_max_by_cash,
             };
             data.net.server_in_fight_dungeon_id = r.server_in_fight_dungeon_id;
+            data.net.vip.RefreshVipExp(r.vip_exp);
+            data.net.cardgallery.awards.Clear();
+            foreach (int group in r.gallery_awards)
+            {
+                data.net.cardgallery.SetAwardGot(group);
+            }
             data.net.card.nextserial = r.nextserial;
             data.net.card.cards.Clear();
             foreach (GCard c in r.cards)

@@ -181,8 +181,10 @@ public partial class GameServer
         }
         else
         {
+            // Money is answered with the balances after the purchase.
             role.money += shop.buy_money_value;
             re.value = role.money;
+            re.cash = role.cash;
         }
         return re;
     }
@@ -501,7 +503,7 @@ public partial class GameServer
         {
             re.retcode = BadArgument;
         }
-        else if (cost <= 0 || pool == null || pool.weights.Sum(w => Math.Max(w.weight, 0)) <= 0)
+        else if (cost <= 0 || pool == null || pool.weights.Sum(w => Math.Max(w.weight, 0)) <= 0 || !TaskLottery.IsOpen((LotteryType)request.type, VipLevel(role)))
         {
             re.retcode = NotAllowed;
         }
@@ -682,6 +684,7 @@ public partial class GameServer
         }
 
         TakeItem(role, request.itemid, request.count);
+        re.count = CountItem(role, request.itemid);
         foreach (GCard card in re.cards)
         {
             role.cards.Add((GCard)card.Clone());
@@ -897,6 +900,13 @@ public partial class GameServer
         return re;
     }
 
+    private static int VipLevel(Role role)
+    {
+        DataVip vip = new DataVip();
+        vip.RefreshVipExp(role.vipExp);
+        return vip.level;
+    }
+
     private GRoleData RoleData(Role role)
     {
         GRoleData data = new GRoleData
@@ -915,6 +925,7 @@ public partial class GameServer
             nextserial = role.nextSerial,
             server_in_fight_dungeon_id = role.dungeonId,
         };
+        data.gallery_awards.AddRange(role.claimedGalleries);
         foreach (GCard card in role.cards)
         {
             data.cards.Add((GCard)card.Clone());

@@ -249,6 +249,7 @@ namespace Dravonix.Tests
         {
             string seen = null;
             Action<LogLine> listen = l => seen = l.msg.StartsWith("Failed") ? l.msg : seen;
+            for (GameObject old; (old = GameObject.Find("MessageBox")) != null; old.SetActive(false)) { }
             LogMan.EventReceiveLog += listen;
             GameFight.BeginReplayFrom(replay, 0);
             for (int i = 0; i < 1000 && seen == null; i++)

@@ -165,6 +165,7 @@ namespace Dravonix.Tests
             bool done = false;
             try
             {
+                for (GameObject old; (old = GameObject.Find("MessageBox")) != null; old.SetActive(false)) { }
                 Co.Start(GameLogSender.SendFightValidationFail(name, new byte[] { 1, 2, 3 }), () => done = true);
                 Assert.NotNull(GameObject.Find("Loading"));
                 GameObject box = null;

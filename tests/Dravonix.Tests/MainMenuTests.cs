@@ -189,7 +189,7 @@ namespace Dravonix.Tests
                 Click("Ok");
                 net.team.cards = new List<long> { cards[0], 999 };
                 Click("Start");
-                Assert.Equal("The dungeon could not be entered (code 3).", Text("MessageBox/Text"));
+                Assert.Equal("That is not there.", Text("MessageBox/Text"));
                 Click("Ok");
                 Assert.Null(Bean<GameMan>.Instance.GetState<GameFight>());
                 Assert.Equal(0, net.server_in_fight_dungeon_id);

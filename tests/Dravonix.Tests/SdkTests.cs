@@ -48,6 +48,7 @@ namespace Dravonix.Tests
                 Assert.Equal(cash, role.cash);
                 Assert.Null(GameObject.Find("Loading"));
 
+                for (GameObject old; (old = GameObject.Find("MessageBox")) != null; old.SetActive(false)) { }
                 sdk.OnCallback("showMessage:busy");
                 Assert.Equal("mainmenu.sdk.busy", GameObject.Find("MessageBox").transform.Find("Text").GetComponent<UILabel>().text);
                 GameObject.Find("Ok").SendMessage("OnClick");

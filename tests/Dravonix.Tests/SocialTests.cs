@@ -140,7 +140,7 @@ namespace Dravonix.Tests
                 Assert.Equal(5000, Net.role.money);
                 Assert.Equal(0, Net.role.cash);
                 Click("BuyMoney");
-                Ok("The server refused that (code 1).");
+                Ok("You cannot pay for that.");
                 Assert.Equal(5000, Net.role.money);
             });
         }

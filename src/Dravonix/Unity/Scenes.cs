@@ -41,6 +41,7 @@ namespace Dravonix.Unity
             title.text = Locale.L("enter.title");
             login.GetComponent<UILabel>().text = Locale.L("enter.login");
             login.SetActive(true);
+            UpdateResVersion();
         }
 
         /// <summary>

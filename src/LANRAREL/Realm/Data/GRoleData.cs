@@ -21,6 +21,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 	public int friendpoint;
 	public int friend_max_by_cash;
 	public int vip_exp;
+	public LANRAREL.Common.IntVector gallery_awards;
 	public long nextserial;
 	public int server_in_fight_dungeon_id;
 	public LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard> cards;
@@ -40,6 +41,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		friendpoint = 0;
 		friend_max_by_cash = 0;
 		vip_exp = 0;
+		gallery_awards = new LANRAREL.Common.IntVector();
 		nextserial = 0;
 		server_in_fight_dungeon_id = 0;
 		cards = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>();
@@ -49,7 +51,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 	
 	public object Clone()
 	{
-		return new GRoleData() { roleid = roleid, rolename = (string)rolename.Clone(), level = level, exp = exp, money = money, cash = cash, sp = sp, last_sp_update = last_sp_update, friendpoint = friendpoint, friend_max_by_cash = friend_max_by_cash, vip_exp = vip_exp, nextserial = nextserial, server_in_fight_dungeon_id = server_in_fight_dungeon_id, cards = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>)cards.Clone(), items = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>)items.Clone(), team = (LANRAREL.Realm.Data.GTeam)team.Clone() };
+		return new GRoleData() { roleid = roleid, rolename = (string)rolename.Clone(), level = level, exp = exp, money = money, cash = cash, sp = sp, last_sp_update = last_sp_update, friendpoint = friendpoint, friend_max_by_cash = friend_max_by_cash, vip_exp = vip_exp, gallery_awards = (LANRAREL.Common.IntVector)gallery_awards.Clone(), nextserial = nextserial, server_in_fight_dungeon_id = server_in_fight_dungeon_id, cards = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>)cards.Clone(), items = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>)items.Clone(), team = (LANRAREL.Realm.Data.GTeam)team.Clone() };
 	}
 	
 	public Common.OctetsStream marshal(Common.OctetsStream __os__)
@@ -65,6 +67,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		__os__.marshal(friendpoint);
 		__os__.marshal(friend_max_by_cash);
 		__os__.marshal(vip_exp);
+		__os__.marshal(gallery_awards);
 		__os__.marshal(nextserial);
 		__os__.marshal(server_in_fight_dungeon_id);
 		__os__.marshal(cards);
@@ -86,6 +89,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		friendpoint = __os__.unmarshal_int();
 		friend_max_by_cash = __os__.unmarshal_int();
 		vip_exp = __os__.unmarshal_int();
+		__os__.unmarshal(gallery_awards);
 		nextserial = __os__.unmarshal_long();
 		server_in_fight_dungeon_id = __os__.unmarshal_int();
 		__os__.unmarshal(cards);
