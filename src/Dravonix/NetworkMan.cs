@@ -47,7 +47,7 @@ namespace Dravonix
     /// order they were committed. It connects when a task needs it: the two sides trade keys, the
     /// client answers with its identity and a digest of both keys and its token, and the server
     /// announces the session. A server without a host means there is no server: tasks then answer
-    /// through LocalDebugRun.
+    /// through LocalDebugRun. A rejected task that is not silent shows what its retcode means.
     /// </summary>
     public class NetworkMan : Bean<NetworkMan>
     {
