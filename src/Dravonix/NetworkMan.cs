@@ -57,6 +57,7 @@ namespace Dravonix
         public const int RETCODE_NETWORK = -1;
         private const float ReplyTimeout = 15;
         private const float KeepAliveInterval = 30;
+        private const float RetryDelay = 3;
 
         private class Commit
         {
@@ -74,8 +75,10 @@ namespace Dravonix
         private bool online;
         private bool running;
         private float lastSend;
-        // The message of the last failed connection: no new one is tried while it is up.
+        // The message of a failed connection, shown once while it is up; and when one last failed,
+        // since the next is tried only RetryDelay after.
         private WaitResult networkFailure;
+        private float lastFailure = -RetryDelay;
         // A server notice is rebooting the game: the task it ended has been told.
         private bool rebooting;
 
@@ -85,6 +88,7 @@ namespace Dravonix
             info = connectInfo;
             rebooting = false;
             networkFailure = null;
+            lastFailure = -RetryDelay;
         }
 
         public bool IsOnline
@@ -137,6 +141,7 @@ namespace Dravonix
                 while (commits.Count > 0)
                 {
                     Commit c = commits.Peek();
+                    ConnectInfo session = info;
                     if (!HasServer)
                     {
                         c.task.LocalDebugRun();
@@ -144,13 +149,14 @@ namespace Dravonix
                     }
                     else
                     {
-                        while (networkFailure != null && !networkFailure.IsFinished)
-                        {
-                            yield return null;
-                        }
                         if (!online)
                         {
+                            while (Time.realtimeSinceStartup - lastFailure < RetryDelay)
+                            {
+                                yield return null;
+                            }
                             yield return Connect();
+                            lastFailure = online ? lastFailure : Time.realtimeSinceStartup;
                         }
                         if (online)
                         {
@@ -160,7 +166,8 @@ namespace Dravonix
                         }
                     }
                     commits.Dequeue();
-                    Finish(c);
+                    // A task that a new connection setup cut off is not told: that session is over.
+                    Finish(c, session == info);
                 }
             }
             finally
@@ -191,7 +198,7 @@ namespace Dravonix
             }
         }
 
-        private void Finish(Commit c)
+        private void Finish(Commit c, bool tell)
         {
             var result = new CommitResult();
             if (c.task.IsFinished && c.task.IsAccepted)
@@ -212,10 +219,11 @@ namespace Dravonix
                 else
                 {
                     LogMan.Warning("NetworkMan: {0} rejected, {1}", c.task.GetType().Name, result.retcode);
-                    if (!rebooting)
+                    bool network = result.retcode == RETCODE_NETWORK;
+                    if (tell && !rebooting && !(network && networkFailure != null && !networkFailure.IsFinished))
                     {
                         WaitResult shown = Bean<UiDialogMan>.Instance.ShowMessage(FailureText(result.retcode));
-                        networkFailure = result.retcode == RETCODE_NETWORK ? shown : networkFailure;
+                        networkFailure = network ? shown : networkFailure;
                     }
                 }
                 c.onReject(result, c.task.FinishResult);

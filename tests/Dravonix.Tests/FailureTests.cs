@@ -15,6 +15,7 @@ namespace Dravonix.Tests
             string text = box == null ? null : box.transform.Find("Text").GetComponent<UILabel>().text;
             for (; box != null; box = GameObject.Find("MessageBox"))
             {
+                box.transform.Find("Ok").gameObject.SendMessage("OnClick");
                 box.SetActive(false);
             }
             return text;
