@@ -47,7 +47,7 @@ namespace Dravonix
     /// order they were committed. It connects when a task needs it: the two sides trade keys, the
     /// client answers with its identity and a digest of both keys and its token, and the server
     /// announces the session. A server without a host means there is no server: tasks then answer
-    /// through LocalDebugRun.
+    /// through LocalDebugRun. A rejected task that is not silent shows what its retcode means.
     /// </summary>
     public class NetworkMan : Bean<NetworkMan>
     {
@@ -57,6 +57,7 @@ namespace Dravonix
         public const int RETCODE_NETWORK = -1;
         private const float ReplyTimeout = 15;
         private const float KeepAliveInterval = 30;
+        private const float RetryDelay = 3;
 
         private class Commit
         {
@@ -74,11 +75,20 @@ namespace Dravonix
         private bool online;
         private bool running;
         private float lastSend;
+        // The message of a failed connection, shown once while it is up; and when one last failed,
+        // since the next is tried only RetryDelay after.
+        private WaitResult networkFailure;
+        private float lastFailure = -RetryDelay;
+        // A server notice is rebooting the game: the task it ended has been told.
+        private bool rebooting;
 
         public void SetupConnection(ConnectInfo connectInfo)
         {
             Disconnect();
             info = connectInfo;
+            rebooting = false;
+            networkFailure = null;
+            lastFailure = -RetryDelay;
         }
 
         public void Disconnect()
@@ -90,7 +100,6 @@ namespace Dravonix
             }
             client = null;
             online = false;
-            received.Clear();
         }
 
         /// <summary>
@@ -127,6 +136,7 @@ namespace Dravonix
                 while (commits.Count > 0)
                 {
                     Commit c = commits.Peek();
+                    ConnectInfo session = info;
                     if (!HasServer)
                     {
                         c.task.LocalDebugRun();
@@ -136,7 +146,12 @@ namespace Dravonix
                     {
                         if (!online)
                         {
+                            while (Time.realtimeSinceStartup - lastFailure < RetryDelay)
+                            {
+                                yield return null;
+                            }
                             yield return Connect();
+                            lastFailure = online ? lastFailure : Time.realtimeSinceStartup;
                         }
                         if (online)
                         {
@@ -146,7 +161,8 @@ namespace Dravonix
                         }
                     }
                     commits.Dequeue();
-                    Finish(c);
+                    // A task that a new connection setup cut off is not told: that session is over.
+                    Finish(c, session == info);
                 }
             }
             finally
@@ -177,7 +193,7 @@ namespace Dravonix
             }
         }
 
-        private void Finish(Commit c)
+        private void Finish(Commit c, bool tell)
         {
             var result = new CommitResult();
             if (c.task.IsFinished && c.task.IsAccepted)
@@ -198,10 +214,25 @@ namespace Dravonix
                 else
                 {
                     LogMan.Warning("NetworkMan: {0} rejected, {1}", c.task.GetType().Name, result.retcode);
+                    bool network = result.retcode == RETCODE_NETWORK;
+                    if (tell && !rebooting && !(network && networkFailure != null && !networkFailure.IsFinished))
+                    {
+                        WaitResult shown = Bean<UiDialogMan>.Instance.ShowMessage(FailureText(result.retcode));
+                        networkFailure = network ? shown : networkFailure;
+                    }
                 }
                 c.onReject(result, c.task.FinishResult);
             }
             c.wait.SetFinish(result);
+        }
+
+        /// <summary>
+        /// What a task's retcode means to the player: its own text, else that the server refused.
+        /// </summary>
+        public static string FailureText(int retcode)
+        {
+            string key = "retcode." + retcode;
+            return Locale.texts.ContainsKey(key) ? Locale.L(key) : Locale.L("retcode.other", retcode);
         }
 
         private void Send(Protocol p)
@@ -236,7 +267,8 @@ namespace Dravonix
                     if (task == null || task.Notified(notify))
                     {
                         Disconnect();
-                        Bean<Unity.GameMan>.Instance.Reboot();
+                        rebooting = true;
+                        Bean<Unity.GameMan>.Instance.ShowMessageBoxAndReboot(FailureText(notify.retcode));
                         return;
                     }
                 }
@@ -270,8 +302,11 @@ namespace Dravonix
                 {
                     received.Enqueue(p);
                 }
-                if (!client.Connected)
+                // Readable with nothing to read: the server has closed the connection. What it sent
+                // before stays to be handed out.
+                if (client.Client.Poll(0, SelectMode.SelectRead) && client.Available == 0)
                 {
+                    LogMan.Warning("NetworkMan: the server closed the connection");
                     Disconnect();
                 }
             }
@@ -287,6 +322,7 @@ namespace Dravonix
             LogMan.Log("NetworkMan: connect to {0} {1}:{2}", info.server.name, info.server.host, info.server.port);
             client = new TcpClient();
             decoder = new ProtocolDecoder();
+            received.Clear();
             var connecting = client.ConnectAsync(info.server.host, info.server.port);
             float start = Time.realtimeSinceStartup;
             while (!connecting.IsCompleted && Time.realtimeSinceStartup - start < ReplyTimeout)
