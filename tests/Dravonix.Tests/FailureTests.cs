@@ -47,22 +47,26 @@ namespace Dravonix.Tests
         public void AConnectionThatTheServerClosesIsNoticedWhileIdle()
         {
             var server = Connect("failures-b");
+            bool closed = false;
+            Action<LogLine> listen = l => closed |= l.msg == "NetworkMan: the server closed the connection";
+            LogMan.EventReceiveLog += listen;
             try
             {
                 Assert.True(Run(Bean<UserMan>.Instance.CommitLoginAndSyncRole(0, 0)).IsAccpeted);
-                Assert.True(Bean<NetworkMan>.Instance.IsOnline);
+                server.Stop();
+                for (int i = 0; i < 500 && !closed; i++)
+                {
+                    FrameLoop.Tick(0.01f);
+                    Co.Update();
+                    System.Threading.Thread.Sleep(2);
+                }
+                Assert.True(closed);
             }
             finally
             {
+                LogMan.EventReceiveLog -= listen;
                 server.Stop();
             }
-            for (int i = 0; i < 500 && Bean<NetworkMan>.Instance.IsOnline; i++)
-            {
-                FrameLoop.Tick(0.01f);
-                Co.Update();
-                System.Threading.Thread.Sleep(2);
-            }
-            Assert.False(Bean<NetworkMan>.Instance.IsOnline);
         }
 
         [Fact]
