@@ -16,7 +16,7 @@ def find_class(name):
     pos=0; base=None
     for i,p in enumerate(parts):
         ind='    '*(i+1)
-        m=re.compile(r'^%spublic (?:sealed )?class %s(?:\s*:\s*([\w.]+))?\s*$'%(ind,re.escape(p)),re.M).search(text,pos)
+        m=re.compile(r'^%spublic (?:sealed |abstract )?class %s(?:\s*:\s*([\w.]+))?\s*$'%(ind,re.escape(p)),re.M).search(text,pos)
         if not m: raise Exception('no class '+name)
         base=m.group(1); pos=m.end()
     ind='    '*len(parts)
@@ -89,6 +89,31 @@ def wr(t,n,I):
     out+=[f'{I}}}']
     return out
 def emit(name):
+    if re.search(r'public abstract class %s\b'%name,text):
+        # An abstract type is written as its class's name, then as that class.
+        subs=re.findall(r'public class (\w+) : %s\s'%name,text)
+        needed.update(subs)
+        r="\n".join(f'\t\t\t\tcase "{c}": return {sername(c)}.Read(o);' for c in subs)
+        w="\n".join(f'\t\t\tif (d is {c})\n\t\t\t\t{sername(c)}.Write(o, ({c})d);' for c in subs)
+        return f'''
+	public class {sername(name)}
+	{{
+		public static {name} Read(BinaryReader o)
+		{{
+			switch (o.ReadString())
+			{{
+{r}
+			}}
+			return null;
+		}}
+
+		public static void Write(BinaryWriter o, {name} d)
+		{{
+			o.Write(d != null ? d.GetType().Name : "");
+{w}
+		}}
+	}}
+'''
     fs=fields(name)
     I='\t\t\t'
     r="\n".join(l for t,n in fs for l in rd(t,n,I))

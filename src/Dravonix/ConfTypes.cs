@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+
 namespace Dravonix
 {
     // The config tables' row types, keyed by the column that Config's OData names.
@@ -135,47 +138,124 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// A buff (or, as ConfDebuff, a debuff) held for rounds rounds (0: the whole fight): its
+    /// effect's modifiers hold meanwhile, and it casts the effect each cooldown rounds (0: never).
+    /// </summary>
     public class ConfBuff
     {
         public int id;
+        public string name;
         public int cooldown;
+        public int rounds;
+        public int effect;
     }
 
+    /// <summary>
+    /// A buff's effect on the player's side: its modifiers (Apply), and its cast with the buff's
+    /// card, null for a monster's buff (Cast).
+    /// </summary>
     public class ConfBuffEffect
     {
         public int id;
+
+        public virtual void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+        }
+
+        public virtual IEffectCastResult Cast(DataFightCard card)
+        {
+            return new SkillCastResult();
+        }
     }
 
     public class ConfBuffEffectAttack : ConfBuffEffect
     {
+        public DataAttackMonsterParameter attack;
+        public bool target_all;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return new SkillAttackResult(attack, target_all, card);
+        }
     }
 
     public class ConfBuffEffectAttackPlayer : ConfBuffEffect
     {
+        public DataAttackParameter attack;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return EffectCastResult.HurtPlayer(attack, card != null ? card.Atk : 0, CellType.CELL_TYPE_NULL, null);
+        }
     }
 
     public class ConfBuffEffectBoardChangeCell : ConfBuffEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return cells.Cast(DataCellPos.Invalid, false, true);
+        }
     }
 
+    /// <summary>
+    /// The cells in range of one selected at random change.
+    /// </summary>
     public class ConfBuffEffectBoardChangeSelectedCell : ConfBuffEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return new EffectCastResult((random, board, player, state) =>
+                cells.Edit(random, board, SkillUtil.FindRandomCellList(random, board, 1, cells.cell_type, cells.cell_state).First(), false, true));
+        }
     }
 
     public class ConfBuffEffectBoardRemoveCell : ConfBuffEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return cells.Cast(DataCellPos.Invalid, true, true);
+        }
     }
 
     public class ConfBuffEffectBoardSetCell : ConfBuffEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return cells.Cast(DataCellPos.Invalid, false, true);
+        }
     }
 
+    /// <summary>
+    /// Each colour removed in a step counts size cells more for the attacks.
+    /// </summary>
     public class ConfBuffEffectChangeCellStore : ConfBuffEffect
     {
+        public int size;
+
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            map.cellStore.AddSize(size);
+        }
     }
 
+    /// <summary>
+    /// The weight added to the drop of new cells of the type, or of the type in the state.
+    /// </summary>
     public class ConfBuffEffectChangeCellWeight : ConfBuffEffect
     {
+        public CellType cell_type;
+        public CellState cell_state = CellState.CELL_STATE_ANY;
+        public int weight;
+
         public class TypeStateWeight
         {
         }
@@ -183,41 +263,130 @@ namespace Dravonix
         public class TypeWeight
         {
         }
+
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            if (cell_state == CellState.CELL_STATE_ANY)
+            {
+                map.cellGenWeight.AddTypeWeight(cell_type, weight);
+            }
+            else
+            {
+                map.cellGenWeight.AddStateWeight(cell_type, cell_state, weight);
+            }
+        }
     }
 
+    /// <summary>
+    /// The attack, hp, defence or heal of the cards of the colours, by percent.
+    /// </summary>
     public class ConfBuffEffectChangeProperty : ConfBuffEffect
     {
+        public PropertyChangeType property;
+        public CellType cell_type;
+        public int value;
+
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            switch (property)
+            {
+                case PropertyChangeType.PROPERTY_CHANGE_ATK: map.attack.MultiplyAtk((int)cell_type, value); break;
+                case PropertyChangeType.PROPERTY_CHANGE_HP: map.hp.MultiplyHp((int)cell_type, value); break;
+                case PropertyChangeType.PROPERTY_CHANGE_DEF: map.def.MultiplyDef((int)cell_type, value); break;
+                case PropertyChangeType.PROPERTY_CHANGE_HEAL: map.heal.MultiplyHeal((int)cell_type, value); break;
+            }
+        }
     }
 
     public class ConfBuffEffectCombineEffect : ConfBuffEffect
     {
+        public EffectAndCondition[] effects = new EffectAndCondition[0];
+
         public class EffectAndCondition
         {
+            public int effect;
+            public ConfCondition condition;
+        }
+
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            foreach (EffectAndCondition e in effects)
+            {
+                if (ConfCondition.Holds(e.condition, fight, null))
+                {
+                    Config.Get<ConfBuffEffect>(e.effect).Apply(map, fight);
+                }
+            }
+        }
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return CombineResult.Of(effects, null, e => Config.Get<ConfBuffEffect>(e.effect).Cast(card), e => e.condition);
         }
     }
 
     public class ConfBuffEffectDisableAttack : ConfBuffEffect
     {
+        public CellType cell_type;
+
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            map.transcolor.SetAttackEnabled((int)cell_type, false);
+        }
     }
 
+    /// <summary>
+    /// No new cells drop: removed cells leave holes.
+    /// </summary>
     public class ConfBuffEffectDisableDrop : ConfBuffEffect
     {
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            map.switches.DisableDrop = true;
+        }
     }
 
     public class ConfBuffEffectHealPlayer : ConfBuffEffect
     {
+        public SkillHealType heal_type;
+        public long value;
+        public CellType heal_cell_type;
+
+        public override IEffectCastResult Cast(DataFightCard card)
+        {
+            return EffectCastResult.HealPlayer(heal_type, value, heal_cell_type, card);
+        }
     }
 
     public class ConfBuffEffectPreventDeath : ConfBuffEffect
     {
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            map.switches.PreventDeath = true;
+        }
     }
 
     public class ConfBuffEffectStopSkillCd : ConfBuffEffect
     {
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            map.switches.StopSkillCd = true;
+        }
     }
 
+    /// <summary>
+    /// Removed cells of remove_type feed the attacks of the cards of card_type at rate percent.
+    /// </summary>
     public class ConfBuffEffectTranscolor : ConfBuffEffect
     {
+        public CellType remove_type;
+        public CellType card_type;
+        public int rate;
+
+        public override void Apply(PlayerPropertyChangeMap map, Coordinator fight)
+        {
+            map.transcolor.SetTranscolor((int)remove_type, (int)card_type, rate);
+        }
     }
 
     public class ConfCard
@@ -353,28 +522,85 @@ namespace Dravonix
     {
     }
 
-    public class ConfCondition
+    /// <summary>
+    /// A condition on the fight, met when its value (ConfConditionAll: when all its conditions
+    /// are) is at least min and, unless max is 0, at most max. A row names its class.
+    /// </summary>
+    public abstract class ConfCondition
     {
+        public long min;
+        public long max;
+
+        /// <summary>
+        /// Whether the condition, if any, holds; ConfConditionHp is about the monster given, or
+        /// the target.
+        /// </summary>
+        public static bool Holds(ConfCondition condition, DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return condition == null || condition.IsMet(player, board, state, monster ?? state.Target());
+        }
+
+        public static bool Holds(ConfCondition condition, Coordinator fight, DataMonster monster)
+        {
+            return Holds(condition, fight.PlayerMan.player, fight.BoardMan.board, fight.DungeonMan.state, monster);
+        }
+
+        public virtual bool IsMet(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            long value = Value(player, board, state, monster);
+            return value >= min && (max <= 0 || value <= max);
+        }
+
+        protected abstract long Value(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster);
     }
 
     public class ConfConditionAll : ConfCondition
     {
+        public ConfCondition[] conditions = new ConfCondition[0];
+
+        public override bool IsMet(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return System.Array.TrueForAll(conditions, c => c.IsMet(player, board, state, monster));
+        }
+
+        protected override long Value(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return 0;
+        }
     }
 
     public class ConfConditionCellCount : ConfCondition
     {
+        public CellType cell_type;
+
+        protected override long Value(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return board.Filter(DataCellPosSet.All, cell_type, CellState.CELL_STATE_ANY).Count;
+        }
     }
 
     public class ConfConditionHp : ConfCondition
     {
+        protected override long Value(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return monster != null && monster.hpMax > 0 ? monster.hp * 100 / monster.hpMax : 0;
+        }
     }
 
     public class ConfConditionPlayerHp : ConfCondition
     {
+        protected override long Value(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return player.hpMax > 0 ? player.hp * 100 / player.hpMax : 0;
+        }
     }
 
     public class ConfConditionRound : ConfCondition
     {
+        protected override long Value(DataFightPlayer player, DataBoard board, DataDungeonState state, DataMonster monster)
+        {
+            return state.battle.round;
+        }
     }
 
     /// <summary>
@@ -387,41 +613,106 @@ namespace Dravonix
         public string gameLogic;
     }
 
-    public class ConfDebuff
+    public class ConfDebuff : ConfBuff
     {
-        public int id;
     }
 
+    /// <summary>
+    /// A debuff's effect on its monster: its modifiers (Apply), and its cast with the debuff's
+    /// card, null for a monster's debuff (Cast).
+    /// </summary>
     public class ConfDebuffEffect
     {
         public int id;
+
+        public virtual void Apply(MonsterPropertyChangeMap map, Coordinator fight, DataMonster monster)
+        {
+        }
+
+        public virtual IEffectCastResult Cast(DataMonster monster, DataFightCard card)
+        {
+            return new SkillCastResult();
+        }
     }
 
     public class ConfDebuffEffectAttackMonster : ConfDebuffEffect
     {
+        public DataAttackMonsterParameter attack;
+
+        public override IEffectCastResult Cast(DataMonster monster, DataFightCard card)
+        {
+            return new SkillAttackResult(attack, false, card, monster);
+        }
     }
 
     public class ConfDebuffEffectBoardSetCell : ConfDebuffEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataMonster monster, DataFightCard card)
+        {
+            return cells.Cast(DataCellPos.Invalid, false, true);
+        }
     }
 
     public class ConfDebuffEffectChangeProperty : ConfDebuffEffect
     {
+        public MonsterPropertyChangeType property;
+        public int value;
+
+        public override void Apply(MonsterPropertyChangeMap map, Coordinator fight, DataMonster monster)
+        {
+            map.ChangeProperty(property, value);
+        }
     }
 
     public class ConfDebuffEffectCombineEffect : ConfDebuffEffect
     {
+        public EffectAndCondition[] effects = new EffectAndCondition[0];
+
         public class EffectAndCondition
         {
+            public int effect;
+            public ConfCondition condition;
+        }
+
+        public override void Apply(MonsterPropertyChangeMap map, Coordinator fight, DataMonster monster)
+        {
+            foreach (EffectAndCondition e in effects)
+            {
+                if (ConfCondition.Holds(e.condition, fight, monster))
+                {
+                    Config.Get<ConfDebuffEffect>(e.effect).Apply(map, fight, monster);
+                }
+            }
+        }
+
+        public override IEffectCastResult Cast(DataMonster monster, DataFightCard card)
+        {
+            return CombineResult.Of(effects, monster, e => Config.Get<ConfDebuffEffect>(e.effect).Cast(monster, card), e => e.condition);
         }
     }
 
     public class ConfDebuffEffectDoAction : ConfDebuffEffect
     {
+        public int action;
+
+        public override IEffectCastResult Cast(DataMonster monster, DataFightCard card)
+        {
+            return Config.Get<ConfMonsterAction>(action).Cast(monster);
+        }
     }
 
     public class ConfDebuffEffectHealMonster : ConfDebuffEffect
     {
+        public SkillHealType heal_type;
+        public long value;
+        public CellType heal_cell_type;
+
+        public override IEffectCastResult Cast(DataMonster monster, DataFightCard card)
+        {
+            return EffectCastResult.HealMonsters(heal_type, value, heal_cell_type, monster, false);
+        }
     }
 
     public class ConfDropTable
@@ -847,15 +1138,38 @@ namespace Dravonix
         public long atk;
         public long def;
         /// <summary>
-        /// Moves between its attacks.
+        /// Moves between its actions.
         /// </summary>
         public int cd;
+        /// <summary>
+        /// Its colour, against which the player's defence counts, and its actions in turn
+        /// (ConfMonsterActionPolicy); with none it attacks with its attack.
+        /// </summary>
+        public CellType type;
+        public int action_policy;
+
+        private static readonly ConfMonsterActionAttack PlainAttack = new ConfMonsterActionAttack
+        {
+            attack = new DataAttackParameter { damage_type = SkillDamageType.SKILL_DAMAGE_TYPE_ATK_PERCENTAGE, atk = 100 },
+        };
+
+        /// <summary>
+        /// The action that comes with the number, in turn.
+        /// </summary>
+        public ConfMonsterAction GetAction(int number)
+        {
+            ConfMonsterActionPolicy policy = action_policy != 0 ? Config.Get<ConfMonsterActionPolicy>(action_policy, false) : null;
+            return policy != null && policy.actions.Length > 0 ? Config.Get<ConfMonsterAction>(policy.actions[number % policy.actions.Length]) : PlainAttack;
+        }
 
         public enum MonsterSize
         {
         }
     }
 
+    /// <summary>
+    /// What a monster does when its count runs out: by default, it waits.
+    /// </summary>
     public class ConfMonsterAction
     {
         public int id;
@@ -863,62 +1177,167 @@ namespace Dravonix
         public enum PlayAttack
         {
         }
+
+        public virtual IEffectCastResult Cast(DataMonster monster)
+        {
+            return new EffectCastResult((random, board, player, state) => c => c.ShowFloatInfo(Locale.L("fight.info.monster.wait", monster.Conf.name)));
+        }
     }
 
     public class ConfMonsterActionAddBuff : ConfMonsterAction
     {
+        public int buff;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return new EffectCastResult((random, board, player, state) => c => c.PlayerMan.AddBuff(buff, -1));
+        }
     }
 
     public class ConfMonsterActionAddDebuff : ConfMonsterAction
     {
+        public int debuff;
+        public bool target_all;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return new EffectCastResult((random, board, player, state) => c => state.battle.monsters.FindAll(m => !m.IsDead && (target_all || m == monster)).ForEach(m => c.DungeonMan.AddDebuff(m, debuff, -1)));
+        }
     }
 
     public class ConfMonsterActionAttack : ConfMonsterAction
     {
+        public DataAttackParameter attack;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return EffectCastResult.HurtPlayer(attack, monster.Attack, monster.Conf.type, monster.Conf.name);
+        }
     }
 
     public class ConfMonsterActionBoardChangeCell : ConfMonsterAction
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return cells.Cast(DataCellPos.Invalid, false, false);
+        }
     }
 
     public class ConfMonsterActionBoardRemoveCell : ConfMonsterAction
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return cells.Cast(DataCellPos.Invalid, true, false);
+        }
     }
 
     public class ConfMonsterActionBoardSetCell : ConfMonsterAction
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return cells.Cast(DataCellPos.Invalid, false, false);
+        }
     }
 
+    /// <summary>
+    /// The monster becomes another (ConfMonster): its attack, defence and highest hp, with the
+    /// same share of its hp left.
+    /// </summary>
     public class ConfMonsterActionChangeModel : ConfMonsterAction
     {
+        public int monster;
+
+        public override IEffectCastResult Cast(DataMonster m)
+        {
+            return new EffectCastResult((random, board, player, state) => c =>
+            {
+                ConfMonster conf = Config.Get<ConfMonster>(monster);
+                c.ShowFloatInfo(Locale.L("fight.info.monster.change", m.Conf.name, conf.name));
+                m.hp = conf.hp * m.hp / Math.Max(m.hpMax, 1);
+                m.hpMax = conf.hp;
+                m.atk = conf.atk;
+                m.def = conf.def;
+                m.id = monster;
+            });
+        }
     }
 
     public class ConfMonsterActionCombineAction : ConfMonsterAction
     {
+        public ActionAndCondition[] actions = new ActionAndCondition[0];
+
         public class ActionAndCondition
         {
+            public int action;
+            public ConfCondition condition;
+        }
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return CombineResult.Of(actions, monster, a => Config.Get<ConfMonsterAction>(a.action).Cast(monster), a => a.condition);
         }
     }
 
     public class ConfMonsterActionHealMonster : ConfMonsterAction
     {
+        public SkillHealType heal_type;
+        public long value;
+        public CellType heal_cell_type;
+        public bool target_all;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return EffectCastResult.HealMonsters(heal_type, value, heal_cell_type, monster, target_all);
+        }
     }
 
     public class ConfMonsterActionPolicy
     {
         public int id;
+        public int[] actions = new int[0];
     }
 
+    /// <summary>
+    /// Takes the buff (ConfMonsterActionRemoveDebuff: the monster's debuff; 0: every one) off.
+    /// </summary>
     public class ConfMonsterActionRemoveBuff : ConfMonsterAction
     {
+        public int buff;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return new EffectCastResult((random, board, player, state) => player.buffList.Exists(b => buff == 0 || b.id == buff)
+                ? c => c.PlayerMan.RemoveBuffs(b => buff == 0 || b.id == buff) : (Action<Coordinator>)null);
+        }
     }
 
     public class ConfMonsterActionRemoveDebuff : ConfMonsterAction
     {
+        public int debuff;
+
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return new EffectCastResult((random, board, player, state) => monster.debuffList.Exists(d => debuff == 0 || d.id == debuff)
+                ? c => c.DungeonMan.RemoveDebuffs(monster, d => debuff == 0 || d.id == debuff) : (Action<Coordinator>)null);
+        }
     }
 
     public class ConfMonsterActionSuicide : ConfMonsterAction
     {
+        public override IEffectCastResult Cast(DataMonster monster)
+        {
+            return new EffectCastResult((random, board, player, state) => c =>
+            {
+                monster.hp = 0;
+                c.ShowFloatInfo(Locale.L("fight.info.monster.suicide", monster.Conf.name));
+            });
+        }
     }
 
     public class ConfMonsterActionWait : ConfMonsterAction
@@ -1129,22 +1548,37 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// The cast of the card's skill on the cell. A kind of effect that this engine does not
-        /// play has no effect.
+        /// The cast of the card's skill on the cell (Invalid for none).
         /// </summary>
         public virtual IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
         {
-            LogMan.Error("Skill effect {0} ({1}) is not played", id, GetType().Name);
             return new SkillCastResult();
         }
     }
 
     public class ConfSkillEffectAddBuff : ConfSkillEffect
     {
+        public int buff;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return new EffectCastResult((random, board, player, state) => c => c.PlayerMan.AddBuff(buff, player.cardList.IndexOf(card)));
+        }
     }
 
     public class ConfSkillEffectAddDebuff : ConfSkillEffect
     {
+        public int debuff;
+        public bool target_all;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return new EffectCastResult((random, board, player, state) =>
+            {
+                List<DataMonster> targets = state.battle.monsters.FindAll(m => !m.IsDead && (target_all || m == state.Target()));
+                return targets.Count == 0 ? (Action<Coordinator>)null : c => targets.ForEach(m => c.DungeonMan.AddDebuff(m, debuff, player.cardList.IndexOf(card)));
+            });
+        }
     }
 
     /// <summary>
@@ -1162,26 +1596,74 @@ namespace Dravonix
 
         public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
         {
-            return new SkillAttackResult(this, card);
+            var parameter = new DataAttackMonsterParameter { damage_type = damage_type, atk = atk, board_cell_type = board_cell_type, min_damage = min_damage, max_damage = max_damage };
+            return new SkillAttackResult(parameter, target_all, card);
         }
     }
 
     public class ConfSkillEffectAttackPlayer : ConfSkillEffect
     {
+        public DataAttackParameter attack;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return EffectCastResult.HurtPlayer(attack, card.Atk, CellType.CELL_TYPE_NULL, null);
+        }
     }
 
+    /// <summary>
+    /// Each card of the colours attacks the target monster, or every monster alive, with atk
+    /// percent of its attack and the attack modifier of its colour, as removed cells do.
+    /// </summary>
     public class ConfSkillEffectCardAttack : ConfSkillEffect
     {
+        public CellType card_type = CellType.CELL_TYPE_ANY_6_COLOR;
+        public long atk;
+        public bool target_all;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return new EffectCastResult((random, board, player, state) =>
+            {
+                List<DataMonster> targets = state.battle.monsters.FindAll(m => !m.IsDead && (target_all || m == state.Target()));
+                List<DataFightCard> cards = player.cardList.FindAll(c => c != null && (c.Type & card_type) != 0);
+                return targets.Count == 0 || cards.Count == 0 ? (Action<Coordinator>)null : c =>
+                {
+                    long done = 0;
+                    foreach (DataFightCard attacker in cards)
+                    {
+                        long attack = attacker.Atk * atk / 100 * c.PlayerMan.GetPlayerPropertyChangeMap().attack.GetAtk(attacker.Type) / 100;
+                        targets.ForEach(m => done += c.HurtMonster(m, m.DamageFrom(attack, attacker.Type)));
+                    }
+                    c.ShowFloatInfo(Locale.L("fight.info.skill.attack", done));
+                };
+            });
+        }
     }
 
     public class ConfSkillEffectChangeCell : ConfSkillEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return cells.Cast(pos, false, true);
+        }
     }
 
     public class ConfSkillEffectCombineEffect : ConfSkillEffect
     {
+        public EffectAndCondition[] effects = new EffectAndCondition[0];
+
         public class EffectAndCondition
         {
+            public int effect;
+            public ConfCondition condition;
+        }
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return CombineResult.Of(effects, null, e => Config.Get<ConfSkillEffect>(e.effect).Cast(card, pos), e => e.condition);
         }
     }
 
@@ -1196,16 +1678,28 @@ namespace Dravonix
 
         public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
         {
-            return new SkillHealResult(this, card);
+            return EffectCastResult.HealPlayer(heal_type, value, heal_cell_type, card);
         }
     }
 
     public class ConfSkillEffectRemoveCell : ConfSkillEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return cells.Cast(pos, true, true);
+        }
     }
 
     public class ConfSkillEffectSetCell : ConfSkillEffect
     {
+        public DataBoardChangeParameter cells;
+
+        public override IEffectCastResult Cast(DataFightCard card, DataCellPos pos)
+        {
+            return cells.Cast(pos, false, true);
+        }
     }
 
     public class ConfSound

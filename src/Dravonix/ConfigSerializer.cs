@@ -12,10 +12,11 @@ namespace Dravonix
     /// Loads the [OData] static fields of a settings class, each from the file named after the
     /// field in the first folder that has it. In XML a table is an element of rows, a row's fields
     /// are its attributes (a list as comma-separated values, an enum by name) or its child
-    /// elements; a dictionary with scalar or dictionary values is a list of entry elements with a
-    /// key attribute. In binary a field is its .bytes file, written by the generated serializer of
-    /// its type; a field whose type has no serializer, or whose .bytes file is missing, is read
-    /// from its XML file.
+    /// elements, and a row of an abstract type names its class in a class attribute; a dictionary
+    /// with scalar or dictionary values is a list of entry elements with a key attribute. In
+    /// binary a field is its .bytes file, written by the generated serializer of its type; a
+    /// field whose type has no serializer, or whose .bytes file is missing, is read from its XML
+    /// file.
     /// </summary>
     public static class ConfigSerializer
     {
@@ -157,8 +158,10 @@ namespace Dravonix
             {
                 return Parse(e.Value, t);
             }
-            object obj = Activator.CreateInstance(t);
-            foreach (FieldInfo f in t.GetFields(BindingFlags.Public | BindingFlags.Instance))
+            // A row of an abstract type names its own class.
+            XAttribute kind = e.Attribute("class");
+            object obj = Activator.CreateInstance(kind != null ? t.Assembly.GetType(t.Namespace + "." + kind.Value, true) : t);
+            foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             {
                 XAttribute attr = e.Attribute(f.Name);
                 XElement child = e.Element(f.Name);

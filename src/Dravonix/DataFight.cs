@@ -14,9 +14,9 @@ namespace Dravonix
         public long hp;
         public long hpMax;
         /// <summary>
-        /// The buffs on the player's side; the engine has no buffs yet, so it stays empty.
+        /// The buffs on the player's side.
         /// </summary>
-        public List<DataFightBuff> buffList = new List<DataFightBuff>();
+        public List<DataBuff> buffList = new List<DataBuff>();
 
         /// <summary>
         /// The card in the slot; null for an empty slot or one past the team.
@@ -24,18 +24,6 @@ namespace Dravonix
         public DataFightCard GetCard(int index)
         {
             return index >= 0 && index < cardList.Count ? cardList[index] : null;
-        }
-    }
-
-    public class DataFightBuff
-    {
-        public int id;
-        public int cardIndex;
-        public int round;
-
-        public ConfBuff Conf
-        {
-            get { return Config.Get<ConfBuff>(id, false); }
         }
     }
 

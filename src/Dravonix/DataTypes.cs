@@ -33,12 +33,60 @@ namespace Dravonix
     }
 
     /// <summary>
+    /// The cells of the type and state that an effect changes: count of them at random (all with
+    /// 0), or those in range of the cell given. They are removed, or take new_type and new_state
+    /// where set.
+    /// </summary>
+    public class DataBoardChangeParameter
+    {
+        public int count;
+        public SkillEffectBoardSelectionRange range;
+        public CellType cell_type = CellType.CELL_TYPE_ANY_6_COLOR;
+        public CellState cell_state = CellState.CELL_STATE_ANY;
+        public CellType new_type;
+        public CellState new_state = CellState.CELL_STATE_ANY;
+
+        public IEffectCastResult Cast(DataCellPos pos, bool remove, bool hit)
+        {
+            return new EffectCastResult((random, board, player, state) => Edit(random, board, pos, remove, hit));
+        }
+
+        public Action<Coordinator> Edit(IRandomGenerator random, DataBoard board, DataCellPos pos, bool remove, bool hit)
+        {
+            Func<DataCellPos, bool> filter = p =>
+            {
+                DataCell cell = board.GetCell(p);
+                bool changes = remove || (new_type != CellType.CELL_TYPE_NULL && cell.type != new_type) || (new_state != CellState.CELL_STATE_ANY && cell.state != new_state);
+                return changes && (!pos.IsValid || InRange(p, pos));
+            };
+            DataCellPosSet cells = SkillUtil.FindRandomCellList(random, board, pos.IsValid || count <= 0 ? board.RowCount * board.ColCount : count, cell_type, cell_state, filter);
+            return cells.Count == 0 ? (Action<Coordinator>)null : c => c.EditCells(cells, remove, new_type, new_state, hit);
+        }
+
+        private bool InRange(DataCellPos p, DataCellPos pos)
+        {
+            switch (range)
+            {
+                case SkillEffectBoardSelectionRange.BOARD_SELECTION_RANGE_ROW: return p.Row == pos.Row;
+                case SkillEffectBoardSelectionRange.BOARD_SELECTION_RANGE_COLUMN: return p.Col == pos.Col;
+                case SkillEffectBoardSelectionRange.BOARD_SELECTION_RANGE_CROSS: return p.Row == pos.Row || p.Col == pos.Col;
+                case SkillEffectBoardSelectionRange.BOARD_SELECTION_RANGE_AROUND: return Math.Abs(p.Row - pos.Row) <= 1 && Math.Abs(p.Col - pos.Col) <= 1;
+                default: return p.Equals(pos);
+            }
+        }
+    }
+
+    /// <summary>
     /// One battle of a fight: its monsters by index.
     /// </summary>
     public class DataBattle
     {
         public int id;
         public List<DataMonster> monsters = new List<DataMonster>();
+        /// <summary>
+        /// The monsters' turns in the battle so far.
+        /// </summary>
+        public int round;
 
         public DataMonster GetMonster(int index)
         {
@@ -51,8 +99,20 @@ namespace Dravonix
         }
     }
 
+    /// <summary>
+    /// A buff on the player's side: from the card in the slot (-1 for none, as a monster's), held
+    /// for round rounds so far.
+    /// </summary>
     public class DataBuff
     {
+        public int id;
+        public int cardIndex;
+        public int round;
+
+        public virtual ConfBuff Conf
+        {
+            get { return Config.Get<ConfBuff>(id, false); }
+        }
     }
 
     /// <summary>
@@ -129,8 +189,15 @@ namespace Dravonix
     {
     }
 
-    public class DataDebuff
+    /// <summary>
+    /// A debuff on a monster, held the same way as a buff.
+    /// </summary>
+    public class DataDebuff : DataBuff
     {
+        public override ConfBuff Conf
+        {
+            get { return Config.Get<ConfDebuff>(id, false); }
+        }
     }
 
     public class DataDungeonActivities
@@ -605,6 +672,12 @@ namespace Dravonix
         public long atk;
         public long def;
         public int countdown;
+        /// <summary>
+        /// The number of its next action in its policy; its debuffs, and what they make of it.
+        /// </summary>
+        public int action;
+        public List<DataDebuff> debuffList = new List<DataDebuff>();
+        public MonsterPropertyChangeMap propertyMap = new MonsterPropertyChangeMap();
 
         public long Hp
         {
@@ -624,6 +697,33 @@ namespace Dravonix
         public ConfMonster Conf
         {
             get { return Config.Get<ConfMonster>(id, false); }
+        }
+
+        /// <summary>
+        /// Its attack and defence with its modifiers.
+        /// </summary>
+        public long Attack
+        {
+            get { return atk * propertyMap.GetProperty(MonsterPropertyChangeType.MONSTER_PROP_ATK_PERCENTAGE) / 100; }
+        }
+
+        public long Defence
+        {
+            get { return def * propertyMap.GetProperty(MonsterPropertyChangeType.MONSTER_PROP_DEF_PERCENTAGE) / 100 + propertyMap.GetProperty(MonsterPropertyChangeType.MONSTER_PROP_DEF_CONST); }
+        }
+
+        /// <summary>
+        /// The damage that an attack of a card of the colour does to it: the attack by its damage
+        /// modifier for the colour, less its defence, but at least 1.
+        /// </summary>
+        public long DamageFrom(long attack, CellType type)
+        {
+            if ((type & CellType.CELL_TYPE_ANY_5_COLOR) != 0)
+            {
+                MonsterPropertyChangeType colour = MonsterPropertyChangeType.MONSTER_PROP_DMG_PERCENTAGE_RED + System.Numerics.BitOperations.Log2((uint)type);
+                attack = attack * propertyMap.GetProperty(colour) / 100;
+            }
+            return Math.Max(attack - Defence, 1);
         }
     }
 

@@ -90,8 +90,16 @@ namespace Dravonix
     {
     }
 
+    /// <summary>
+    /// Which of the player's multipliers (PlayerPropertyChangeMap) a buff changes, for cards of a
+    /// colour.
+    /// </summary>
     public enum PropertyChangeType
     {
+        PROPERTY_CHANGE_ATK,
+        PROPERTY_CHANGE_HP,
+        PROPERTY_CHANGE_DEF,
+        PROPERTY_CHANGE_HEAL,
     }
 
     /// <summary>
@@ -123,8 +131,17 @@ namespace Dravonix
         SKILL_DAMAGE_TYPE_CELL_COUNT,
     }
 
+    /// <summary>
+    /// The cells round the cell that a skill is cast on which it takes: that cell, its row, its
+    /// column, both, or the cells next to it.
+    /// </summary>
     public enum SkillEffectBoardSelectionRange
     {
+        BOARD_SELECTION_RANGE_SINGLE,
+        BOARD_SELECTION_RANGE_ROW,
+        BOARD_SELECTION_RANGE_COLUMN,
+        BOARD_SELECTION_RANGE_CROSS,
+        BOARD_SELECTION_RANGE_AROUND,
     }
 
     /// <summary>

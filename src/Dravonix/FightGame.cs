@@ -50,6 +50,11 @@ namespace Dravonix
         {
             get { return game.Random; }
         }
+
+        protected FightGame Game
+        {
+            get { return game; }
+        }
     }
 
     /// <summary>
@@ -70,12 +75,18 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// The team's cards by slot, then the helper's card. A card's atk, hp and heal grow by a
-        /// tenth a level past the first, its hp by the hp modifier of its colour; the player's hp
-        /// is all the cards' hp. Skills begin to charge.
+        /// The team's cards by slot, then the helper's card. The leader's (the first card's)
+        /// leader skill puts its buff on the player's side first. A card's atk, hp and heal grow
+        /// by a tenth a level past the first, its hp by the hp modifier of its colour; the
+        /// player's hp is all the cards' hp. Skills begin to charge.
         /// </summary>
         public void Init(DataFightTeam team)
         {
+            ConfCard leader = team.cards.Count > 0 && team.cards[0] != null ? Config.Get<ConfCard>(team.cards[0].id, false) : null;
+            if (leader != null && leader.LeaderSkill != null)
+            {
+                AddBuff(leader.LeaderSkill.buff_id, 0);
+            }
             var cards = new List<DataCard>(team.cards);
             if (team.partner != null)
             {
@@ -136,9 +147,64 @@ namespace Dravonix
             return player.hp - before;
         }
 
-        public void Hurt(long damage)
+        /// <summary>
+        /// Takes the damage, less the defence modifier against the colour; the hp stays at 1 or
+        /// more while death is prevented. The hp lost.
+        /// </summary>
+        public long Hurt(long damage, CellType type = CellType.CELL_TYPE_NULL)
         {
-            player.hp = Math.Max(0, player.hp - damage);
+            int def = propertyMap.def.GetDef(type);
+            long before = player.hp;
+            player.hp = Math.Max(propertyMap.switches.PreventDeath ? Math.Min(1, before) : 0, player.hp - (def > 0 ? damage * 100 / def : damage));
+            return before - player.hp;
+        }
+
+        /// <summary>
+        /// Puts the buff on, from the card in the slot (-1 for none): a buff held already begins
+        /// again.
+        /// </summary>
+        public void AddBuff(int id, int cardIndex)
+        {
+            player.buffList.RemoveAll(b => b.id == id);
+            player.buffList.Add(new DataBuff { id = id, cardIndex = cardIndex });
+            Coordinator.ShowFloatInfo(Locale.L("fight.info.buff", Config.Get<ConfBuff>(id).name));
+            RefreshProperty();
+        }
+
+        public void RemoveBuffs(Predicate<DataBuff> match)
+        {
+            player.buffList.FindAll(match).ForEach(b => Coordinator.ShowFloatInfo(Locale.L("fight.info.buff.end", b.Conf.name)));
+            player.buffList.RemoveAll(match);
+            RefreshProperty();
+        }
+
+        /// <summary>
+        /// A round more for each buff: it casts each cooldown rounds, and goes when its rounds
+        /// are over.
+        /// </summary>
+        public void TickBuffs()
+        {
+            FightDungeonMan.Tick(player.buffList, Coordinator, b => Config.Get<ConfBuffEffect>(b.Conf.effect).Cast(player.GetCard(b.cardIndex)));
+            RefreshProperty();
+        }
+
+        /// <summary>
+        /// The modifiers again from the buffs held, the change tracked: holes fill again when
+        /// drops are no longer disabled.
+        /// </summary>
+        public void RefreshProperty()
+        {
+            var tracker = new PlayerPropertyChangeTracker();
+            tracker.Begin(propertyMap);
+            propertyMap.Reset();
+            foreach (DataBuff buff in player.buffList)
+            {
+                Config.Get<ConfBuffEffect>(buff.Conf.effect).Apply(propertyMap, Coordinator);
+            }
+            if ((tracker.End(propertyMap) & PlayerPropertyChangeTracker.Changed.DisableDrop) != 0 && !propertyMap.switches.DisableDrop)
+            {
+                BoardMan.Collapse(DataCellPosSet.Empty);
+            }
         }
 
         public void Revive()
@@ -301,18 +367,20 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Takes the cells away: column by column the cells above fall into the gaps, and new
-        /// cells drop in from the top. The places whose cell moved or is new.
+        /// Takes the cells away: column by column the cells above fall into the gaps and holes,
+        /// and new cells drop in from the top, or holes while drops are disabled. The places
+        /// whose cell moved or is new.
         /// </summary>
         public DataCellPosSet Collapse(DataCellPosSet removed)
         {
             DataCellPosSet moved = DataCellPosSet.Empty;
+            bool drop = !PlayerMan.GetPlayerPropertyChangeMap().switches.DisableDrop;
             for (int col = 0; col < board.ColCount; col++)
             {
                 int to = 0;
                 for (int row = 0; row < board.RowCount; row++)
                 {
-                    if (removed.Contains(new DataCellPos(row, col)))
+                    if (removed.Contains(new DataCellPos(row, col)) || board.GetCell(row, col).type == CellType.CELL_TYPE_EMPTY)
                     {
                         continue;
                     }
@@ -326,8 +394,8 @@ namespace Dravonix
                 }
                 for (; to < board.RowCount; to++)
                 {
-                    CellState state;
-                    CellType type = Drop(out state);
+                    CellState state = CellState.CELL_STATE_NORMAL;
+                    CellType type = drop ? Drop(out state) : CellType.CELL_TYPE_EMPTY;
                     Set(to, col, type, state);
                     moved = moved.Add(to, col);
                 }
@@ -393,6 +461,69 @@ namespace Dravonix
                 });
             }
         }
+
+        /// <summary>
+        /// Puts the debuff on the monster, from the card in the slot (-1 for none): a debuff held
+        /// already begins again.
+        /// </summary>
+        public void AddDebuff(DataMonster monster, int id, int cardIndex)
+        {
+            monster.debuffList.RemoveAll(d => d.id == id);
+            monster.debuffList.Add(new DataDebuff { id = id, cardIndex = cardIndex });
+            Coordinator.ShowFloatInfo(Locale.L("fight.info.debuff", Config.Get<ConfDebuff>(id).name, monster.Conf.name));
+            RefreshProperty(monster);
+        }
+
+        public void RemoveDebuffs(DataMonster monster, Predicate<DataDebuff> match)
+        {
+            monster.debuffList.FindAll(match).ForEach(d => Coordinator.ShowFloatInfo(Locale.L("fight.info.buff.end", d.Conf.name)));
+            monster.debuffList.RemoveAll(match);
+            RefreshProperty(monster);
+        }
+
+        /// <summary>
+        /// A round more for each of the monster's debuffs, as for buffs.
+        /// </summary>
+        public void TickDebuffs(DataMonster monster)
+        {
+            Tick(monster.debuffList, Coordinator, d => Config.Get<ConfDebuffEffect>(d.Conf.effect).Cast(monster, PlayerMan.player.GetCard(d.cardIndex)));
+            RefreshProperty(monster);
+        }
+
+        /// <summary>
+        /// The monster's modifiers again from its debuffs.
+        /// </summary>
+        public void RefreshProperty(DataMonster monster)
+        {
+            monster.propertyMap.ResetToDefault();
+            foreach (DataDebuff debuff in monster.debuffList)
+            {
+                Config.Get<ConfDebuffEffect>(debuff.Conf.effect).Apply(monster.propertyMap, Coordinator, monster);
+            }
+        }
+
+        /// <summary>
+        /// A round more for each buff of the list: one casts each cooldown rounds of it, and goes
+        /// when its rounds are over.
+        /// </summary>
+        public static void Tick<T>(List<T> buffs, Coordinator coordinator, Func<T, IEffectCastResult> cast) where T : DataBuff
+        {
+            foreach (T buff in buffs.ToArray())
+            {
+                ConfBuff conf = buff.Conf;
+                buff.round++;
+                if (conf.cooldown > 0 && buff.round % conf.cooldown == 0)
+                {
+                    coordinator.ShowFloatInfo(Locale.L("fight.info.buff.cast", conf.name));
+                    coordinator.Cast(cast(buff));
+                }
+                if (conf.rounds > 0 && buff.round >= conf.rounds)
+                {
+                    coordinator.ShowFloatInfo(Locale.L("fight.info.buff.end", conf.name));
+                    buffs.Remove(buff);
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -429,6 +560,50 @@ namespace Dravonix
         public long HealPlayer(long heal)
         {
             return PlayerMan.Heal(heal);
+        }
+
+        /// <summary>
+        /// The player takes the damage, less the defence against the colour; the hp lost.
+        /// </summary>
+        public long HurtPlayer(long damage, CellType type)
+        {
+            return PlayerMan.Hurt(damage, type);
+        }
+
+        /// <summary>
+        /// Prepares the cast against the fight as it is, and does it if it has an effect.
+        /// </summary>
+        public bool Cast(IEffectCastResult result)
+        {
+            result.Prepare(Random, BoardMan.board, PlayerMan.player, DungeonMan.state, default(DataCell));
+            if (result.HasEffect)
+            {
+                result.TakeEffect(this);
+            }
+            return result.HasEffect;
+        }
+
+        /// <summary>
+        /// Removes the cells, or gives them the new type and state where given. Changed by the
+        /// player's side (hit), removed cells hit, and the runs that form are removed; else the
+        /// removed cells only make way for others.
+        /// </summary>
+        public void EditCells(DataCellPosSet cells, bool remove, CellType newType, CellState newState, bool hit)
+        {
+            ShowFloatInfo(Locale.L("fight.info.cells", cells.Count));
+            foreach (DataCellPos p in remove ? DataCellPosSet.Empty : cells)
+            {
+                DataCell cell = BoardMan.board.GetCell(p);
+                BoardMan.Set(p.Row, p.Col, newType != CellType.CELL_TYPE_NULL ? newType : cell.type, newState != CellState.CELL_STATE_ANY ? newState : cell.state);
+            }
+            if (hit)
+            {
+                Game.Resolve(remove ? cells : DataCellPosSet.Empty, remove ? DataCellPosSet.Empty : cells);
+            }
+            else if (remove)
+            {
+                BoardMan.Collapse(cells);
+            }
         }
     }
 
@@ -585,9 +760,11 @@ namespace Dravonix
             // A bomb swapped with a cell takes every cell of that cell's colour with it.
             Resolve(bombColor != CellType.CELL_TYPE_NULL ? board.Filter(DataCellPosSet.All, bombColor, CellState.CELL_STATE_ANY).Union(moved) : DataCellPosSet.Empty, moved);
             PlayerMan.TickSkillCd();
+            PlayerMan.TickBuffs();
             if (!EndDamage())
             {
                 MonstersTurn();
+                EndDamage();
             }
             if (BoardScanner.NeedReset(board))
             {
@@ -601,7 +778,7 @@ namespace Dravonix
         /// five-run or cross leaves its special cell in place of one of its cells, and the rest
         /// fall.
         /// </summary>
-        private void Resolve(DataCellPosSet first, DataCellPosSet moving)
+        public void Resolve(DataCellPosSet first, DataCellPosSet moving)
         {
             DataBoard board = BoardMan.board;
             var tuples = new List<DataCellPosSet>();
@@ -639,8 +816,9 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// The cards attack the target monster, one after another, each doing its attack less
-        /// the monster's defence but at least 1; the life cells heal.
+        /// The cards attack the target monster, one after another, each doing what its attack
+        /// does to the monster (DamageFrom); the life cells heal. Each colour removed counts the
+        /// cell store's added size more.
         /// </summary>
         private void Hit(DataCellPosSet removed, int combo)
         {
@@ -650,7 +828,7 @@ namespace Dravonix
                 CellType type = BoardMan.board.GetCell(p).type;
                 int count;
                 counts.TryGetValue(type, out count);
-                counts[type] = count + 1;
+                counts[type] = count + (count == 0 ? 1 + PlayerMan.GetPlayerPropertyChangeMap().cellStore.SizeAdded : 1);
             }
             long damage = 0;
             foreach (DataFightCard card in PlayerMan.player.cardList)
@@ -659,7 +837,7 @@ namespace Dravonix
                 DataMonster target = DungeonMan.state.Target();
                 if (attack > 0 && target != null)
                 {
-                    damage += Coordinator.HurtMonster(target, Math.Max(attack - target.def, 1));
+                    damage += Coordinator.HurtMonster(target, target.DamageFrom(attack, card.Type));
                 }
             }
             int life;
@@ -669,12 +847,23 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// After damage: a cleared battle gives way to the next, and the last one cleared wins.
-        /// True if the battle was cleared.
+        /// After damage: at 0 hp the player is dead and the fight lost, until a revive; else a
+        /// cleared battle gives way to the next, and the last one cleared wins. True if the
+        /// player died or the battle was cleared.
         /// </summary>
         private bool EndDamage()
         {
             DataDungeonState state = DungeonMan.state;
+            if (state.progress != DataDungeonState.State.Fighting)
+            {
+                return true;
+            }
+            if (PlayerMan.player.hp <= 0)
+            {
+                state.progress = DataDungeonState.State.PlayerDead;
+                record.log.result = new DataFightResult { win = false, rounds = StarMan.Round() };
+                return true;
+            }
             if (!state.battle.IsCleared())
             {
                 return false;
@@ -694,25 +883,25 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Each monster alive counts down a move, and attacks when its count runs out, which
-        /// starts again. At 0 hp the player is dead and the fight lost, until a revive.
+        /// The monsters' turn: each monster alive has its debuffs tick, counts down a move, and
+        /// does its next action when its count runs out, which starts again.
         /// </summary>
         private void MonstersTurn()
         {
-            foreach (DataMonster monster in DungeonMan.state.battle.monsters)
+            DataBattle battle = DungeonMan.state.battle;
+            battle.round++;
+            foreach (DataMonster monster in battle.monsters)
             {
-                if (monster.IsDead || --monster.countdown > 0)
+                if (!monster.IsDead)
+                {
+                    DungeonMan.TickDebuffs(monster);
+                }
+                if (monster.IsDead || --monster.countdown > 0 || PlayerMan.player.hp <= 0)
                 {
                     continue;
                 }
                 monster.countdown = Math.Max(monster.Conf.cd, 1);
-                PlayerMan.Hurt(monster.atk);
-                Coordinator.ShowFloatInfo(Locale.L("fight.info.hurt", monster.Conf.name, monster.atk));
-            }
-            if (PlayerMan.player.hp <= 0)
-            {
-                DungeonMan.state.progress = DataDungeonState.State.PlayerDead;
-                record.log.result = new DataFightResult { win = false, rounds = StarMan.Round() };
+                Coordinator.Cast(monster.Conf.GetAction(monster.action++).Cast(monster));
             }
         }
 

@@ -37,13 +37,13 @@ namespace Dravonix.Tests
             LoadShippedData();
             Assert.Equal(DravonixDataFormat.DATA_FORMAT_XML, AppConfig.boot.configFormat);
             Assert.Equal("Local", AppConfig.server.GetSelectedServer().name);
-            Assert.Equal(5, Config.cards.Count);
+            Assert.Equal(10, Config.cards.Count);
             Assert.Same(Config.cards[3], Config.Get<ConfCard>(3));
             Assert.Null(Config.Get<ConfCard>(999, false));
             Assert.Equal(2, Config.rolelevels[2].level);
             Assert.Same(Config.giftitems[1001], Config.items[1001]);
             Assert.Same(Config.specialitems[2001], Config.Get<ConfItem>(2001));
-            Assert.Equal(new[] { 1, 2, 3 }, Config.confSkillEffectMap.Keys.OrderBy(k => k));
+            Assert.Equal(Enumerable.Range(1, 11), Config.confSkillEffectMap.Keys.OrderBy(k => k));
             Assert.Equal("Lv.5", Locale.L("mainmenu.team.card.lv", 5));
             Assert.Equal("Choose a server", Locale.L("bootup.dialog.selectserver"));
             Assert.Equal("no.such.key", Locale.L("no.such.key"));

@@ -38,7 +38,10 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuff d = new ConfBuff();
 			d.id = o.ReadInt32();
+			d.name = (o.ReadBoolean() ? o.ReadString() : null);
 			d.cooldown = o.ReadInt32();
+			d.rounds = o.ReadInt32();
+			d.effect = o.ReadInt32();
 			return d;
 		}
 
@@ -48,7 +51,12 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.name != null);
+			if (d.name != null)
+				o.Write(d.name);
 			o.Write(d.cooldown);
+			o.Write(d.rounds);
+			o.Write(d.effect);
 		}
 	}
 
@@ -60,6 +68,8 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectAttack d = new ConfBuffEffectAttack();
 			d.id = o.ReadInt32();
+			d.attack = DataAttackMonsterParameterSerializer.Read(o);
+			d.target_all = o.ReadBoolean();
 			return d;
 		}
 
@@ -69,6 +79,8 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataAttackMonsterParameterSerializer.Write(o, d.attack);
+			o.Write(d.target_all);
 		}
 	}
 
@@ -80,6 +92,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectAttackPlayer d = new ConfBuffEffectAttackPlayer();
 			d.id = o.ReadInt32();
+			d.attack = DataAttackParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -89,6 +102,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataAttackParameterSerializer.Write(o, d.attack);
 		}
 	}
 
@@ -100,6 +114,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectBoardChangeCell d = new ConfBuffEffectBoardChangeCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -109,6 +124,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -120,6 +136,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectBoardChangeSelectedCell d = new ConfBuffEffectBoardChangeSelectedCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -129,6 +146,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -140,6 +158,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectBoardRemoveCell d = new ConfBuffEffectBoardRemoveCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -149,6 +168,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -160,6 +180,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectBoardSetCell d = new ConfBuffEffectBoardSetCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -169,6 +190,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -180,6 +202,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectChangeCellStore d = new ConfBuffEffectChangeCellStore();
 			d.id = o.ReadInt32();
+			d.size = o.ReadInt32();
 			return d;
 		}
 
@@ -189,6 +212,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.size);
 		}
 	}
 
@@ -200,6 +224,9 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectChangeCellWeight d = new ConfBuffEffectChangeCellWeight();
 			d.id = o.ReadInt32();
+			d.cell_type = (CellType)o.ReadInt32();
+			d.cell_state = (CellState)o.ReadInt32();
+			d.weight = o.ReadInt32();
 			return d;
 		}
 
@@ -209,6 +236,9 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.cell_type);
+			o.Write((int)d.cell_state);
+			o.Write(d.weight);
 		}
 	}
 
@@ -220,6 +250,9 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectChangeProperty d = new ConfBuffEffectChangeProperty();
 			d.id = o.ReadInt32();
+			d.property = (PropertyChangeType)o.ReadInt32();
+			d.cell_type = (CellType)o.ReadInt32();
+			d.value = o.ReadInt32();
 			return d;
 		}
 
@@ -229,6 +262,9 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.property);
+			o.Write((int)d.cell_type);
+			o.Write(d.value);
 		}
 	}
 
@@ -240,6 +276,17 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectCombineEffect d = new ConfBuffEffectCombineEffect();
 			d.id = o.ReadInt32();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.effects = new ConfBuffEffectCombineEffect.EffectAndCondition[count];
+				for (int i = 0; i < count; i++)
+					d.effects[i] = ConfBuffEffectCombineEffect_EffectAndConditionSerializer.Read(o);
+			}
+			else
+			{
+				d.effects = null;
+			}
 			return d;
 		}
 
@@ -249,6 +296,13 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.effects != null);
+			if (d.effects != null)
+			{
+				o.Write(d.effects.Length);
+				foreach (ConfBuffEffectCombineEffect.EffectAndCondition v in d.effects)
+					ConfBuffEffectCombineEffect_EffectAndConditionSerializer.Write(o, v);
+			}
 		}
 	}
 
@@ -260,6 +314,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectDisableAttack d = new ConfBuffEffectDisableAttack();
 			d.id = o.ReadInt32();
+			d.cell_type = (CellType)o.ReadInt32();
 			return d;
 		}
 
@@ -269,6 +324,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.cell_type);
 		}
 	}
 
@@ -300,6 +356,9 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectHealPlayer d = new ConfBuffEffectHealPlayer();
 			d.id = o.ReadInt32();
+			d.heal_type = (SkillHealType)o.ReadInt32();
+			d.value = o.ReadInt64();
+			d.heal_cell_type = (CellType)o.ReadInt32();
 			return d;
 		}
 
@@ -309,6 +368,9 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.heal_type);
+			o.Write(d.value);
+			o.Write((int)d.heal_cell_type);
 		}
 	}
 
@@ -360,6 +422,9 @@ namespace Dravonix.Generated
 				return null;
 			ConfBuffEffectTranscolor d = new ConfBuffEffectTranscolor();
 			d.id = o.ReadInt32();
+			d.remove_type = (CellType)o.ReadInt32();
+			d.card_type = (CellType)o.ReadInt32();
+			d.rate = o.ReadInt32();
 			return d;
 		}
 
@@ -369,6 +434,9 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.remove_type);
+			o.Write((int)d.card_type);
+			o.Write(d.rate);
 		}
 	}
 
@@ -683,6 +751,8 @@ namespace Dravonix.Generated
 			d.atk = o.ReadInt64();
 			d.def = o.ReadInt64();
 			d.cd = o.ReadInt32();
+			d.type = (CellType)o.ReadInt32();
+			d.action_policy = o.ReadInt32();
 			return d;
 		}
 
@@ -699,6 +769,8 @@ namespace Dravonix.Generated
 			o.Write(d.atk);
 			o.Write(d.def);
 			o.Write(d.cd);
+			o.Write((int)d.type);
+			o.Write(d.action_policy);
 		}
 	}
 
@@ -710,6 +782,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionAddBuff d = new ConfMonsterActionAddBuff();
 			d.id = o.ReadInt32();
+			d.buff = o.ReadInt32();
 			return d;
 		}
 
@@ -719,6 +792,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.buff);
 		}
 	}
 
@@ -730,6 +804,8 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionAddDebuff d = new ConfMonsterActionAddDebuff();
 			d.id = o.ReadInt32();
+			d.debuff = o.ReadInt32();
+			d.target_all = o.ReadBoolean();
 			return d;
 		}
 
@@ -739,6 +815,8 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.debuff);
+			o.Write(d.target_all);
 		}
 	}
 
@@ -750,6 +828,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionAttack d = new ConfMonsterActionAttack();
 			d.id = o.ReadInt32();
+			d.attack = DataAttackParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -759,6 +838,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataAttackParameterSerializer.Write(o, d.attack);
 		}
 	}
 
@@ -770,6 +850,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionBoardChangeCell d = new ConfMonsterActionBoardChangeCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -779,6 +860,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -790,6 +872,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionBoardRemoveCell d = new ConfMonsterActionBoardRemoveCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -799,6 +882,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -810,6 +894,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionBoardSetCell d = new ConfMonsterActionBoardSetCell();
 			d.id = o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -819,6 +904,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -830,6 +916,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionChangeModel d = new ConfMonsterActionChangeModel();
 			d.id = o.ReadInt32();
+			d.monster = o.ReadInt32();
 			return d;
 		}
 
@@ -839,6 +926,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.monster);
 		}
 	}
 
@@ -850,6 +938,17 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionCombineAction d = new ConfMonsterActionCombineAction();
 			d.id = o.ReadInt32();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.actions = new ConfMonsterActionCombineAction.ActionAndCondition[count];
+				for (int i = 0; i < count; i++)
+					d.actions[i] = ConfMonsterActionCombineAction_ActionAndConditionSerializer.Read(o);
+			}
+			else
+			{
+				d.actions = null;
+			}
 			return d;
 		}
 
@@ -859,6 +958,13 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.actions != null);
+			if (d.actions != null)
+			{
+				o.Write(d.actions.Length);
+				foreach (ConfMonsterActionCombineAction.ActionAndCondition v in d.actions)
+					ConfMonsterActionCombineAction_ActionAndConditionSerializer.Write(o, v);
+			}
 		}
 	}
 
@@ -870,6 +976,10 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionHealMonster d = new ConfMonsterActionHealMonster();
 			d.id = o.ReadInt32();
+			d.heal_type = (SkillHealType)o.ReadInt32();
+			d.value = o.ReadInt64();
+			d.heal_cell_type = (CellType)o.ReadInt32();
+			d.target_all = o.ReadBoolean();
 			return d;
 		}
 
@@ -879,6 +989,10 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.heal_type);
+			o.Write(d.value);
+			o.Write((int)d.heal_cell_type);
+			o.Write(d.target_all);
 		}
 	}
 
@@ -890,6 +1004,17 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionPolicy d = new ConfMonsterActionPolicy();
 			d.id = o.ReadInt32();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.actions = new int[count];
+				for (int i = 0; i < count; i++)
+					d.actions[i] = o.ReadInt32();
+			}
+			else
+			{
+				d.actions = null;
+			}
 			return d;
 		}
 
@@ -899,6 +1024,13 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.actions != null);
+			if (d.actions != null)
+			{
+				o.Write(d.actions.Length);
+				foreach (int v in d.actions)
+					o.Write(v);
+			}
 		}
 	}
 
@@ -910,6 +1042,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionRemoveBuff d = new ConfMonsterActionRemoveBuff();
 			d.id = o.ReadInt32();
+			d.buff = o.ReadInt32();
 			return d;
 		}
 
@@ -919,6 +1052,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.buff);
 		}
 	}
 
@@ -930,6 +1064,7 @@ namespace Dravonix.Generated
 				return null;
 			ConfMonsterActionRemoveDebuff d = new ConfMonsterActionRemoveDebuff();
 			d.id = o.ReadInt32();
+			d.debuff = o.ReadInt32();
 			return d;
 		}
 
@@ -939,6 +1074,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write(d.debuff);
 		}
 	}
 
@@ -1120,6 +1256,7 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.buff = o.ReadInt32();
 			return d;
 		}
 
@@ -1131,6 +1268,7 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			o.Write(d.buff);
 		}
 	}
 
@@ -1144,6 +1282,8 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.debuff = o.ReadInt32();
+			d.target_all = o.ReadBoolean();
 			return d;
 		}
 
@@ -1155,6 +1295,8 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			o.Write(d.debuff);
+			o.Write(d.target_all);
 		}
 	}
 
@@ -1204,6 +1346,7 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.attack = DataAttackParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -1215,6 +1358,7 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			DataAttackParameterSerializer.Write(o, d.attack);
 		}
 	}
 
@@ -1228,6 +1372,9 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.card_type = (CellType)o.ReadInt32();
+			d.atk = o.ReadInt64();
+			d.target_all = o.ReadBoolean();
 			return d;
 		}
 
@@ -1239,6 +1386,9 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			o.Write((int)d.card_type);
+			o.Write(d.atk);
+			o.Write(d.target_all);
 		}
 	}
 
@@ -1252,6 +1402,7 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -1263,6 +1414,7 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -1276,6 +1428,17 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.effects = new ConfSkillEffectCombineEffect.EffectAndCondition[count];
+				for (int i = 0; i < count; i++)
+					d.effects[i] = ConfSkillEffectCombineEffect_EffectAndConditionSerializer.Read(o);
+			}
+			else
+			{
+				d.effects = null;
+			}
 			return d;
 		}
 
@@ -1287,6 +1450,13 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			o.Write(d.effects != null);
+			if (d.effects != null)
+			{
+				o.Write(d.effects.Length);
+				foreach (ConfSkillEffectCombineEffect.EffectAndCondition v in d.effects)
+					ConfSkillEffectCombineEffect_EffectAndConditionSerializer.Write(o, v);
+			}
 		}
 	}
 
@@ -1330,6 +1500,7 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -1341,6 +1512,7 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -1354,6 +1526,7 @@ namespace Dravonix.Generated
 			d.id = o.ReadInt32();
 			d.select_cell_type = (CellType)o.ReadInt32();
 			d.select_cell_state = (CellState)o.ReadInt32();
+			d.cells = DataBoardChangeParameterSerializer.Read(o);
 			return d;
 		}
 
@@ -1365,6 +1538,7 @@ namespace Dravonix.Generated
 			o.Write(d.id);
 			o.Write((int)d.select_cell_type);
 			o.Write((int)d.select_cell_state);
+			DataBoardChangeParameterSerializer.Write(o, d.cells);
 		}
 	}
 
@@ -1928,6 +2102,110 @@ namespace Dravonix.Generated
 		}
 	}
 
+	public class DataAttackMonsterParameterSerializer
+	{
+		public static DataAttackMonsterParameter Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			DataAttackMonsterParameter d = new DataAttackMonsterParameter();
+			d.damage_type = (SkillDamageType)o.ReadInt32();
+			d.atk = o.ReadInt64();
+			d.board_cell_type = (CellType)o.ReadInt32();
+			d.min_damage = o.ReadInt64();
+			d.max_damage = o.ReadInt64();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, DataAttackMonsterParameter d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write((int)d.damage_type);
+			o.Write(d.atk);
+			o.Write((int)d.board_cell_type);
+			o.Write(d.min_damage);
+			o.Write(d.max_damage);
+		}
+	}
+
+	public class DataAttackParameterSerializer
+	{
+		public static DataAttackParameter Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			DataAttackParameter d = new DataAttackParameter();
+			d.damage_type = (SkillDamageType)o.ReadInt32();
+			d.atk = o.ReadInt64();
+			d.board_cell_type = (CellType)o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, DataAttackParameter d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write((int)d.damage_type);
+			o.Write(d.atk);
+			o.Write((int)d.board_cell_type);
+		}
+	}
+
+	public class DataBoardChangeParameterSerializer
+	{
+		public static DataBoardChangeParameter Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			DataBoardChangeParameter d = new DataBoardChangeParameter();
+			d.count = o.ReadInt32();
+			d.range = (SkillEffectBoardSelectionRange)o.ReadInt32();
+			d.cell_type = (CellType)o.ReadInt32();
+			d.cell_state = (CellState)o.ReadInt32();
+			d.new_type = (CellType)o.ReadInt32();
+			d.new_state = (CellState)o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, DataBoardChangeParameter d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.count);
+			o.Write((int)d.range);
+			o.Write((int)d.cell_type);
+			o.Write((int)d.cell_state);
+			o.Write((int)d.new_type);
+			o.Write((int)d.new_state);
+		}
+	}
+
+	public class ConfBuffEffectCombineEffect_EffectAndConditionSerializer
+	{
+		public static ConfBuffEffectCombineEffect.EffectAndCondition Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfBuffEffectCombineEffect.EffectAndCondition d = new ConfBuffEffectCombineEffect.EffectAndCondition();
+			d.effect = o.ReadInt32();
+			d.condition = ConfConditionSerializer.Read(o);
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfBuffEffectCombineEffect.EffectAndCondition d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.effect);
+			ConfConditionSerializer.Write(o, d.condition);
+		}
+	}
+
 	public class ConfGiftItem_BonusSerializer
 	{
 		public static ConfGiftItem.Bonus Read(BinaryReader o)
@@ -1953,6 +2231,50 @@ namespace Dravonix.Generated
 			o.Write(d.bonusid);
 			o.Write(d.count);
 			o.Write(d.card_level);
+		}
+	}
+
+	public class ConfMonsterActionCombineAction_ActionAndConditionSerializer
+	{
+		public static ConfMonsterActionCombineAction.ActionAndCondition Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfMonsterActionCombineAction.ActionAndCondition d = new ConfMonsterActionCombineAction.ActionAndCondition();
+			d.action = o.ReadInt32();
+			d.condition = ConfConditionSerializer.Read(o);
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfMonsterActionCombineAction.ActionAndCondition d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.action);
+			ConfConditionSerializer.Write(o, d.condition);
+		}
+	}
+
+	public class ConfSkillEffectCombineEffect_EffectAndConditionSerializer
+	{
+		public static ConfSkillEffectCombineEffect.EffectAndCondition Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfSkillEffectCombineEffect.EffectAndCondition d = new ConfSkillEffectCombineEffect.EffectAndCondition();
+			d.effect = o.ReadInt32();
+			d.condition = ConfConditionSerializer.Read(o);
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfSkillEffectCombineEffect.EffectAndCondition d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.effect);
+			ConfConditionSerializer.Write(o, d.condition);
 		}
 	}
 
@@ -2532,6 +2854,37 @@ namespace Dravonix.Generated
 		}
 	}
 
+	public class ConfConditionSerializer
+	{
+		public static ConfCondition Read(BinaryReader o)
+		{
+			switch (o.ReadString())
+			{
+				case "ConfConditionAll": return ConfConditionAllSerializer.Read(o);
+				case "ConfConditionCellCount": return ConfConditionCellCountSerializer.Read(o);
+				case "ConfConditionHp": return ConfConditionHpSerializer.Read(o);
+				case "ConfConditionPlayerHp": return ConfConditionPlayerHpSerializer.Read(o);
+				case "ConfConditionRound": return ConfConditionRoundSerializer.Read(o);
+			}
+			return null;
+		}
+
+		public static void Write(BinaryWriter o, ConfCondition d)
+		{
+			o.Write(d != null ? d.GetType().Name : "");
+			if (d is ConfConditionAll)
+				ConfConditionAllSerializer.Write(o, (ConfConditionAll)d);
+			if (d is ConfConditionCellCount)
+				ConfConditionCellCountSerializer.Write(o, (ConfConditionCellCount)d);
+			if (d is ConfConditionHp)
+				ConfConditionHpSerializer.Write(o, (ConfConditionHp)d);
+			if (d is ConfConditionPlayerHp)
+				ConfConditionPlayerHpSerializer.Write(o, (ConfConditionPlayerHp)d);
+			if (d is ConfConditionRound)
+				ConfConditionRoundSerializer.Write(o, (ConfConditionRound)d);
+		}
+	}
+
 	public class DataFightLogItemSerializer
 	{
 		public static DataFightLogItem Read(BinaryReader o)
@@ -2663,6 +3016,136 @@ namespace Dravonix.Generated
 				return;
 			o.Write(d.itemid);
 			o.Write(d.count);
+		}
+	}
+
+	public class ConfConditionAllSerializer
+	{
+		public static ConfConditionAll Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfConditionAll d = new ConfConditionAll();
+			d.min = o.ReadInt64();
+			d.max = o.ReadInt64();
+			if (o.ReadBoolean())
+			{
+				int count = o.ReadInt32();
+				d.conditions = new ConfCondition[count];
+				for (int i = 0; i < count; i++)
+					d.conditions[i] = ConfConditionSerializer.Read(o);
+			}
+			else
+			{
+				d.conditions = null;
+			}
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfConditionAll d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.min);
+			o.Write(d.max);
+			o.Write(d.conditions != null);
+			if (d.conditions != null)
+			{
+				o.Write(d.conditions.Length);
+				foreach (ConfCondition v in d.conditions)
+					ConfConditionSerializer.Write(o, v);
+			}
+		}
+	}
+
+	public class ConfConditionCellCountSerializer
+	{
+		public static ConfConditionCellCount Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfConditionCellCount d = new ConfConditionCellCount();
+			d.min = o.ReadInt64();
+			d.max = o.ReadInt64();
+			d.cell_type = (CellType)o.ReadInt32();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfConditionCellCount d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.min);
+			o.Write(d.max);
+			o.Write((int)d.cell_type);
+		}
+	}
+
+	public class ConfConditionHpSerializer
+	{
+		public static ConfConditionHp Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfConditionHp d = new ConfConditionHp();
+			d.min = o.ReadInt64();
+			d.max = o.ReadInt64();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfConditionHp d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.min);
+			o.Write(d.max);
+		}
+	}
+
+	public class ConfConditionPlayerHpSerializer
+	{
+		public static ConfConditionPlayerHp Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfConditionPlayerHp d = new ConfConditionPlayerHp();
+			d.min = o.ReadInt64();
+			d.max = o.ReadInt64();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfConditionPlayerHp d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.min);
+			o.Write(d.max);
+		}
+	}
+
+	public class ConfConditionRoundSerializer
+	{
+		public static ConfConditionRound Read(BinaryReader o)
+		{
+			if (!o.ReadBoolean())
+				return null;
+			ConfConditionRound d = new ConfConditionRound();
+			d.min = o.ReadInt64();
+			d.max = o.ReadInt64();
+			return d;
+		}
+
+		public static void Write(BinaryWriter o, ConfConditionRound d)
+		{
+			o.Write(d != null);
+			if (d == null)
+				return;
+			o.Write(d.min);
+			o.Write(d.max);
 		}
 	}
 }

@@ -41,6 +41,8 @@ namespace Dravonix.Unity
         private readonly List<string> infoLines = new List<string>();
         private readonly List<Co.Breaker> routines = new List<Co.Breaker>();
         private FightGame game;
+        // The card whose skill waits for the cell it is cast on, -1 for none.
+        private int selectingCard = -1;
 
         /// <summary>
         /// Makes the screen's objects: the board of cells at (0, 0), where screen and board
@@ -57,6 +59,7 @@ namespace Dravonix.Unity
             uiBoard.Build();
             inputMan = board.AddComponent<GUIBoardInputMan>();
             inputMan.uiCamera = ui2DCamera;
+            inputMan.TouchEnded += OnCellTap;
             uiBoardMask = UiWidgets.Add(gameObject, "Mask").AddComponent<GUIBoardMask>();
             uiBoardMask.Build(OnReviveClick, OnLoseClick);
             uiMonsterHudList = Place(UiWidgets.Add(gameObject, "Monsters"), 0, 700).AddComponent<GUIMonsterHudList>();
@@ -290,7 +293,36 @@ namespace Dravonix.Unity
                 ShowInfo(Locale.L("result." + result));
                 return;
             }
+            if (game.SkillMan.GetSkillEffectByIndex(index).NeedSelectBoard)
+            {
+                selectingCard = index;
+                ShowInfo(Locale.L("fight.skill.select"));
+                return;
+            }
             fightOpMan.QueueCastSkill(index, DataCellPos.Invalid);
+        }
+
+        /// <summary>
+        /// A cell tapped after a card whose skill needs a cell casts the skill on it, when the
+        /// skill can take the cell.
+        /// </summary>
+        private void OnCellTap(BoardTouchEvent touch)
+        {
+            int row, col, card = selectingCard;
+            selectingCard = -1;
+            uiBoard.CalcCellIndex(touch.localPosition, out row, out col);
+            if (card < 0 || !uiBoard.IsValidRow(row) || !uiBoard.IsValidCol(col) || Bean<FightServer>.Instance.Game != game)
+            {
+                return;
+            }
+            var pos = new DataCellPos(row, col);
+            Result result = Bean<FightServer>.Instance.CheckAction(new DataFightLogActionCastSkill { cardIndex = card, skillPos = pos });
+            if (result != Result.Success)
+            {
+                ShowInfo(Locale.L("result." + result));
+                return;
+            }
+            fightOpMan.QueueCastSkill(card, pos);
         }
 
         /// <summary>
