@@ -190,7 +190,7 @@ namespace Dravonix
 
         /// <summary>
         /// The modifiers again from the buffs held, the change tracked: holes fill again when
-        /// drops are no longer disabled.
+        /// drops are no longer disabled, and runs that form are removed.
         /// </summary>
         public void RefreshProperty()
         {
@@ -203,7 +203,7 @@ namespace Dravonix
             }
             if ((tracker.End(propertyMap) & PlayerPropertyChangeTracker.Changed.DisableDrop) != 0 && !propertyMap.switches.DisableDrop)
             {
-                BoardMan.Collapse(DataCellPosSet.Empty);
+                Game.Resolve(DataCellPosSet.Empty, BoardMan.Collapse(DataCellPosSet.Empty));
             }
         }
 
@@ -584,9 +584,9 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// Removes the cells, or gives them the new type and state where given. Changed by the
-        /// player's side (hit), removed cells hit, and the runs that form are removed; else the
-        /// removed cells only make way for others.
+        /// Removes the cells, or gives them the new type and state where given; removed by the
+        /// player's side (hit) they hit as removed cells do, else they only make way for others.
+        /// Runs that form are removed as in a cascade.
         /// </summary>
         public void EditCells(DataCellPosSet cells, bool remove, CellType newType, CellState newState, bool hit)
         {
@@ -596,14 +596,7 @@ namespace Dravonix
                 DataCell cell = BoardMan.board.GetCell(p);
                 BoardMan.Set(p.Row, p.Col, newType != CellType.CELL_TYPE_NULL ? newType : cell.type, newState != CellState.CELL_STATE_ANY ? newState : cell.state);
             }
-            if (hit)
-            {
-                Game.Resolve(remove ? cells : DataCellPosSet.Empty, remove ? DataCellPosSet.Empty : cells);
-            }
-            else if (remove)
-            {
-                BoardMan.Collapse(cells);
-            }
+            Game.Resolve(remove && hit ? cells : DataCellPosSet.Empty, remove && !hit ? BoardMan.Collapse(cells) : cells);
         }
     }
 

@@ -66,10 +66,9 @@ namespace Dravonix.Tests
             Plain(game);
             player.cardList.ForEach(c => c.cd = 0);
             // Cleave: the red and yellow cards hit by 200% of their attack, 130% by the leader
-            // skill, less the defence: 333, then the 167 left of 255.
+            // skill, less the defence: 333 and 255.
             Server.DoAction(Cast(0));
-            Assert.Equal("The skill does 500 damage", info.Last());
-            Assert.True(monsters[0].IsDead);
+            Assert.Equal("The skill does 588 damage", info.Last());
             // Rift takes a cell, and removes its row and column.
             Assert.Equal(Result.CastFail_BadCellPos, Server.CheckAction(Cast(1)));
             Server.DoAction(Cast(1, 2, 3));
@@ -129,10 +128,10 @@ namespace Dravonix.Tests
             Assert.Equal(150, imp.propertyMap.GetProperty(MonsterPropertyChangeType.MONSTER_PROP_DMG_PERCENTAGE_PURPLE));
             Assert.DoesNotContain("Bog Imp hits you for 30", info);
             Move();
-            // Smother is over and the holes fill; the frenzied imp attacks each second round.
+            // Smother is over and the holes fill; the imp attacks, and frenzied each second round.
             Assert.Contains("Smother wears off", info);
             Assert.Equal(0, Count(game, CellType.CELL_TYPE_EMPTY));
-            Assert.Contains("Bog Imp hits you for 30", info);
+            Assert.Equal(2, info.Count(l => l == "Bog Imp hits you for 30"));
             game.PlayerMan.Hurt(100000);
             Assert.Equal(1, game.PlayerMan.player.hp);
             Move();
@@ -150,8 +149,7 @@ namespace Dravonix.Tests
             DataFightPlayer player = game.PlayerMan.player;
             List<DataMonster> monsters = game.DungeonMan.state.battle.monsters;
             Func<int, ConfMonsterAction> action = id => Config.Get<ConfMonsterAction>(id);
-            // The imp's policy: two cells locked at its first turn, then its attack.
-            Move();
+            // The imp's policy: two cells locked at its first turn.
             Move();
             Assert.Equal(2, Count(game, CellType.CELL_TYPE_ANY, CellState.CELL_STATE_LOCKED));
             long hp = player.hp;
@@ -194,7 +192,7 @@ namespace Dravonix.Tests
             Assert.True(monsters[1].IsDead);
             Cast(game, action(19), monsters[0]);
             Assert.Equal(205, monsters[0].id);
-            Assert.Equal(900, monsters[0].hp);
+            Assert.Equal(4000, monsters[0].hp);
             Cast(game, action(13), monsters[0]);
             Assert.True(game.DungeonMan.state.battle.IsCleared());
             // Played from the log, the fight comes to the same state.
