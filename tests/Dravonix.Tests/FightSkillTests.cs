@@ -223,6 +223,7 @@ namespace Dravonix.Tests
             Assert.Equal(0, banner.cardIndex);
             Assert.Equal((420 + 330) * 120 / 100, game.PlayerMan.player.hpMax);
             Assert.Equal(130, map.attack.GetAtk(CellType.CELL_TYPE_BLUE));
+            Assert.Equal(80, game.PlayerMan.Hurt(100, CellType.CELL_TYPE_RED));
             Assert.Equal(50, map.transcolor.GetTranscolorBase(CellType.CELL_TYPE_LIFE, CellType.CELL_TYPE_RED));
             Assert.Equal(60, map.cellGenWeight.GetTypeWeight(CellType.CELL_TYPE_RED));
             Assert.Equal(1, map.cellStore.SizeAdded);
