@@ -8,7 +8,8 @@ using UnityEngine;
 /// <summary>
 /// The team screen: the role's team by slot (Member0..Member4; a tap opens the card picker).
 /// For a dungeon it also shows the stamina it takes, the friends who may help (Friend&lt;id&gt;,
-/// a tap picks or drops one) and Start, which enters the dungeon and begins the fight.
+/// a tap picks or drops one) and Start, which enters the dungeon and begins the fight; a cleared
+/// dungeon can be swept with WipeOut instead.
 /// </summary>
 public class GUIBattleTeam : UIElemScreen
 {
@@ -37,6 +38,7 @@ public class GUIBattleTeam : UIElemScreen
     private UILabel title;
     private UILabel cost;
     private GameObject start;
+    private GameObject wipeOut;
     private DataFriend helper;
 
     void Awake()
@@ -49,6 +51,7 @@ public class GUIBattleTeam : UIElemScreen
         }
         helpers = UiWidgets.Add(gameObject, "Helpers");
         start = UiWidgets.Button(gameObject, "Start", Locale.L("mainmenu.team.start"), () => Co.Start(StartDungeon()));
+        wipeOut = UiWidgets.Button(gameObject, "WipeOut", Locale.L("mainmenu.team.wipeout"), () => Co.Start(WipeOutDungeon()));
         tutorialBounds = UiWidgets.Add(gameObject, "TutorialBounds");
         tutorialBounds.AddComponent<UIWidget>();
         tutorialBounds.SetActive(false);
@@ -97,6 +100,7 @@ public class GUIBattleTeam : UIElemScreen
         }
         helpers.SetActive(forDungeon);
         start.SetActive(forDungeon);
+        wipeOut.SetActive(forDungeon && Bean<DungeonMan>.Instance.IsCleared(cmd.dungeon.dungeonid));
     }
 
     private void ShowMember(int slot)
@@ -217,6 +221,31 @@ public class GUIBattleTeam : UIElemScreen
         // FightServer takes the helper from the save's local fight of this same fight.
         Bean<GameData>.Instance.localfight = new DataLocalFight { dungeon = started.dungeon, friend = started.friend };
         Bean<GameMan>.Instance.SwitchTo(GameStateType.Fight, started.dungeon);
+    }
+
+    /// <summary>
+    /// The server sweeps the cleared dungeon for its stamina: the drops are told, or why not.
+    /// </summary>
+    private IEnumerator WipeOutDungeon()
+    {
+        var drops = new List<string>();
+        WaitResult<CommitResult> wait;
+        using (new UICommitingLock())
+        {
+            wait = Bean<DungeonMan>.Instance.CommitWipeOutDungeon(cmd.dungeon, r =>
+            {
+                for (int i = 0; r.dungeon != null && i < r.dungeon.battles.Count; i++)
+                {
+                    r.dungeon.battles[i].drops.ForEach(d => drops.Add(Locale.L("mainmenu.team.wipeout.drop", Locale.L(Config.Get<ConfItem>(d.itemid).name), d.count)));
+                }
+            });
+            yield return wait.Wait();
+        }
+        Refresh();
+        Bean<SceneMainMenu>.Instance.GetGui().RefreshBars();
+        string text = wait.Result.IsAccpeted ? Locale.L("mainmenu.team.wipeout.done", drops.Count > 0 ? string.Join(", ", drops) : Locale.L("mainmenu.team.wipeout.nodrop"))
+            : Locale.L("mainmenu.team.wipeout.fail", wait.Result.retcode);
+        yield return Bean<UiDialogMan>.Instance.ShowMessage(text).Wait();
     }
 
     public override ICollection<Type> GetCommandTypes()

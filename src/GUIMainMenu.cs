@@ -66,6 +66,23 @@ public class GUIMainMenu : MonoBehaviour
         AddBottomButton("Cards", "mainmenu.bottom.cards", () => menu.NavigatorReset(new CmdCardList()));
         AddBottomButton("Bag", "mainmenu.bottom.bag", () => menu.NavigatorReset(new CmdBag()));
         AddBottomButton("Lottery", "mainmenu.bottom.lottery", () => menu.NavigatorReset(new GUILottery.Cmd()));
+        AddBottomButton("Replay", "mainmenu.bottom.replay", () => StartOrTell(Singleton<FightDebugReplayRecorder>.Instance.LastReplay, r => GameFight.BeginReplayFrom(r, 0), "mainmenu.replay.none"));
+        AddBottomButton("Image", "mainmenu.bottom.image", () => StartOrTell(FightDebugUtils.LoadXML(AppConfig.path.DebugReplayFolder + "/replay_last_desync.xml"), GameFight.BeginLocalFightFromImage, "mainmenu.image.none"));
+        AddBottomButton("Report", "mainmenu.bottom.report", GameLogSender.SendLogAsBugReport);
+    }
+
+    // The fight (the last one's replay, the image kept of a replay that went wrong) starts, or
+    // the player is told that there is none.
+    private static void StartOrTell<T>(T fight, Action<T> start, string noneKey) where T : class
+    {
+        if (fight != null)
+        {
+            start(fight);
+        }
+        else
+        {
+            Bean<UiDialogMan>.Instance.ShowMessage(Locale.L(noneKey));
+        }
     }
 
     public T AddScreen<T>(string name) where T : Component, IUIElem, new()

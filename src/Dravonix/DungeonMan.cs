@@ -160,21 +160,47 @@ namespace Dravonix
                     net.role.money = r.money;
                     foreach (DataItem item in r.items)
                     {
-                        DataItem stack;
-                        if (net.items.items.TryGetValue(item.id, out stack))
-                        {
-                            stack.count += item.count;
-                        }
-                        else
-                        {
-                            net.items.items[item.id] = item;
-                        }
+                        AddItem(net, item.id, item.count);
                     }
                     if (win)
                     {
                         net.dungeon.SetCleared(dungeonId, r.status);
                     }
                 }, null);
+        }
+
+        /// <summary>
+        /// Asks the server to sweep the cleared dungeon. When it accepts, the stamina is paid and
+        /// the drops of the dungeon's battles are the role's; onDone gets the swept dungeon.
+        /// </summary>
+        public WaitResult<CommitResult> CommitWipeOutDungeon(MapDungeon dungeon, System.Action<TaskDungeonWipeOut.Result> onDone)
+        {
+            return Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskDungeonWipeOut.Result>(new TaskDungeonWipeOut(dungeon.dungeonid, dungeon.regionid),
+                r =>
+                {
+                    DataNet net = Bean<GameData>.Instance.net;
+                    net.role.sp = r.sp_now;
+                    net.role.last_sp_update = r.last_sp_update;
+                    // The offline answer has no dungeon.
+                    for (int i = 0; r.dungeon != null && i < r.dungeon.battles.Count; i++)
+                    {
+                        r.dungeon.battles[i].drops.ForEach(d => AddItem(net, d.itemid, d.count));
+                    }
+                    onDone(r);
+                }, null);
+        }
+
+        private static void AddItem(DataNet net, int id, int count)
+        {
+            DataItem stack;
+            if (net.items.items.TryGetValue(id, out stack))
+            {
+                stack.count += count;
+            }
+            else
+            {
+                net.items.items[id] = new DataItem(id, count);
+            }
         }
     }
 

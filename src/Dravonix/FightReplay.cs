@@ -61,6 +61,7 @@ namespace Dravonix
             StarsOnLoss,
             RoundsOverMoves,
             CannotPlay,
+            Desync,
         }
 
         public Outcome ValidationResult { get; private set; }
@@ -69,7 +70,8 @@ namespace Dravonix
         /// <summary>
         /// Checks in turn that the replay is whole, that the fight has a result, that every
         /// action is one the fight knows, that the result claims no stars for a loss nor more
-        /// rounds than moves, and that the whole replay plays; the first fault found is kept.
+        /// rounds than moves, that the whole replay plays, and that it plays through the states
+        /// that its log recorded; the first fault found is kept.
         /// </summary>
         public void Validate(DataFightReplay replay)
         {
@@ -116,9 +118,19 @@ namespace Dravonix
                 Fail(Outcome.RoundsOverMoves, string.Format("{0} rounds in {1} moves", result.rounds, moves));
                 return;
             }
-            if (FightReplayAdvancer.Simulate(replay, replay.log.actions.Count) == null)
+            DataLocalFight played = FightReplayAdvancer.Simulate(replay, replay.log.actions.Count);
+            if (played == null)
             {
                 Fail(Outcome.CannotPlay, "the replay does not play to its end");
+                return;
+            }
+            for (int i = 0; i < played.log.checksums.Count; i++)
+            {
+                if (!DataFightStateCheckSum.IsSame(replay.log.checksums.GetItemEx(i), played.log.checksums[i]))
+                {
+                    Fail(Outcome.Desync, string.Format("after {0} actions the fight plays to {1}, not {2}", i, played.log.checksums[i], replay.log.checksums[i]));
+                    return;
+                }
             }
         }
 
@@ -141,12 +153,18 @@ namespace Dravonix
 
     /// <summary>
     /// Keeps the faults found in the last fight, by the client and by the server; when the
-    /// fight's record is complete, a fight with faults is written as a debug replay.
+    /// fight's record is complete, a fight with faults is written as a debug replay and
+    /// uploaded. It keeps the replay of the player's last own fight too.
     /// </summary>
     public class FightDebugReplayRecorder
     {
         private DataLocalFight lastFight;
         private readonly List<string> errors = new List<string>();
+
+        /// <summary>
+        /// The replay of the last fight of the player's own that ended, or null.
+        /// </summary>
+        public DataFightReplay LastReplay { get; private set; }
 
         public void OnFightBegin(DataLocalFight fight)
         {
@@ -157,6 +175,10 @@ namespace Dravonix
         public void OnFightExit(DataLocalFight fight)
         {
             lastFight = fight;
+            if (fight.type == DataLocalFight.Type.Normal)
+            {
+                LastReplay = fight.SaveReplay();
+            }
         }
 
         public void AddClientError(FightValidator.Outcome result, string reason)
@@ -174,7 +196,8 @@ namespace Dravonix
 
         /// <summary>
         /// If faults were found in the last fight, writes it with them to the debug replay folder
-        /// as replay_ROLE_DUNGEON_FIGHT.xml, and starts the faults of that fight afresh.
+        /// as replay_ROLE_DUNGEON_FIGHT.xml and uploads that file, and starts the faults of that
+        /// fight afresh.
         /// </summary>
         public IEnumerator CompleteAndCheckLastReplay(long roleId)
         {
@@ -193,6 +216,7 @@ namespace Dravonix
             debug.header.time = DateTime.Now;
             errors.Clear();
             string file = Path.Combine(AppConfig.path.DebugReplayFolder, string.Format("replay_{0}_{1}_{2}.xml", roleId, debug.header.dungeonid, debug.header.fightid));
+            byte[] written = null;
             try
             {
                 Directory.CreateDirectory(AppConfig.path.DebugReplayFolder);
@@ -205,11 +229,16 @@ namespace Dravonix
                 {
                     serializer.Serialize(writer, debug);
                 }
+                written = File.ReadAllBytes(file);
                 LogMan.Warning("Fight {0} of dungeon {1} has faults, kept in {2}: {3}", debug.header.fightid, debug.header.dungeonid, file, string.Join("; ", debug.errors));
             }
             catch (Exception e)
             {
                 LogMan.Warning("Fight {0} of dungeon {1} has faults ({2}), but it cannot be kept: {3}", debug.header.fightid, debug.header.dungeonid, string.Join("; ", debug.errors), e.Message);
+            }
+            if (written != null)
+            {
+                yield return Dravonix.Unity.GameLogSender.SendFightValidationFail(Path.GetFileName(file), written);
             }
         }
     }

@@ -16,8 +16,8 @@ namespace Dravonix.Unity
     /// </summary>
     public class GUIFight : MonoBehaviour
     {
-        private const float ActionTime = 0.2f;
         private const float ReplayStartTime = 0.5f;
+        private const float EffectTime = 0.6f;
         private const int InfoLines = 4;
 
         public GUIBoardInputMan inputMan;
@@ -38,6 +38,9 @@ namespace Dravonix.Unity
         public GUIFightAudio uiAudioPlayer = new GUIFightAudio();
 
         private UILabel info;
+        private UILabel stars;
+        private GameObject effects;
+        private FightElementLocator locator;
         private readonly List<string> infoLines = new List<string>();
         private readonly List<Co.Breaker> routines = new List<Co.Breaker>();
         private FightGame game;
@@ -69,6 +72,9 @@ namespace Dravonix.Unity
             uiCardStatusPanel.trigger = UiWidgets.Label(uiCardStatusPanel.gameObject, "TeamInfo", Locale.L("fight.teaminfo"));
             UIEventListener.Get(uiCardStatusPanel.trigger.gameObject).onClick = go => cardList.gameObject.SetActive(!cardList.gameObject.activeSelf);
             info = UiWidgets.Label(gameObject, "Info", "");
+            stars = UiWidgets.Label(gameObject, "Stars", "");
+            effects = UiWidgets.Add(gameObject, "Effects");
+            locator = new FightElementLocator(this);
         }
 
         private static GameObject Place(GameObject go, float x, float y)
@@ -93,6 +99,8 @@ namespace Dravonix.Unity
             game = Bean<FightServer>.Instance.Game;
             game.Coordinator.OnFloatInfo += ShowInfo;
             game.SkillMan.OnCastSkill += OnCastSkill;
+            game.SkillMan.OnPlayVisualEffect += OnPlayVisualEffect;
+            game.StarMan.OnGotMoney += OnGotMoney;
             infoLines.Clear();
             info.text = "";
             uiAttackStore.Begin(game.StarMan.statistics);
@@ -101,12 +109,15 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// In the player's own fight: the first battle's conversation, then the tutorial of
-        /// entering the dungeon.
+        /// In the player's own fight: the first battle's conversation, unless the fight is taken
+        /// up after its start, then the tutorial of entering the dungeon.
         /// </summary>
         private IEnumerator Opening()
         {
-            yield return Talk();
+            if (Bean<FightServer>.Instance.GetFight().log.actions.Count == 0)
+            {
+                yield return Talk();
+            }
             if (Bean<FightServer>.Instance.IsInNormalFight())
             {
                 yield return Bean<TutorialMan>.Instance.TriggerEnterDungeon(game.DungeonMan.dungeon.dungeonId);
@@ -128,7 +139,7 @@ namespace Dravonix.Unity
         public void StartReplay(DataFightLog log, int step)
         {
             fightOpMan.StartReplay(log, step);
-            ScheduleNow(Hold(ReplayStartTime), "ReplayStart");
+            ScheduleNow(Hold(new WaitForSeconds(ReplayStartTime)), "ReplayStart");
         }
 
         public Result MoveCell(DataCellPos pos1, DataCellPos pos2)
@@ -187,19 +198,21 @@ namespace Dravonix.Unity
                 return result;
             }
             int battleId = game.DungeonMan.state.battle.id;
+            DataCell[] before = (DataCell[])game.BoardMan.board.cells.Clone();
             server.DoAction(action);
             Refresh();
+            uiBoard.Animate(before, action as DataFightLogActionMoveCell);
             ScheduleNow(AfterAction(battleId), "AfterAction");
             return result;
         }
 
         /// <summary>
-        /// Holds the board for the action's time, plays a new battle's conversation and the buff's
+        /// Holds the board while its cells move, plays a new battle's conversation and the buff's
         /// tutorial; then a won fight of the player's own goes on to its result.
         /// </summary>
         private IEnumerator AfterAction(int battleId)
         {
-            yield return Hold(ActionTime);
+            yield return Hold(uiBoard.WaitCellMove());
             if (game.DungeonMan.state.battle.id != battleId)
             {
                 yield return Talk();
@@ -218,12 +231,13 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// Locks the board for a time; it stays locked if the fight shown has ended meanwhile.
+        /// Locks the board until the wait is over; it stays locked if the fight shown has ended
+        /// meanwhile.
         /// </summary>
-        private IEnumerator Hold(float seconds)
+        private IEnumerator Hold(object wait)
         {
             fightOpMan.Lock(FightOpMan.LockReason.Action);
-            yield return new WaitForSeconds(seconds);
+            yield return wait;
             if (Bean<FightServer>.Instance.Game == game)
             {
                 fightOpMan.Unlock(FightOpMan.LockReason.Action);
@@ -242,6 +256,13 @@ namespace Dravonix.Unity
             uiPlayerHpBar.text = Locale.L("fight.player", player.hp, player.hpMax);
             uiCardList.Refresh(player, game.SkillMan, OnCardClick);
             uiAttackStore.Refresh();
+            ConfDungeon conf = game.DungeonMan.GetDungeonConf();
+            var tips = new List<string>();
+            for (int star = 0; star <= conf.stars.Length; star++)
+            {
+                tips.Add(game.StarMan.GetStarTip(conf, star));
+            }
+            stars.text = Locale.L("fight.stars", string.Join("; ", tips.FindAll(t => t != null)));
             DataDungeonState.State progress = game.DungeonMan.state.progress;
             if (progress == DataDungeonState.State.Fighting)
             {
@@ -271,6 +292,50 @@ namespace Dravonix.Unity
         {
             ShowInfo(Locale.L("fight.info.cast", game.PlayerMan.player.GetCard(cardIndex).Conf.name, skill.name));
             Bean<SceneFight>.Instance.AnimationCheckpoint("CardAttack", uiCardList.GetCard(cardIndex).gameObject);
+        }
+
+        /// <summary>
+        /// A skill's effect shows on each monster it targets, or on the player when it targets
+        /// none.
+        /// </summary>
+        private void OnPlayVisualEffect(VisualEffect effect)
+        {
+            foreach (int monster in effect.monsters)
+            {
+                PlayEffect(Locale.L("fight.effect", effect.conf.id), locator.CalcMonsterPos(monster));
+            }
+            if (effect.monsters.Count() == 0)
+            {
+                PlayEffect(Locale.L("fight.effect", effect.conf.id), locator.CalcHpBarPos());
+            }
+        }
+
+        // The money of a removed cell flies from the cell to the player.
+        private void OnGotMoney(DataCellPos pos, int money)
+        {
+            Vector2 from = locator.GetCellPos(pos);
+            GameObject go = PlayEffect(Locale.L("fight.money", money), from);
+            StraightPathTweener.Begin(go, EffectTime, from, locator.CalcHpBarPos()).onComplete = delegate { };
+        }
+
+        /// <summary>
+        /// An effect: a label with its place that plays its one clip, then goes.
+        /// </summary>
+        private GameObject PlayEffect(string text, Vector2 pos)
+        {
+            UILabel label = UiWidgets.Label(effects, "Effect", Locale.L("fight.effect.at", text, pos.x, pos.y));
+            label.transform.localPosition = pos;
+            Animation anim = label.gameObject.AddComponent<Animation>();
+            anim.AddClip(new AnimationClip { length = EffectTime }, "play");
+            anim.Play("play");
+            ScheduleNow(RemoveAfter(label.gameObject, AnimationUtil.GetAnimationTime(anim, "play")), "Effect");
+            return label.gameObject;
+        }
+
+        private static IEnumerator RemoveAfter(GameObject go, float seconds)
+        {
+            yield return new WaitForSeconds(seconds);
+            Destroy(go);
         }
 
         /// <summary>
@@ -343,6 +408,8 @@ namespace Dravonix.Unity
             {
                 game.Coordinator.OnFloatInfo -= ShowInfo;
                 game.SkillMan.OnCastSkill -= OnCastSkill;
+                game.SkillMan.OnPlayVisualEffect -= OnPlayVisualEffect;
+                game.StarMan.OnGotMoney -= OnGotMoney;
             }
         }
     }
@@ -354,6 +421,9 @@ namespace Dravonix.Unity
     public class GUIBoard : MonoBehaviour
     {
         public const float CellSize = 100;
+        public const float MoveTime = 0.2f;
+        // Board points a second squared.
+        private const float Gravity = 6000;
 
         private GUICell[,] cells;
         private UILabel label;
@@ -446,6 +516,46 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
+        /// Shows how the board came from the cells before: the swapped cells slide into their
+        /// places, then in each column the cells that changed drop in by their count.
+        /// </summary>
+        public void Animate(DataCell[] before, DataFightLogActionMoveCell move)
+        {
+            DataCellPos pos1 = move != null ? new DataCellPos(move.row1, move.col1) : DataCellPos.Invalid;
+            DataCellPos pos2 = move != null ? new DataCellPos(move.row2, move.col2) : DataCellPos.Invalid;
+            if (move != null)
+            {
+                int i1 = pos1.Row * data.ColCount + pos1.Col, i2 = pos2.Row * data.ColCount + pos2.Col;
+                DataCell swapped = before[i1];
+                before[i1] = before[i2];
+                before[i2] = swapped;
+                GetCell(pos1).mTrans.localPosition = CalcCellPos(pos2.Row, pos2.Col);
+                GetCell(pos2).mTrans.localPosition = CalcCellPos(pos1.Row, pos1.Col);
+                BoardMoveAni.MoveCell(this, pos1, pos2, true);
+                BoardMoveAni.MoveCell(this, pos2, pos1, true);
+            }
+            for (int col = 0; col < data.ColCount; col++)
+            {
+                var fallen = new List<int>();
+                for (int row = 0; row < data.RowCount; row++)
+                {
+                    DataCell now = data.GetCell(row, col), was = before[row * data.ColCount + col];
+                    bool slid = (row == pos1.Row && col == pos1.Col) || (row == pos2.Row && col == pos2.Col);
+                    if (!slid && (now.type != was.type || now.state != was.state))
+                    {
+                        fallen.Add(row);
+                    }
+                }
+                foreach (int row in fallen)
+                {
+                    float distance = fallen.Count * CellSize;
+                    cells[row, col].mTrans.localPosition = CalcCellPos(row, col) + new Vector2(0, distance);
+                    DropTweener.Begin(cells[row, col].gameObject, Gravity, distance, move != null ? MoveTime : 0);
+                }
+            }
+        }
+
+        /// <summary>
         /// Waits until no cell is on its way.
         /// </summary>
         public IEnumerator WaitCellMove()
@@ -465,23 +575,17 @@ namespace Dravonix.Unity
     /// <summary>
     /// A cell's label: a letter of its kind, lower case when frozen, with a mark of its state
     /// (! bomb, + cross, $ gold, # locked); for a while after a touch in brackets, after a hint
-    /// with a star. A cell moved by BoardMoveAni goes to its place at a steady speed.
+    /// with a star; a ~ while a tweener moves it.
     /// </summary>
     public class GUICell : MonoBehaviour
     {
         private const float MarkTime = 1.5f;
-        private const float Speed = 1000;
 
         private DataCell cell;
         private float hintUntil = -1;
         private float bubbleUntil = -1;
-        private Vector3 target;
         private bool marked;
-
-        void Awake()
-        {
-            target = transform.localPosition;
-        }
+        private bool moved;
 
         public Transform mTrans
         {
@@ -490,7 +594,7 @@ namespace Dravonix.Unity
 
         public bool IsMoving
         {
-            get { return transform.localPosition != target; }
+            get { return GetComponent<Tweener>() != null; }
         }
 
         public static string Letter(DataCell cell)
@@ -526,8 +630,10 @@ namespace Dravonix.Unity
                 case CellState.CELL_STATE_LOCKED: text += "#"; break;
             }
             marked = Time.time < bubbleUntil || Time.time < hintUntil;
+            moved = IsMoving;
             text = Time.time < bubbleUntil ? "(" + text + ")" : text;
-            GetComponent<UILabel>().text = Time.time < hintUntil ? text + "*" : text;
+            text = Time.time < hintUntil ? text + "*" : text;
+            GetComponent<UILabel>().text = moved ? text + "~" : text;
         }
 
         public void PlayBubbleAni()
@@ -548,32 +654,25 @@ namespace Dravonix.Unity
             Show(cell);
         }
 
-        public void MoveTo(Vector3 place)
-        {
-            target = place;
-        }
-
         void Update()
         {
-            if (marked && Time.time >= bubbleUntil && Time.time >= hintUntil)
+            if ((marked && Time.time >= bubbleUntil && Time.time >= hintUntil) || moved != IsMoving)
             {
                 Show(cell);
             }
-            Vector3 d = target - transform.localPosition;
-            float distance = (float)Math.Sqrt(d.x * d.x + d.y * d.y);
-            float step = Speed * Time.deltaTime;
-            transform.localPosition = distance <= step ? target : transform.localPosition + d * (step / distance);
         }
     }
 
     public static class BoardMoveAni
     {
         /// <summary>
-        /// The cell at from goes to the place of to, or back to its own place.
+        /// The cell at from slides from where it is to the place of to, or back to its own place.
         /// </summary>
         public static void MoveCell(GUIBoard board, DataCellPos from, DataCellPos to, bool back)
         {
-            board.GetCell(from).MoveTo(board.CalcCellPos(back ? from.Row : to.Row, back ? from.Col : to.Col));
+            Transform cell = board.GetCell(from).mTrans;
+            Vector3 place = board.CalcCellPos(back ? from.Row : to.Row, back ? from.Col : to.Col);
+            StraightPathTweener.Begin(cell.gameObject, GUIBoard.MoveTime, cell.localPosition, place).onComplete = delegate { };
         }
     }
 
@@ -945,26 +1044,49 @@ namespace Dravonix.Unity
         /// </summary>
         public static void SaveAsXML(DataLocalFight fight, string path)
         {
-            var overrides = new XmlAttributeOverrides();
-            overrides.Add(typeof(DataFightStatistics), "removeCells", new XmlAttributes { XmlIgnore = true });
-            overrides.Add(typeof(DataFriend.Type), new XmlAttributes { XmlType = new XmlTypeAttribute("FriendType") });
             try
             {
-                var serializer = new XmlSerializer(typeof(DataLocalFight), overrides, new[]
-                {
-                    typeof(DataFightLogActionCastSkill), typeof(DataFightLogActionMoveCell), typeof(DataFightLogActionRevive),
-                    typeof(DataFightLogActionSelectTarget), typeof(DataFightLogActionExplodeBombs), typeof(DataFightLogActionKillMonsters),
-                }, null, null);
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 using (StreamWriter writer = new StreamWriter(path))
                 {
-                    serializer.Serialize(writer, fight);
+                    Serializer().Serialize(writer, fight);
                 }
             }
             catch (Exception e)
             {
                 LogMan.Warning("The fight cannot be written to {0}: {1}", path, e.Message);
             }
+        }
+
+        /// <summary>
+        /// The fight that SaveAsXML wrote there, or null if there is none to read.
+        /// </summary>
+        public static DataLocalFight LoadXML(string path)
+        {
+            try
+            {
+                using (StreamReader reader = new StreamReader(path))
+                {
+                    return (DataLocalFight)Serializer().Deserialize(reader);
+                }
+            }
+            catch (Exception e)
+            {
+                LogMan.Warning("No fight can be read from {0}: {1}", path, e.Message);
+                return null;
+            }
+        }
+
+        private static XmlSerializer Serializer()
+        {
+            var overrides = new XmlAttributeOverrides();
+            overrides.Add(typeof(DataFightStatistics), "removeCells", new XmlAttributes { XmlIgnore = true });
+            overrides.Add(typeof(DataFriend.Type), new XmlAttributes { XmlType = new XmlTypeAttribute("FriendType") });
+            return new XmlSerializer(typeof(DataLocalFight), overrides, new[]
+            {
+                typeof(DataFightLogActionCastSkill), typeof(DataFightLogActionMoveCell), typeof(DataFightLogActionRevive),
+                typeof(DataFightLogActionSelectTarget), typeof(DataFightLogActionExplodeBombs), typeof(DataFightLogActionKillMonsters),
+            }, null, null);
         }
     }
 }

@@ -5,19 +5,25 @@ using UnityEngine;
 namespace Dravonix.Unity
 {
     /// <summary>
-    /// The fight screen: the dungeon and the battle being fought, a mark while the fight is a
-    /// replay, and the button that gives the dungeon up. The board is the engine's.
+    /// The fight screen: the dungeon and the battle being fought, the buttons that give the
+    /// dungeon up and start it again, and while the fight is a replay its mark and the step to
+    /// play it again from (ReplayStep, ReplayFrom). The board is the engine's.
     /// </summary>
     public class SceneFight : UIScene
     {
+        // A replay plays at this time scale.
+        private const string ReplayTimeScale = "replay";
+        private const float ReplaySpeed = 2;
+
         private UILabel dungeonLabel;
         private UILabel battleLabel;
         private UILabel replayLabel;
+        private GameObject restart;
+        private GameObject replayControls;
+        private UIInput replayStepInput;
         private GUIFight gui;
-        // The log that a replay plays, and the step it starts from; no log in a fight of the
-        // player's own.
+        // The log that a replay plays; no log in a fight of the player's own.
         private DataFightLog replayLog;
-        private int replayStep;
         private Action<string, GameObject> checkpointListeners;
 
         protected override void Build()
@@ -27,6 +33,11 @@ namespace Dravonix.Unity
             replayLabel = UiWidgets.Label(root, "Replay", "");
             replayLabel.gameObject.SetActive(false);
             UiWidgets.Button(root, "GiveUp", Locale.L("fight.giveup"), DropAndLeaveDungeon);
+            restart = UiWidgets.Button(root, "Restart", Locale.L("fight.restart"), () => Bean<GameMan>.Instance.GetState<GameFight>().RestartDungeon());
+            replayControls = UiWidgets.Add(root, "ReplayControls");
+            replayStepInput = UiWidgets.Input(replayControls, "ReplayStep", "0");
+            UiWidgets.Button(replayControls, "ReplayFrom", Locale.L("fight.replay.from"), ReplayFrom);
+            replayControls.SetActive(false);
             gui = root.AddComponent<GUIFight>();
             gui.Build();
         }
@@ -82,10 +93,34 @@ namespace Dravonix.Unity
         public void SetReplayMode(DataFightLog log, int step)
         {
             replayLog = log;
-            replayStep = step;
+            replayStepInput.value = step.ToString();
             replayLabel.text = Locale.L("fight.replay.mode", step, log.actions.Count);
             replayLabel.gameObject.SetActive(true);
+            replayControls.SetActive(true);
+            Bean<TimeScaleMan>.Instance.GetController(ReplayTimeScale).TimeScale = ReplaySpeed;
             gui.StartReplay(log, step);
+        }
+
+        /// <summary>
+        /// Plays the replay shown again, from the step typed; a step that it has not is told.
+        /// </summary>
+        private void ReplayFrom()
+        {
+            DataLocalFight fight = Bean<FightServer>.Instance.GetFight();
+            int step;
+            step = int.TryParse(replayStepInput.value, out step) ? step : -1;
+            if (fight == null || replayLog == null)
+            {
+                return;
+            }
+            try
+            {
+                GameFight.BeginReplayFrom(new DataFightReplay { dungeon = fight.dungeon, team = fight.team, friend = fight.friend, log = replayLog }, step);
+            }
+            catch (DravonixException e)
+            {
+                Bean<GameMan>.Instance.ShowMessageFail(e.result);
+            }
         }
 
         /// <summary>
@@ -103,8 +138,15 @@ namespace Dravonix.Unity
         private void EndReplayMode()
         {
             replayLog = null;
-            replayStep = 0;
             replayLabel.gameObject.SetActive(false);
+            replayControls.SetActive(false);
+            Bean<TimeScaleMan>.Instance.RemoveController(ReplayTimeScale);
+        }
+
+        public override void DestroyScene()
+        {
+            Bean<TimeScaleMan>.Instance.RemoveController(ReplayTimeScale);
+            base.DestroyScene();
         }
 
         private void Show(DataLocalFight fight)
@@ -116,6 +158,7 @@ namespace Dravonix.Unity
         internal void ShowBattle(DataLocalFight fight)
         {
             battleLabel.text = Locale.L("fight.battle", fight.battle + 1, fight.dungeon.ConfDungeon.battles.Length);
+            restart.SetActive(Bean<FightServer>.Instance.CanRestart());
         }
     }
 
