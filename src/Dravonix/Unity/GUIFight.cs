@@ -17,6 +17,10 @@ namespace Dravonix.Unity
     public class GUIFight : MonoBehaviour
     {
         private const float ReplayStartTime = 0.5f;
+        // The blow that wins the dungeon slows time down to this scale, in this real time.
+        private const string WinTimeScale = "fightwin";
+        private const float WinSlowScale = 0.3f;
+        private const float WinSlowTime = 0.5f;
         private const float EffectTime = 0.6f;
         private const int InfoLines = 4;
 
@@ -208,7 +212,7 @@ namespace Dravonix.Unity
 
         /// <summary>
         /// Holds the board while its cells move, plays a new battle's conversation and the buff's
-        /// tutorial; then a won fight of the player's own goes on to its result.
+        /// tutorial; then a won fight of the player's own slows down and goes on to its result.
         /// </summary>
         private IEnumerator AfterAction(int battleId)
         {
@@ -226,6 +230,8 @@ namespace Dravonix.Unity
             if (server.Game == game && server.IsInNormalFight() && game.DungeonMan.state.progress == DataDungeonState.State.Won && state != null)
             {
                 fightOpMan.Lock(FightOpMan.LockReason.DungeonWin);
+                yield return Bean<TimeScaleMan>.Instance.Scale(WinTimeScale, WinSlowScale, WinSlowTime);
+                Bean<TimeScaleMan>.Instance.RemoveController(WinTimeScale);
                 state.Win();
             }
         }
@@ -399,6 +405,7 @@ namespace Dravonix.Unity
 
         void OnDestroy()
         {
+            Bean<TimeScaleMan>.Instance.RemoveController(WinTimeScale);
             StopRoutines();
             if (fightOpMan != null)
             {

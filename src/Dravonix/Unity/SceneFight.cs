@@ -11,10 +11,6 @@ namespace Dravonix.Unity
     /// </summary>
     public class SceneFight : UIScene
     {
-        // A replay plays at this time scale.
-        private const string ReplayTimeScale = "replay";
-        private const float ReplaySpeed = 2;
-
         private UILabel dungeonLabel;
         private UILabel battleLabel;
         private UILabel replayLabel;
@@ -97,7 +93,6 @@ namespace Dravonix.Unity
             replayLabel.text = Locale.L("fight.replay.mode", step, log.actions.Count);
             replayLabel.gameObject.SetActive(true);
             replayControls.SetActive(true);
-            Bean<TimeScaleMan>.Instance.GetController(ReplayTimeScale).TimeScale = ReplaySpeed;
             gui.StartReplay(log, step);
         }
 
@@ -140,13 +135,6 @@ namespace Dravonix.Unity
             replayLog = null;
             replayLabel.gameObject.SetActive(false);
             replayControls.SetActive(false);
-            Bean<TimeScaleMan>.Instance.RemoveController(ReplayTimeScale);
-        }
-
-        public override void DestroyScene()
-        {
-            Bean<TimeScaleMan>.Instance.RemoveController(ReplayTimeScale);
-            base.DestroyScene();
         }
 
         private void Show(DataLocalFight fight)
