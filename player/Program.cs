@@ -34,58 +34,65 @@ static class Program
                 continue;
             }
             Console.WriteLine("> " + line);
-            switch (arg[0])
+            try
             {
-            case "click":
-                GameObject go = GameObject.Find(arg[1]);
-                if (go == null)
+                switch (arg[0])
                 {
-                    Console.WriteLine("no active object " + arg[1]);
-                    break;
-                }
-                go.SendMessage("OnClick");
-                Frames(1);
-                break;
-            case "type":
-                GameObject field = GameObject.Find(arg[1]);
-                UIInput input = field != null ? field.GetComponent<UIInput>() : null;
-                if (input == null)
-                {
-                    Console.WriteLine("no active input " + arg[1]);
-                    break;
-                }
-                input.value = arg.Length > 2 ? line.Substring(line.IndexOf(arg[2], line.IndexOf(arg[1]) + arg[1].Length)) : "";
-                Frames(1);
-                break;
-            case "tap":
-                Pointer(Point(arg, 1), Point(arg, 1));
-                break;
-            case "drag":
-                Pointer(Point(arg, 1), Point(arg, 3));
-                break;
-            case "cell":
-                Pointer(CellPoint(arg, 1), CellPoint(arg, 1));
-                break;
-            case "swap":
-                Pointer(CellPoint(arg, 1), CellPoint(arg, 3));
-                break;
-            case "wait":
-                Frames((int)Math.Ceiling(Number(arg[1]) / FrameTime));
-                break;
-            case "screen":
-                foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
-                {
-                    if (((Transform)o).parent == null)
+                case "click":
+                    GameObject go = GameObject.Find(arg[1]);
+                    if (go == null)
                     {
-                        Show((Transform)o, "");
+                        Console.WriteLine("no active object " + arg[1]);
+                        break;
                     }
+                    go.SendMessage("OnClick");
+                    Frames(1);
+                    break;
+                case "type":
+                    GameObject field = GameObject.Find(arg[1]);
+                    UIInput input = field != null ? field.GetComponent<UIInput>() : null;
+                    if (input == null)
+                    {
+                        Console.WriteLine("no active input " + arg[1]);
+                        break;
+                    }
+                    input.value = arg.Length > 2 ? line.Substring(line.IndexOf(arg[2], line.IndexOf(arg[1]) + arg[1].Length)) : "";
+                    Frames(1);
+                    break;
+                case "tap":
+                    Pointer(Point(arg, 1), Point(arg, 1));
+                    break;
+                case "drag":
+                    Pointer(Point(arg, 1), Point(arg, 3));
+                    break;
+                case "cell":
+                    Pointer(CellPoint(arg, 1), CellPoint(arg, 1));
+                    break;
+                case "swap":
+                    Pointer(CellPoint(arg, 1), CellPoint(arg, 3));
+                    break;
+                case "wait":
+                    Frames((int)Math.Ceiling(Number(arg[1]) / FrameTime));
+                    break;
+                case "screen":
+                    foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Transform)))
+                    {
+                        if (((Transform)o).parent == null)
+                        {
+                            Show((Transform)o, "");
+                        }
+                    }
+                    break;
+                case "quit":
+                    return;
+                default:
+                    Console.WriteLine("unknown command " + arg[0]);
+                    break;
                 }
-                break;
-            case "quit":
-                return;
-            default:
-                Console.WriteLine("unknown command " + arg[0]);
-                break;
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException)
+            {
+                Console.WriteLine("missing or wrong arguments for " + arg[0]);
             }
         }
     }
