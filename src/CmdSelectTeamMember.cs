@@ -114,6 +114,7 @@ public class CmdSelectTeamMember : CmdIconListSelection
                 }
         }
         // Saved and broadcast on every tap, including taps that changed nothing.
+        Bean<GameData>.Instance.localchange.team = dataTeam;
         Bean<UserMan>.Instance.WriteData();
         Bean<CardMan>.Instance.BroadCastChangeEvent();
         NotifyDataItemChange();

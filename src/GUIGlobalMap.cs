@@ -7,9 +7,12 @@ using Dravonix.Unity;
 using UnityEngine;
 
 /// <summary>
-/// The world map: a widget per world region, named Region&lt;id&gt;, with the region's state; a
-/// tap opens the region's map. The role's figure stands at the current region and walks to a
-/// region just unlocked. An Activity button opens the activity map while an activity is open.
+/// The world map: its areas side by side, each under clouds until one of its regions opens,
+/// with a widget per world region, named Region&lt;id&gt;, that shows the region's state and its
+/// activity flag; a tap opens the region's map. The role's figure stands at the current region;
+/// after a fight that opens a region, the cleared region turns cleared, a new area comes out of
+/// its clouds and the figure walks to the region. An Activity button opens the activity map
+/// while an activity is open.
 /// </summary>
 public class GUIGlobalMap : UIElemScreen
 {
@@ -26,10 +29,11 @@ public class GUIGlobalMap : UIElemScreen
     private UILabel notice;
     private GameObject activity;
     private GameObject world;
-    private GUIMapArea area;
+    private UIMapRegionSet regions;
     private MapAvatar avatar;
     private GUIMapRegionCreator creator;
     private GUIMapRegionFlagCreator flagCreator;
+    private IEnumerator news;
 
     void Awake()
     {
@@ -70,16 +74,16 @@ public class GUIGlobalMap : UIElemScreen
     {
         gameObject.SetActive(true);
         MapMan map = Bean<MapMan>.Instance;
-        BuildArea(map.WorldArea);
-        foreach (MapRegion region in map.WorldArea.regions)
-        {
-            UpdateRegion(area.uiRegions[region.regionIndex], region);
-        }
+        Build(map.WorldAreas);
+        regions.UpdateView();
+        regions.SetWorldVisible(true, false);
+        regions.SetActivityVisible(false, true);
         activity.SetActive(Enumerable.Range(0, 4).Any(i => map.GetActiveActivityRegions(i).Count > 0));
 
         MapRegion current = map.GetCurrentWorldRegion();
         GUIMapCmdUnlockRegion unlock = command as GUIMapCmdUnlockRegion;
         notice.text = "";
+        news = null;
         if (current != null)
         {
             avatar.SetPos(RegionPosition(unlock != null && unlock.prev != null ? unlock.prev : current));
@@ -87,7 +91,11 @@ public class GUIGlobalMap : UIElemScreen
         if (unlock != null && unlock.income != null)
         {
             notice.text = Locale.L("mainmenu.map.region.unlock", unlock.income.Conf.Name);
-            avatar.MoveTo(RegionPosition(unlock.income));
+            if (unlock.prev == null || unlock.prev.area != unlock.income.area)
+            {
+                regions.SetAreaLock(unlock.income.area);
+            }
+            news = Unlock(unlock);
         }
         else if (command is GUIMapCmdAfterCreateRole)
         {
@@ -97,48 +105,82 @@ public class GUIGlobalMap : UIElemScreen
         cmd = command as Cmd ?? new Cmd();
     }
 
-    /// <summary>
-    /// A slot per world region, in one area.
-    /// </summary>
-    private void BuildArea(MapArea mapArea)
+    public override IEnumerator PlayAnimation(UIElemAnimation anim)
     {
-        if (area != null && area.regions.Length == mapArea.regions.Count)
+        IEnumerator shown = news;
+        news = null;
+        if (shown != null && (anim == UIElemAnimation.ShowPushStack || anim == UIElemAnimation.ShowPopStack))
+        {
+            yield return shown;
+        }
+    }
+
+    /// <summary>
+    /// The region just cleared turns cleared, a new area comes out of its clouds, and the figure
+    /// walks to the region that opened.
+    /// </summary>
+    private IEnumerator Unlock(GUIMapCmdUnlockRegion unlock)
+    {
+        if (unlock.prev != null)
+        {
+            yield return regions.GetRegion(unlock.prev).SwitchStateAnim(MapRegionState.MAP_REGION_STATE_INPROGRESS, MapRegionState.MAP_REGION_STATE_CLEARED);
+        }
+        if (unlock.prev == null || unlock.prev.area != unlock.income.area)
+        {
+            yield return regions.ShowUnlockArea(unlock.income.area);
+        }
+        regions.UpdateView();
+        avatar.MoveTo(RegionPosition(unlock.income));
+    }
+
+    /// <summary>
+    /// An area per world area, a slot per region in it, and the region set over them.
+    /// </summary>
+    private void Build(List<MapArea> mapAreas)
+    {
+        if (regions != null && regions.uiWorldAreas.Select(a => a.regions.Length).SequenceEqual(mapAreas.Select(a => a.regions.Count)))
         {
             return;
         }
         world.ClearAllChild();
-        area = area ?? world.AddComponent<GUIMapArea>();
-        area.mapArea = mapArea;
-        area.regions = new GameObject[mapArea.regions.Count];
-        for (int i = 0; i < area.regions.Length; i++)
+        var areas = new GUIMapArea[mapAreas.Count];
+        float x = 0;
+        for (int a = 0; a < areas.Length; a++)
         {
-            area.regions[i] = UiWidgets.Add(world, "Slot" + mapArea.regions[i].regionid);
-            area.regions[i].transform.localPosition = new Vector3(i * RegionSpacing, 0, 0);
+            GameObject go = UiWidgets.Add(world, "Area" + a);
+            go.transform.localPosition = new Vector3(x, 0, 0);
+            areas[a] = go.AddComponent<GUIMapArea>();
+            areas[a].clouds = new[] { UiWidgets.Label(go, "Clouds", Locale.L("mainmenu.map.clouds")).gameObject };
+            areas[a].regions = new GameObject[mapAreas[a].regions.Count];
+            for (int i = 0; i < areas[a].regions.Length; i++)
+            {
+                areas[a].regions[i] = UiWidgets.Add(go, "Slot" + mapAreas[a].regions[i].regionid);
+                areas[a].regions[i].transform.localPosition = new Vector3(i * RegionSpacing, 0, 0);
+            }
+            x += areas[a].regions.Length * RegionSpacing;
         }
-        area.Init(creator, flagCreator);
-        GameObject figure = UiWidgets.Label(world, "Avatar", Locale.L("mainmenu.map.avatar")).gameObject;
-        avatar = new MapAvatar(figure);
+        GUIMapArea activityArea = UiWidgets.Add(world, "ActivityArea").AddComponent<GUIMapArea>();
+        activityArea.regions = new GameObject[0];
+        regions = new UIMapRegionSet();
+        regions.OnClickRegion = OnClickRegion;
+        regions.Init(areas, activityArea, UiWidgets.Add(world, "Road"), creator, creator, flagCreator);
+        foreach (MapRegion region in mapAreas.SelectMany(a => a.regions))
+        {
+            GUIMapRegion widget = TransOfRegion(region).gameObject.GetComponentInChildren<GUIMapRegion>();
+            widget.name = "Region" + region.regionid;
+            widget.title = region.Conf.Name;
+        }
+        avatar = new MapAvatar(UiWidgets.Label(world, "Avatar", Locale.L("mainmenu.map.avatar")).gameObject);
     }
 
     public Transform TransOfRegion(MapRegion region)
     {
-        return area.GetRegionTransfrom(region);
+        return regions.GetRegionTransform(region.regionid, false);
     }
 
     private Vector3 RegionPosition(MapRegion region)
     {
-        return area.GetRegionTransfrom(region).position;
-    }
-
-    private void UpdateRegion(UIMapRegion uiRegion, MapRegion region)
-    {
-        uiRegion.SetUI(region.Conf.type);
-        GUIMapRegion widget = area.GetRegionTransfrom(region).gameObject.GetComponentInChildren<GUIMapRegion>();
-        widget.name = "Region" + region.regionid;
-        widget.title = region.Conf.Name;
-        uiRegion.SetState(Bean<MapMan>.Instance.GetRegionState(region.regionid));
-        uiRegion.SetUIFlag(MapReginFlag.MAP_REGION_FLAG_NONE);
-        uiRegion.OnClick = () => OnClickRegion(region);
+        return TransOfRegion(region).position;
     }
 
     private void OnClickRegion(MapRegion region)

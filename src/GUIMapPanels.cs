@@ -9,8 +9,8 @@ using UnityEngine;
 
 /// <summary>
 /// The panels over a map, one shown at a time: lists of regions and of dungeons, and a dungeon's
-/// details. A region in a list opens its dungeons, an open dungeon its details, and Go in the
-/// details the team screen.
+/// details. A region in a list opens its dungeons, an open dungeon its details (a world dungeon's
+/// on its region's map), and Go in the details the team screen.
 /// </summary>
 public class GUIMapPanels : MonoBehaviour
 {
@@ -163,7 +163,7 @@ public class GUIMapList : MonoBehaviour
                 {
                     if (open)
                     {
-                        Co.Start(cmd.mapPanels.ShowDungeonDetails(dungeon, true));
+                        Bean<SceneMainMenu>.Instance.NavigatorAdvanceDungeonDetails(dungeon);
                     }
                     else
                     {

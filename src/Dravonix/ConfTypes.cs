@@ -984,6 +984,11 @@ namespace Dravonix
         /// The locale key of the name.
         /// </summary>
         public string name;
+        /// <summary>
+        /// The world area that holds a world region, from 0; an area stays under clouds until
+        /// one of its regions opens.
+        /// </summary>
+        public int area;
 
         public string Name
         {
@@ -1269,12 +1274,25 @@ namespace Dravonix
         public int id;
     }
 
+    /// <summary>
+    /// A ranking of the roles: what they are ranked by, under a name (locale key).
+    /// </summary>
     public class ConfTopList
     {
         public int id;
+        public TopListType type;
+        public string name;
 
         public enum TopListType
         {
+            /// <summary>
+            /// By level, then exp.
+            /// </summary>
+            TOPLIST_TYPE_LEVEL,
+            /// <summary>
+            /// By the stars got in all dungeons.
+            /// </summary>
+            TOPLIST_TYPE_STAR,
         }
     }
 

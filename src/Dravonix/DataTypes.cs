@@ -484,10 +484,12 @@ namespace Dravonix
     {
     }
 
-    // What the server does not hold: the tutorial history once one is recorded, else null.
+    // What the server does not hold: the tutorial history once one is recorded, and the team
+    // once changed here until a dungeon's entry tells the server; else null.
     public class DataLocalChange
     {
         public DataTutorialHistory tutorials;
+        public DataRoleTeam team;
     }
 
     /// <summary>

@@ -33,6 +33,7 @@ namespace Dravonix
         DUNGEON_FINISH,
         CARD_UPGRADE,
         LOTTERY,
+        TOP_LIST,
     }
 
     /// <summary>

@@ -139,6 +139,7 @@ namespace Dravonix
                     {
                         net.team = r.team;
                     }
+                    Bean<GameData>.Instance.localchange.team = null;
                     if (onStart != null)
                     {
                         onStart(r);

@@ -259,11 +259,20 @@ namespace Dravonix
         /// <summary>
         /// The team for a fight in the dungeon: copies of the cards of the role's team by slot
         /// (a slot whose card the role no longer has is empty), and the helper friend's card.
+        /// Before the role is made (the first fight), the first starting team of role creation.
         /// </summary>
         public DataFightTeam CreateFightTeam(DataDungeon dungeon)
         {
             DataNet net = Bean<GameData>.Instance.net;
             var team = new DataFightTeam { teamindex = net.team.teamindex, partner = dungeon.partner };
+            if (!Bean<UserMan>.Instance.HasRole())
+            {
+                foreach (ConfNewRoleTeam.Card c in Config.rolecreate.teams[0].cards)
+                {
+                    team.cards.Add(new DataCard(team.cards.Count + 1, c.id, c.level, 0, 0, 0, 0, 0, 0));
+                }
+                return team;
+            }
             foreach (long serial in net.team.cards)
             {
                 DataCard card;

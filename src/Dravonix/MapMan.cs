@@ -39,8 +39,8 @@ namespace Dravonix
     }
 
     /// <summary>
-    /// A part of the map and its regions in the order of their ids: the world is one area, the
-    /// activities another.
+    /// A part of the map and its regions in the order of their ids: the world has its areas
+    /// (ConfRegion.area), the activities are one more.
     /// </summary>
     public class MapArea
     {
@@ -96,8 +96,8 @@ namespace Dravonix
         private readonly Dictionary<int, MapRegion> regions = new Dictionary<int, MapRegion>();
         private readonly Dictionary<int, MapDungeon> dungeons = new Dictionary<int, MapDungeon>();
         private readonly List<MapDungeon> worldDungeons = new List<MapDungeon>();
+        private readonly List<MapArea> worldAreas = new List<MapArea>();
         private Dictionary<int, ConfRegion> builtFrom;
-        private MapArea worldArea;
         private MapArea activityArea;
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Dravonix
             regions.Clear();
             dungeons.Clear();
             worldDungeons.Clear();
-            worldArea = new MapArea(0, RegionType.REGION_WORLD_MAP);
+            worldAreas.Clear();
             activityArea = new MapArea(0, RegionType.REGION_ACTIVITY);
             List<int> ids = new List<int>(Config.regions.Keys);
             ids.Sort();
@@ -122,7 +122,11 @@ namespace Dravonix
                 ConfRegion conf = Config.regions[id];
                 MapRegion region = new MapRegion(id);
                 regions.Add(id, region);
-                region.area = conf.type == RegionType.REGION_WORLD_MAP ? worldArea : activityArea;
+                while (conf.type == RegionType.REGION_WORLD_MAP && worldAreas.Count <= conf.area)
+                {
+                    worldAreas.Add(new MapArea(worldAreas.Count, RegionType.REGION_WORLD_MAP));
+                }
+                region.area = conf.type == RegionType.REGION_WORLD_MAP ? worldAreas[conf.area] : activityArea;
                 region.regionIndex = region.area.regions.Count;
                 region.area.regions.Add(region);
                 foreach (int dungeonId in conf.dungeon_ids)
@@ -202,12 +206,15 @@ namespace Dravonix
             return index > 0 ? order[index - 1] : null;
         }
 
-        public MapArea WorldArea
+        /// <summary>
+        /// The world's areas, by their index.
+        /// </summary>
+        public List<MapArea> WorldAreas
         {
             get
             {
                 Build();
-                return worldArea;
+                return worldAreas;
             }
         }
 

@@ -59,7 +59,8 @@ namespace Dravonix
         }
 
         /// <summary>
-        /// The server's data replaces the client's copy; a login without a role leaves none.
+        /// The server's data replaces the client's copy, the role's dungeons and their stars
+        /// too; a login without a role leaves none.
         /// </summary>
         private static void SyncRole(Login_Re re)
         {
@@ -95,7 +96,13 @@ namespace Dravonix
             {
                 data.net.items.items[i.itemid] = NetDataUtil.ToItem(i);
             }
-            data.net.team = NetDataUtil.ToTeamData(r.team);
+            // A team changed here stays until the server learns it, at the next dungeon's entry.
+            data.net.team = data.localchange.team ?? NetDataUtil.ToTeamData(r.team);
+            data.net.dungeon = new DataDungeonHistory();
+            foreach (GDungeonStatus d in r.dungeons)
+            {
+                data.net.dungeon.SetCleared(d.dungeonid, (DungeonStatus)d.status);
+            }
         }
 
         public bool HasRole()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Dravonix.Unity;
 
@@ -208,12 +209,38 @@ namespace Dravonix
                 GetWorldArea(area).CloudShow();
             }
         }
+        /// <summary>
+        /// Each world area of the UI shows the map's area of its index; the config has no
+        /// settings of areas.
+        /// </summary>
         private void UpdateWorldMapArea()
         {
+            List<Dravonix.MapArea> areas = mapMan.WorldAreas;
+            for (int i = 0; i < uiWorldAreas.Length; i++)
+            {
+                UpdateWorldMapArea(uiWorldAreas[i], i < areas.Count ? areas[i] : null, null);
+            }
         }
 
+        /// <summary>
+        /// The area's regions in its slots, in their order, and the slots beyond them empty; an
+        /// area none of whose regions is open stays under its clouds.
+        /// </summary>
         private void UpdateWorldMapArea(GUIMapArea area, Dravonix.MapArea mapArea, ConfMapArea confArea)
         {
+            area.mapArea = mapArea;
+            for (int i = 0; i < area.uiRegions.Count; i++)
+            {
+                UpdateRegion(area.uiRegions[i], mapArea != null && i < mapArea.regions.Count ? mapArea.regions[i] : null);
+            }
+            if (mapArea == null || mapArea.regions.All(r => mapMan.GetRegionState(r.regionid) == MapRegionState.MAP_REGION_STATE_LOCK))
+            {
+                area.CloudShow();
+            }
+            else
+            {
+                area.CloudHide();
+            }
         }
 
         private void UpdateRegion(Dravonix.Unity.UIMapRegion uiMapRegion, Dravonix.MapRegion region)

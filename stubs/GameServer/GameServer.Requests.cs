@@ -16,6 +16,7 @@ public partial class GameServer
     private const int EquipSlots = 4;
     private const int FindLimit = 20;
     private const int RecommendLimit = 10;
+    private const int TopListSize = 20;
     // BuySomeValue keys and the MuchAward category that the client sends.
     private const int BuyFriendSlots = 1;
     private const int BuySp = 2;
@@ -384,6 +385,26 @@ public partial class GameServer
         RankRecord record = ranks[index];
         Role ranked = roles[record.roleId];
         return new GRankItem { roleid = ranked.id, rolename = ranked.name ?? string.Empty, level = ranked.level, rank = index + 1, rounds = record.rounds };
+    }
+
+    // Every role ranked by the list's kind, the highest first and the earlier made first among
+    // equals; the first TopListSize of them.
+    private Protocol OnTopList(TopList request)
+    {
+        TopList_Re re = new TopList_Re { toplistid = request.toplistid };
+        ConfTopList conf = Config.Get<ConfTopList>(request.toplistid, false);
+        if (conf == null)
+        {
+            re.retcode = NotFound;
+            return re;
+        }
+        bool stars = conf.type == ConfTopList.TopListType.TOPLIST_TYPE_STAR;
+        Func<Role, int> value = r => stars ? r.dungeonStars.Values.Sum(s => Convert.ToString(s, 2).Count(b => b == '1')) : r.level;
+        foreach (Role r in roles.Values.OrderByDescending(value).ThenByDescending(r => stars ? 0 : r.exp).ThenBy(r => r.id).Take(TopListSize))
+        {
+            re.items.Add(new GTopListItem { roleid = r.id, rolename = r.name ?? string.Empty, level = r.level, rank = re.items.Count + 1, value = value(r) });
+        }
+        return re;
     }
 
     // Failures of ItemEquip, ItemForge, ItemSell and ItemUse go as ServerNotify: the client takes
@@ -926,6 +947,10 @@ public partial class GameServer
         if (role.teams.Count > 0)
         {
             data.team = (GTeam)role.teams[0].Clone();
+        }
+        foreach (KeyValuePair<int, int> stars in role.dungeonStars)
+        {
+            data.dungeons.Add(new GDungeonStatus { dungeonid = stars.Key, status = stars.Value });
         }
         return data;
     }

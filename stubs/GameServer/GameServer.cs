@@ -356,6 +356,9 @@ public partial class GameServer
                 return check != Ok ? Notify(request, check, reason) : OnFriendRecommend(role);
             case MailSend.PROTOCOL_TYPE:
                 return check != Ok ? new MailSend_Re { retcode = check } : OnMailSend(role, (MailSend)request);
+            case TopList.PROTOCOL_TYPE:
+                TopList top = (TopList)request;
+                return check != Ok ? new TopList_Re { retcode = check, toplistid = top.toplistid } : OnTopList(top);
         }
         return Notify(request, NotAllowed, "not handled");
     }

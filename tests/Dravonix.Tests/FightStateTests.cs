@@ -39,6 +39,15 @@ namespace Dravonix.Tests
             Assert.True(NetworkTests.Run(Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<TaskDungeonStart.Result>(new TaskDungeonStart(param), r => started = r, null)).IsAccpeted);
             Bean<GameMan>.Instance.SwitchTo(GameStateType.Fight, started.dungeon);
             Frames(() => Bean<FightServer>.Instance.IsInNormalFight() && GameObject.Find("SceneFight/GiveUp") != null);
+            // The battle's conversation goes on with Next; its mask holds the other clicks.
+            bool talked = false;
+            Frames(() =>
+            {
+                GameObject next = GameObject.Find("TutorialNext");
+                next?.SendMessage("OnClick");
+                talked |= next != null;
+                return talked && next == null && !Bean<UiMan>.Instance.IsCamerasLocked;
+            });
             return started.dungeon;
         }
 

@@ -135,7 +135,7 @@ namespace Dravonix.Tests
             Assert.Null(new CmdMapDungeonList(null, null).ToDataProvidor());
 
             Assert.Equal(new[] { map.GetRegion(3) }, map.GetActiveActivityRegions(1));
-            Assert.Empty(map.GetActiveActivityRegions(0));
+            Assert.Equal(new[] { map.GetRegion(1) }, map.GetActiveActivityRegions(0));
             Assert.True(Bean<DungeonMan>.Instance.IsAccessible(Config.Get<ConfDungeon>(4)));
             Config.activitydungeons[1].end_time = 1;
             Assert.Empty(map.GetActiveActivityRegions(1));

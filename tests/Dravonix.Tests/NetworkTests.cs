@@ -28,6 +28,8 @@ namespace Dravonix.Tests
         internal static void UseTempSave()
         {
             ConfigAndSaveTests.LoadShippedData();
+            // Without the shipped tutorials, whose masks would hold the clicks of other jobs.
+            Config.tutorials.Clear();
             AppConfig.path_context.external_folder = Path.Combine(Path.GetTempPath(), "dravonix-" + Guid.NewGuid().ToString("N"));
             Bean<UserMan>.Instance.BuildAndLoadNewSave();
         }
@@ -37,9 +39,9 @@ namespace Dravonix.Tests
         /// </summary>
         internal static global::GameServer Connect(string identity)
         {
-            UseTempSave();
             var server = new global::GameServer(Application.streamingAssetsPath);
             server.Start("127.0.0.1", 0);
+            UseTempSave();
             var conf = new ConfServer { name = "test", host = "127.0.0.1", port = server.Port };
             Bean<NetworkMan>.Instance.SetupConnection(new ConnectInfo(conf, identity, 0, "linux", "", "", "", "", Bean<UserMan>.Instance.OnConnectServer));
             return server;

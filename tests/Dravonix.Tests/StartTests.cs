@@ -66,6 +66,9 @@ namespace Dravonix.Tests
                 Assert.Contains("GameMan: enter state BootUp", entered);
                 Click("Login");
                 Click("Skip");
+                // The first fight, won at once, leads to the role's creation.
+                Until(() => Bean<FightServer>.Instance.IsInNormalFight());
+                Bean<SceneFight>.Instance.GetGui().TutorialKillMonsters();
                 Until(() => Bean<GameMan>.Instance.GetState<GameCreateRole>() != null);
                 Click("Create");
                 var refused = DateTime.Now.AddSeconds(1);
@@ -82,6 +85,10 @@ namespace Dravonix.Tests
             finally
             {
                 LogMan.EventReceiveLog -= listen;
+                // The new role's first tutorial goes, with its mask.
+                Co.Start(Bean<TutorialMan>.Instance.BreakCurrentTutorial());
+                Co.Update();
+                Co.Update();
                 UnityEngine.Object.Destroy(start);
                 FrameLoop.Tick(0.05f);
                 Environment.SetEnvironmentVariable("STREAMING_ASSETS", null);

@@ -1043,6 +1043,7 @@ namespace Dravonix.Generated
 				d.dungeon_ids = null;
 			}
 			d.name = (o.ReadBoolean() ? o.ReadString() : null);
+			d.area = o.ReadInt32();
 			return d;
 		}
 
@@ -1063,6 +1064,7 @@ namespace Dravonix.Generated
 			o.Write(d.name != null);
 			if (d.name != null)
 				o.Write(d.name);
+			o.Write(d.area);
 		}
 	}
 
@@ -1470,6 +1472,8 @@ namespace Dravonix.Generated
 				return null;
 			ConfTopList d = new ConfTopList();
 			d.id = o.ReadInt32();
+			d.type = (ConfTopList.TopListType)o.ReadInt32();
+			d.name = (o.ReadBoolean() ? o.ReadString() : null);
 			return d;
 		}
 
@@ -1479,6 +1483,10 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			o.Write(d.id);
+			o.Write((int)d.type);
+			o.Write(d.name != null);
+			if (d.name != null)
+				o.Write(d.name);
 		}
 	}
 
@@ -1702,6 +1710,7 @@ namespace Dravonix.Generated
 				return null;
 			DataLocalChange d = new DataLocalChange();
 			d.tutorials = DataTutorialHistorySerializer.Read(o);
+			d.team = DataRoleTeamSerializer.Read(o);
 			return d;
 		}
 
@@ -1711,6 +1720,7 @@ namespace Dravonix.Generated
 			if (d == null)
 				return;
 			DataTutorialHistorySerializer.Write(o, d.tutorials);
+			DataRoleTeamSerializer.Write(o, d.team);
 		}
 	}
 

@@ -54,7 +54,8 @@ namespace Dravonix.Unity
     }
 
     /// <summary>
-    /// The opening film of a new account; its end, or a Skip click, leads to the role's creation.
+    /// The opening film of a new account; its end, or a Skip click, leads to the first fight, in
+    /// the dungeon where everything begins, and that to the role's creation.
     /// </summary>
     public class GameStartFilm : GameState
     {
@@ -72,7 +73,7 @@ namespace Dravonix.Unity
             {
                 yield return null;
             }
-            Bean<GameMan>.Instance.SwitchTo(GameStateType.CreateRole);
+            Bean<GameMan>.Instance.SwitchTo(GameStateType.Fight, new DataDungeon { dungeonId = Config.dungeonconst.dungeon_where_everything_begins, seed = Rand.RandomInt(0, int.MaxValue) });
         }
     }
 

@@ -1,5 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using LANRAREL.Common;
+using LANRAREL.Realm.Data;
 using UnityEngine;
 
 namespace Dravonix.Unity
@@ -101,6 +104,25 @@ namespace Dravonix.Unity
             }
         }
 
+        /// <summary>
+        /// The dungeon's details where its map shows them: a world dungeon's region map, or the
+        /// activity map's panel over the one shown.
+        /// </summary>
+        public void NavigatorAdvanceDungeonDetails(MapDungeon dungeon)
+        {
+            object command = GUIMapCmdCreator.CreateMapCmdShowDungeonDetails(dungeon);
+            IUIElem top = IsLoaded ? gui.uiContent.Top : null;
+            if (top != null && gui.uiContent.Find(command) == top)
+            {
+                top.Show(command, gui.uiContent, null);
+                Co.Start(top.PlayAnimation(UIElemAnimation.ShowPopStack));
+            }
+            else
+            {
+                NavigatorAdvance(command);
+            }
+        }
+
         public void TryNavigatorResetCardBag()
         {
             NavigatorReset(new CmdCardList());
@@ -177,12 +199,30 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// The server has no request for the ranking, so the player is told that it is not open.
+        /// Asks the server for each top list of the config, then shows them, a list at a time.
         /// </summary>
         public void TryRequireTopListAndShow()
         {
-            LogMan.Warning("SceneMainMenu: the protocol has no top list request");
-            Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.toplist.none"));
+            Co.Start(RequireTopListAndShow());
+        }
+
+        private IEnumerator RequireTopListAndShow()
+        {
+            var lists = new CmdTopList();
+            using (new UICommitingLock())
+            {
+                foreach (ConfTopList conf in Config.toplists.Values.OrderBy(t => t.id))
+                {
+                    WaitResult<CommitResult> wait = Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<RpcDataVector<GTopListItem>>(new TaskTopList(conf), r => lists.Add(conf, r), null);
+                    yield return wait.Wait();
+                    if (!wait.Result.IsAccpeted)
+                    {
+                        Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.toplist.fail", wait.Result.retcode));
+                        yield break;
+                    }
+                }
+            }
+            NavigatorAdvance(lists);
         }
     }
 }

@@ -77,7 +77,9 @@ namespace Dravonix.Unity
             conversation = UiWidgets.Add(root, "Conversation");
             speaker = UiWidgets.Label(conversation, "Speaker", "");
             sentence = UiWidgets.Label(conversation, "Sentence", "");
-            next = UiWidgets.Button(root, "TutorialNext", "", () => { if (clicked != null) clicked.SetFinish(); });
+            // On the mask, so its taps are not locked out.
+            next = UiWidgets.Label(root, "TutorialNext", "").gameObject;
+            UIEventListener.Get(next).onClick = go => { if (clicked != null) clicked.SetFinish(); };
             swipe = root.AddComponent<SwipeReader>();
             End();
         }

@@ -152,11 +152,12 @@ namespace Dravonix.Unity
             yield return TutorialFightUtil.WaitBeforeNextInput(Gui);
         }
 
-        // The page over the card until the player casts its skill.
+        // The page over the card until the player casts its skill, tapping it through the mask.
         protected IEnumerator Cast(int step, int cardIndex)
         {
             Doc.GoToStep(step);
             Highlight(TutorialFightUtil.GetTeamCardBounds(Gui, cardIndex));
+            Tutorial.SetMaskColliderDisabled();
             yield return TutorialFightUtil.WaitForCardSkillCast(Gui, cardIndex);
             Tutorial.HideArrow();
             yield return TutorialFightUtil.WaitBeforeNextInput(Gui);
@@ -373,13 +374,15 @@ namespace Dravonix.Unity
         }
     }
 
-    // The world map's Activity button, then the activity map.
+    // The world map's Activity button, then the activity map with the regions of the first
+    // building whose activity is open.
     public class TutorialActivity : TutorialMenuGuide
     {
         protected override IEnumerator Steps(ConfTutorial conf)
         {
             GUIGlobalMap world = Top<GUIGlobalMap>();
-            yield return Open(1, world != null ? world.transform.Find("Activity") : null, () => Menu.NavigatorAdvance(new GUIActivityMap.Cmd()));
+            int building = Enumerable.Range(0, 4).FirstOrDefault(i => Bean<MapMan>.Instance.GetActiveActivityRegions(i).Count > 0);
+            yield return Open(1, world != null ? world.transform.Find("Activity") : null, () => Menu.NavigatorAdvance(new GUIMapCmdShowActivityRegions(building)));
             yield return Pages(2);
         }
     }
@@ -415,6 +418,8 @@ namespace Dravonix.Unity
             }
             GUIRegionMap regionMap = Top<GUIRegionMap>();
             yield return Open(2, regionMap != null ? regionMap.TransOfDungeon(dungeon.dungeonid) : null, () => Menu.NavigatorAdvanceBattleTeam(dungeon));
+            // The way is shown; a tutorial of the team screen may cut the rest off.
+            Bean<TutorialMan>.Instance.Save();
             yield return Pages(3);
         }
     }

@@ -63,10 +63,20 @@ namespace Dravonix.Unity
             return label;
         }
 
+        /// <summary>
+        /// A tap on it runs the action, unless the cameras are locked (a tutorial's mask is over
+        /// it).
+        /// </summary>
         public static GameObject Button(GameObject parent, string name, string text, Action onClick)
         {
             GameObject button = Label(parent, name, text).gameObject;
-            UIEventListener.Get(button).onClick = go => onClick();
+            UIEventListener.Get(button).onClick = go =>
+            {
+                if (!Bean<UiMan>.Instance.IsCamerasLocked)
+                {
+                    onClick();
+                }
+            };
             return button;
         }
 

@@ -26,6 +26,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 	public LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard> cards;
 	public LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem> items;
 	public LANRAREL.Realm.Data.GTeam team;
+	public LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GDungeonStatus> dungeons;
 	
 	public GRoleData()
 	{
@@ -45,11 +46,12 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		cards = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>();
 		items = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>();
 		team = new LANRAREL.Realm.Data.GTeam();
+		dungeons = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GDungeonStatus>();
 	}
 	
 	public object Clone()
 	{
-		return new GRoleData() { roleid = roleid, rolename = (string)rolename.Clone(), level = level, exp = exp, money = money, cash = cash, sp = sp, last_sp_update = last_sp_update, friendpoint = friendpoint, friend_max_by_cash = friend_max_by_cash, vip_exp = vip_exp, nextserial = nextserial, server_in_fight_dungeon_id = server_in_fight_dungeon_id, cards = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>)cards.Clone(), items = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>)items.Clone(), team = (LANRAREL.Realm.Data.GTeam)team.Clone() };
+		return new GRoleData() { roleid = roleid, rolename = (string)rolename.Clone(), level = level, exp = exp, money = money, cash = cash, sp = sp, last_sp_update = last_sp_update, friendpoint = friendpoint, friend_max_by_cash = friend_max_by_cash, vip_exp = vip_exp, nextserial = nextserial, server_in_fight_dungeon_id = server_in_fight_dungeon_id, cards = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>)cards.Clone(), items = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>)items.Clone(), team = (LANRAREL.Realm.Data.GTeam)team.Clone(), dungeons = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GDungeonStatus>)dungeons.Clone() };
 	}
 	
 	public Common.OctetsStream marshal(Common.OctetsStream __os__)
@@ -70,6 +72,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		__os__.marshal(cards);
 		__os__.marshal(items);
 		__os__.marshal(team);
+		__os__.marshal(dungeons);
 		return __os__;
 	}
 	
@@ -91,6 +94,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		__os__.unmarshal(cards);
 		__os__.unmarshal(items);
 		__os__.unmarshal(team);
+		__os__.unmarshal(dungeons);
 		return __os__;
 	}
 }
