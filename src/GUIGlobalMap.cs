@@ -205,7 +205,8 @@ public class GUIGlobalMap : UIElemScreen
 }
 
 /// <summary>
-/// A region's widget on the world map: its name and state. A tap runs the action given.
+/// A region's widget on the world map: its name and state. A tap runs the action given, unless
+/// the map's camera is locked.
 /// </summary>
 public class GUIMapRegion : MonoBehaviour
 {
@@ -213,7 +214,13 @@ public class GUIMapRegion : MonoBehaviour
 
     public void OnClick(Action action)
     {
-        UIEventListener.Get(gameObject).onClick = go => action();
+        UIEventListener.Get(gameObject).onClick = go =>
+        {
+            if (!Bean<UiMan>.Instance.IsCamerasLocked)
+            {
+                action();
+            }
+        };
     }
 
     public void ShowState(MapRegionState state)

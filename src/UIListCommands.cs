@@ -250,16 +250,16 @@ public class UIList : MonoBehaviour
                 UiWidgets.Add(gameObject, "Separator");
             }
             IUIListDataItem item = icon as IUIListDataItem;
-            GameObject cell = UiWidgets.Button(gameObject, "Icon" + index, Text(icon), () => { });
-            cell.transform.localPosition = new Vector3(index % 5, -(index / 5), 0);
-            UIEventListener.Get(cell).onClick = go =>
+            GameObject cell = null;
+            cell = UiWidgets.Button(gameObject, "Icon" + index, Text(icon), () =>
             {
-                lastHitObjectPosition = go.transform.position;
+                lastHitObjectPosition = cell.transform.position;
                 if (item != null)
                 {
                     item.OnClick();
                 }
-            };
+            });
+            cell.transform.localPosition = new Vector3(index % 5, -(index / 5), 0);
             index++;
         }
     }

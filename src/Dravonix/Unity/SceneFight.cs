@@ -110,6 +110,8 @@ namespace Dravonix.Unity
         private void Show(DataLocalFight fight)
         {
             dungeonLabel.text = Locale.L("fight.dungeon", fight.dungeon.dungeonId);
+            // The first fight, before the role is made, cannot be given up.
+            root.transform.Find("GiveUp").gameObject.SetActive(!fight.dungeon.ConfDungeon.WhereEverythingBegins);
             gui.BeginFight();
         }
 

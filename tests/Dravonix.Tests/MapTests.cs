@@ -1,0 +1,169 @@
+using System;
+using System.Linq;
+using Dravonix;
+using Dravonix.Unity;
+using UnityEngine;
+using Xunit;
+using S = Dravonix.DungeonStatus;
+
+namespace Dravonix.Tests
+{
+    public class MapTests
+    {
+        const string W = "SceneMainMenu/Content/GlobalMap/World/";
+
+        static void Frames(Func<bool> until)
+        {
+            for (int i = 0; i < 1000 && !until(); i++)
+            {
+                FrameLoop.Tick(0.01f);
+                Co.Update();
+                System.Threading.Thread.Sleep(2);
+            }
+            Assert.True(until());
+        }
+
+        static void Click(string name)
+        {
+            Frames(() => GameObject.Find(name) != null);
+            GameObject.Find(name).SendMessage("OnClick");
+            Co.Update();
+        }
+
+        static string Text(string name)
+        {
+            GameObject go = GameObject.Find(name);
+            return go != null ? go.GetComponent<UILabel>().text : null;
+        }
+
+        static void OnServer(Action<global::GameServer> body)
+        {
+            var server = NetworkTests.Connect("map");
+            try
+            {
+                body(server);
+            }
+            finally
+            {
+                Bean<NetworkMan>.Instance.Disconnect();
+                server.Stop();
+            }
+        }
+
+        // A new role on the server, that has won dungeon 1 with the stars unless they are none.
+        static void NewRole(string name, S stars)
+        {
+            var user = Bean<UserMan>.Instance;
+            NetworkTests.Run(user.CommitForceLoginAndSyncRole());
+            NetworkTests.Run(user.CommitCreateRole(name, 0, ""));
+            NetworkTests.Run(user.CommitForceLoginAndSyncRole());
+            if (stars != S.DUNGEON_STATUS_NONE)
+            {
+                DungeonMan dungeons = Bean<DungeonMan>.Instance;
+                TaskDungeonStart.Result started = null;
+                var param = new DungeonCreateParam { dungeon = Bean<MapMan>.Instance.GetMapDungeon(1), team = Bean<GameData>.Instance.net.team };
+                NetworkTests.Run(dungeons.CommitStartDungeon(param, r => started = r));
+                Assert.True(NetworkTests.Run(dungeons.CommitFinishDungeon(1, started.dungeon.fightId, true, false, new DataFightLog(), new DataFightResult { win = true, status = stars })).IsAccpeted);
+            }
+        }
+
+        [Fact]
+        public void WorldMapFlagsActivityRegionsAndAnUnlockBringsANewAreaOutOfItsClouds()
+        {
+            NetworkTests.UseTempSave();
+            GameData data = Bean<GameData>.Instance;
+            data.hasRole = true;
+            MapMan map = Bean<MapMan>.Instance;
+            Bean<GameMan>.Instance.SwitchTo(GameStateType.MainMenu);
+            Frames(() => Text(W + "Area0/Slot1/Region1") == "Green Meadows: in progress");
+            Assert.NotNull(GameObject.Find(W + "Area0/Slot1/ActivityFlag(Clone)"));
+            Assert.Null(GameObject.Find(W + "Area1/Slot2/ActivityFlag(Clone)"));
+            Assert.Equal("Stone Cliffs: locked", Text(W + "Area1/Slot2/Region2"));
+            Assert.NotNull(GameObject.Find(W + "Area1/Clouds"));
+            Assert.Null(GameObject.Find(W + "Area0/Clouds"));
+
+            // Region 1 cleared opens region 2, the first of its area.
+            data.net.dungeon.SetCleared(1, S.DUNGEON_STATUS_STAR_1);
+            data.net.dungeon.SetCleared(2, S.DUNGEON_STATUS_STAR_1);
+            Config.activitydungeons[2].end_time = 1;
+            Bean<GameMan>.Instance.SwitchTo(GameStateType.MainMenu, new GUIMapCmdUnlockRegion(map.GetRegion(1), map.GetRegion(2), 2));
+            Frames(() => Text(W + "Area0/Slot1/Region1") == "Green Meadows: in progress");
+            Assert.NotNull(GameObject.Find(W + "Area1/Clouds"));
+            Frames(() => GameObject.Find(W + "Area1/Clouds") == null);
+            Assert.Equal("Green Meadows: cleared", Text(W + "Area0/Slot1/Region1"));
+            Assert.Equal("Stone Cliffs: in progress", Text(W + "Area1/Slot2/Region2"));
+            Assert.Equal("Stone Cliffs is open now!", Text("SceneMainMenu/Content/GlobalMap/Notice"));
+            Assert.Null(GameObject.Find(W + "Area0/Slot1/ActivityFlag(Clone)"));
+            Config.activitydungeons[2].end_time = 0;
+        }
+
+        [Fact]
+        public void FirstFightIsFoughtWithTheStartingTeamBeforeTheRoleIsCreated()
+        {
+            OnServer(server =>
+            {
+                NetworkTests.Run(Bean<UserMan>.Instance.CommitLoginAndSyncRole(0, 0));
+                Bean<GameMan>.Instance.SwitchTo(GameStateType.StartFilm);
+                Click("Skip");
+                Frames(() => Bean<FightServer>.Instance.IsInNormalFight() && GameObject.Find("SceneFight/Dungeon") != null);
+                DataLocalFight fight = Bean<GameData>.Instance.localfight;
+                Assert.Equal(Config.dungeonconst.dungeon_where_everything_begins, fight.dungeon.dungeonId);
+                Assert.Equal(new[] { 1, 2 }, fight.team.cards.Select(c => c.id));
+                Assert.Null(GameObject.Find("SceneFight/GiveUp"));
+                Bean<SceneFight>.Instance.GetGui().TutorialKillMonsters();
+                Frames(() => Bean<GameMan>.Instance.GetState<GameCreateRole>() != null);
+                Assert.False(Bean<UserMan>.Instance.HasRole());
+                Assert.Null(Bean<GameData>.Instance.localfight.dungeon);
+            });
+        }
+
+        [Fact]
+        public void LoginBringsBackTheDungeonsAndKeepsATeamChangedHere()
+        {
+            OnServer(server =>
+            {
+                NewRole("Pia", S.DUNGEON_STATUS_STAR_2);
+                var user = Bean<UserMan>.Instance;
+                long[] entered = Bean<GameData>.Instance.net.team.cards.ToArray();
+                Bean<GameMan>.Instance.SwitchTo(GameStateType.MainMenu);
+                Click("Team");
+                Click("Member0");
+                Click("Icon1");
+                NetworkTests.Run(user.CommitForceLoginAndSyncRole());
+                Assert.Equal(new[] { entered[0], 0 }, Bean<GameData>.Instance.net.team.cards);
+
+                // Without the save: the server's dungeons and the team it entered with.
+                user.BuildAndLoadNewSave();
+                Assert.False(Bean<DungeonMan>.Instance.IsCleared(1));
+                NetworkTests.Run(user.CommitForceLoginAndSyncRole());
+                DataNet net = Bean<GameData>.Instance.net;
+                Assert.Equal(S.DUNGEON_STATUS_STAR_1 | S.DUNGEON_STATUS_STAR_2, net.dungeon.GetStars(1));
+                Assert.False(net.dungeon.IsCleared(2));
+                Assert.Equal(entered, net.team.cards);
+                Assert.Equal(MapRegionState.MAP_REGION_STATE_INPROGRESS, Bean<MapMan>.Instance.GetRegionState(1));
+            });
+        }
+
+        [Fact]
+        public void RankingShowsTheServersRolesInTheOrderOfEachTopList()
+        {
+            OnServer(server =>
+            {
+                NewRole("Ada", S.DUNGEON_STATUS_STAR_3);
+                var user = Bean<UserMan>.Instance;
+                Bean<NetworkMan>.Instance.SetupConnection(new ConnectInfo(new ConfServer { host = "127.0.0.1", port = server.Port }, "map-b", 0, "", "", "", "", "", user.OnConnectServer));
+                NewRole("Bo", S.DUNGEON_STATUS_NONE);
+                Bean<GameMan>.Instance.SwitchTo(GameStateType.MainMenu, new GUIActivityMap.Cmd());
+                Click("Ranking");
+                Frames(() => Text("Row1") != null);
+                Assert.Equal("Stars *", Text("Order0"));
+                Assert.Equal(new[] { "1. Ada Lv.1: 2", "2. Bo Lv.1: 0" }, new[] { Text("Row0"), Text("Row1") });
+                Click("Order1");
+                Assert.Equal(new[] { "1. Ada Lv.1: 1", "2. Bo Lv.1: 1" }, new[] { Text("Row0"), Text("Row1") });
+
+                var unknown = new TaskTopList(new ConfTopList { id = 99 });
+                Assert.Equal(3, NetworkTests.Run(Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<object>(unknown, null, null)).retcode);
+            });
+        }
+    }
+}
