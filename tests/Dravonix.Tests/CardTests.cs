@@ -47,7 +47,6 @@ namespace Dravonix.Tests
         // A new role, in the main menu.
         static void InMenu(string name, Action<long> body)
         {
-            for (GameObject box; (box = GameObject.Find("MessageBox")) != null; box.SetActive(false)) { }
             var server = Connect("cards-" + name);
             try
             {

@@ -60,7 +60,7 @@ namespace Dravonix.Tests
         [Fact]
         public void EachSkillKindCastsOnItsPartsOfTheFight()
         {
-            FightGame game = Begin(5, 6, 7, 8, 9, 10);
+            FightGame game = Begin(7, 6, 7, 8, 9, 10);
             DataFightPlayer player = game.PlayerMan.player;
             List<DataMonster> monsters = game.DungeonMan.state.battle.monsters;
             Plain(game);
@@ -99,7 +99,7 @@ namespace Dravonix.Tests
         [Fact]
         public void BuffsAndDebuffsHoldForTheirRoundsAndChangeTheFight()
         {
-            FightGame game = Begin(5, 7, 8);
+            FightGame game = Begin(7, 7, 8);
             PlayerPropertyChangeMap map = game.PlayerMan.GetPlayerPropertyChangeMap();
             DataMonster imp = game.DungeonMan.state.battle.monsters[0];
             foreach (int buff in new[] { 10, 11, 12, 13, 14, 2 })
@@ -145,7 +145,7 @@ namespace Dravonix.Tests
         [Fact]
         public void MonstersDoEachKindOfActionAndTheLogPlaysTheSame()
         {
-            FightGame game = Begin(5, 6, 7, 8, 9, 10);
+            FightGame game = Begin(7, 6, 7, 8, 9, 10);
             DataFightPlayer player = game.PlayerMan.player;
             List<DataMonster> monsters = game.DungeonMan.state.battle.monsters;
             Func<int, ConfMonsterAction> action = id => Config.Get<ConfMonsterAction>(id);
@@ -196,7 +196,7 @@ namespace Dravonix.Tests
             Cast(game, action(13), monsters[0]);
             Assert.True(game.DungeonMan.state.battle.IsCleared());
             // Played from the log, the fight comes to the same state.
-            game = Begin(6, 6, 7, 8, 9, 10);
+            game = Begin(8, 6, 7, 8, 9, 10);
             for (int i = 0; i < 12 && !game.DungeonMan.IsFinishedOrKilled(); i++)
             {
                 int ready = Enumerable.Range(0, 5).FirstOrDefault(c => c != 1 && c != 2 && Server.CanCastSkill(c) == Result.Success);
@@ -217,7 +217,7 @@ namespace Dravonix.Tests
         [Fact]
         public void TheLeadersSkillHoldsFromTheFightsStart()
         {
-            FightGame game = Begin(5, 6, 7);
+            FightGame game = Begin(7, 6, 7);
             PlayerPropertyChangeMap map = game.PlayerMan.GetPlayerPropertyChangeMap();
             DataBuff banner = Assert.Single(game.PlayerMan.player.buffList);
             Assert.Equal(0, banner.cardIndex);
@@ -233,7 +233,7 @@ namespace Dravonix.Tests
             Move();
             Assert.Contains("Warlord's Banner acts", info);
             Assert.Equal(3, banner.round);
-            Assert.Empty(Begin(5, 7, 6).PlayerMan.player.buffList);
+            Assert.Empty(Begin(7, 7, 6).PlayerMan.player.buffList);
         }
     }
 }

@@ -61,7 +61,6 @@ namespace Dravonix.Tests
 
         static void OnServer(Action body)
         {
-            for (GameObject box; (box = GameObject.Find("MessageBox")) != null; box.SetActive(false)) { }
             server = NetworkTests.Connect("social");
             try
             {
