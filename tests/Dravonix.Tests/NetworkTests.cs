@@ -27,8 +27,13 @@ namespace Dravonix.Tests
 
         internal static void UseTempSave()
         {
-            // A message that an earlier test left up would take the next one's clicks.
+            // A message or a camera lock that an earlier test left would take the next one's clicks.
             for (GameObject box; (box = GameObject.Find("MessageBox")) != null; box.SetActive(false)) { }
+            while (Bean<UiMan>.Instance.IsCamerasLocked)
+            {
+                Bean<UiMan>.Instance.UnlockCameras(UiMan.LockReason.PanelAnimation);
+                Bean<UiMan>.Instance.UnlockCameras(UiMan.LockReason.TutorialMask);
+            }
             ConfigAndSaveTests.LoadShippedData();
             // Without the shipped tutorials, whose masks would hold the clicks of other jobs.
             Config.tutorials.Clear();
