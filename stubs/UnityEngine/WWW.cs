@@ -52,9 +52,22 @@ namespace UnityEngine
 
         public string url { get; private set; }
 
+        // The frame in which the request was first seen ended, -1 before.
+        private int endFrame = -1;
+
+        /// <summary>
+        /// As in the engine, a request's end shows from the next frame on, to all who look alike.
+        /// </summary>
         public bool isDone
         {
-            get { return request.IsCompleted; }
+            get
+            {
+                if (endFrame < 0 && request.IsCompleted)
+                {
+                    endFrame = Time.frameCount;
+                }
+                return endFrame >= 0 && Time.frameCount > endFrame;
+            }
         }
 
         /// <summary>

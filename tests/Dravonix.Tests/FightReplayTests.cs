@@ -15,8 +15,8 @@ namespace Dravonix.Tests
         // A frame as the game's start object runs it.
         static void Frame()
         {
-            Bean<LogSender>.Instance.Update();
             FrameLoop.Tick(0.01f);
+            Bean<LogSender>.Instance.Update();
             Co.Update();
             System.Threading.Thread.Sleep(1);
         }
