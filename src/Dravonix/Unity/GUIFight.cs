@@ -62,8 +62,8 @@ namespace Dravonix.Unity
             transform.localScale = new Vector3(0.01f, 0.01f, 1);
             ui2DCamera = UiWidgets.Add(gameObject, "Camera2D").AddComponent<Camera>();
             ui3DCamera = UiWidgets.Add(gameObject, "Camera3D").AddComponent<Camera>();
-            ui2DCamera.pixelsPerUnit = ui3DCamera.pixelsPerUnit = 100;
             uiDungeonContainer.cameraDungeon = UiWidgets.Add(gameObject, "CameraDungeon").AddComponent<Camera>();
+            ui2DCamera.pixelsPerUnit = ui3DCamera.pixelsPerUnit = uiDungeonContainer.cameraDungeon.pixelsPerUnit = 100;
             GameObject board = UiWidgets.Add(gameObject, "Board");
             uiBoard = board.AddComponent<GUIBoard>();
             uiBoard.Build();

@@ -163,10 +163,12 @@ namespace Dravonix.Unity
             hand.SetActive(true);
         }
 
-        // From the lower left to the upper right corner.
+        // From the lower left to the upper right corner, in the screen points that taps have.
         private static string Describe(Bounds b)
         {
-            return string.Format("({0:F0}, {1:F0})-({2:F0}, {3:F0})", b.min.x, b.min.y, b.max.x, b.max.y);
+            Camera ui = NGUITools.FindCameraForLayer(UiMan.LayerNGUI);
+            Vector3 min = ui != null ? ui.WorldToScreenPoint(b.min) : b.min, max = ui != null ? ui.WorldToScreenPoint(b.max) : b.max;
+            return string.Format("({0:F0}, {1:F0})-({2:F0}, {3:F0})", min.x, min.y, max.x, max.y);
         }
 
         // TutorialNext stands for a tap on the highlight.

@@ -64,12 +64,8 @@ namespace Dravonix.Unity
         {
             GUIMonster monster = gui.dungeonSceneMan.currentScene.GetMonster(monsterIndex);
             GUIMonsterHud hud = gui.uiMonsterHudList.GetMonsterHud(monsterIndex);
-            // Starts from a zero-size box at the origin, so the result always includes the origin.
-            // If both the monster and its HUD are missing, the result is that empty box.
-            Bounds bound = new Bounds();
-            if (monster != null) {
-                bound.Encapsulate(GetScene3DBounds(gui, monster.gameObject));
-            }
+            // Starts from the monster's box; without a monster, a zero-size box at the origin.
+            Bounds bound = monster != null ? GetScene3DBounds(gui, monster.gameObject) : new Bounds();
             if (hud != null) {
                 bound.Encapsulate(GetUi3DBounds(gui, hud.gameObject));
             }
