@@ -408,6 +408,10 @@ namespace Dravonix
         /// </summary>
         public DungeonStatus status;
         public int rounds;
+        /// <summary>
+        /// The money of the gold cells that a won fight removed.
+        /// </summary>
+        public int money;
 
         public DataFightResult Clone()
         {

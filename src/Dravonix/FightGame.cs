@@ -870,7 +870,7 @@ namespace Dravonix
             else
             {
                 state.progress = DataDungeonState.State.Won;
-                record.log.result = new DataFightResult { win = true, status = StarMan.GetStars(DungeonMan.GetDungeonConf()), rounds = StarMan.Round() };
+                record.log.result = new DataFightResult { win = true, status = StarMan.GetStars(DungeonMan.GetDungeonConf()), rounds = StarMan.Round(), money = StarMan.statistics.money };
             }
             return true;
         }

@@ -86,8 +86,8 @@ namespace Dravonix
             if (win)
             {
                 r.status |= result.status | DungeonStatus.DUNGEON_STATUS_STAR_1;
-                r.extraMoney = conf.award_money;
-                r.money += conf.award_money;
+                r.extraMoney = conf.award_money + result.money;
+                r.money += r.extraMoney;
                 if (conf.drop_item != 0 && conf.drop_count > 0 && conf.battles.Length > 0)
                 {
                     r.items.Add(new DataItem(conf.drop_item, conf.drop_count * conf.battles.Length));
@@ -108,6 +108,7 @@ namespace Dravonix
                 status = (int)result.status,
                 rounds = result.rounds,
                 movecount = log.actions.Count(a => a is DataFightLogActionMoveCell),
+                money = result.money,
             });
             EndCommit();
         }

@@ -17,6 +17,7 @@ public class DungeonFinish : LANRAREL.IO.Protocol
 	public int status;
 	public int rounds;
 	public int movecount;
+	public int money;
 	
 	/// <summary>
 	/// Request type 45; its reply is DungeonFinish_Re, type 46.
@@ -30,11 +31,12 @@ public class DungeonFinish : LANRAREL.IO.Protocol
 		status = 0;
 		rounds = 0;
 		movecount = 0;
+		money = 0;
 	}
 	
 	public override object Clone()
 	{
-		return new DungeonFinish() { dungeonid = dungeonid, fightid = fightid, win = win, isdebug = isdebug, status = status, rounds = rounds, movecount = movecount };
+		return new DungeonFinish() { dungeonid = dungeonid, fightid = fightid, win = win, isdebug = isdebug, status = status, rounds = rounds, movecount = movecount, money = money };
 	}
 	
 	public override Common.OctetsStream marshal(Common.OctetsStream __os__)
@@ -46,6 +48,7 @@ public class DungeonFinish : LANRAREL.IO.Protocol
 		__os__.marshal(status);
 		__os__.marshal(rounds);
 		__os__.marshal(movecount);
+		__os__.marshal(money);
 		return __os__;
 	}
 	
@@ -58,6 +61,7 @@ public class DungeonFinish : LANRAREL.IO.Protocol
 		status = __os__.unmarshal_int();
 		rounds = __os__.unmarshal_int();
 		movecount = __os__.unmarshal_int();
+		money = __os__.unmarshal_int();
 		return __os__;
 	}
 }

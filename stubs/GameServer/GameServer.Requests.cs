@@ -294,8 +294,8 @@ public partial class GameServer
     }
 
     // Takes the role out of its dungeon. A win clears the dungeon, records its stars (at least the
-    // first) and the role's place in the ranking, and brings each battle's drop and the dungeon's
-    // award money. What looks wrong with the fight is answered in the validation fields and does
+    // first) and the role's place in the ranking, and brings each battle's drop, the dungeon's
+    // award money and the money of the gold cells that the fight removed. What looks wrong with the fight is answered in the validation fields and does
     // not stop the finish.
     private Protocol OnDungeonFinish(Role role, DungeonFinish request)
     {
@@ -341,8 +341,8 @@ public partial class GameServer
                     AddTo(re.items, conf.drop_item, conf.drop_count);
                 }
             }
-            role.money += conf.award_money;
-            re.extra_money = conf.award_money;
+            re.extra_money = conf.award_money + request.money;
+            role.money += re.extra_money;
             Rank(conf.id, role, request.rounds);
         }
         re.status = stars;

@@ -2941,6 +2941,7 @@ namespace Dravonix.Generated
 			d.win = o.ReadBoolean();
 			d.status = (DungeonStatus)o.ReadInt32();
 			d.rounds = o.ReadInt32();
+			d.money = o.ReadInt32();
 			return d;
 		}
 
@@ -2952,6 +2953,7 @@ namespace Dravonix.Generated
 			o.Write(d.win);
 			o.Write((int)d.status);
 			o.Write(d.rounds);
+			o.Write(d.money);
 		}
 	}
 
