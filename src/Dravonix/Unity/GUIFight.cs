@@ -559,7 +559,8 @@ namespace Dravonix.Unity
 
         /// <summary>
         /// Shows how the board came from the cells before: the swapped cells slide into their
-        /// places, then in each column the cells that changed drop in by their count.
+        /// places, then in each column whose top cell changed the cells that changed drop in by
+        /// their count.
         /// </summary>
         public void Animate(DataCell[] before, DataFightLogActionMoveCell move)
         {
@@ -579,14 +580,21 @@ namespace Dravonix.Unity
             for (int col = 0; col < data.ColCount; col++)
             {
                 var fallen = new List<int>();
+                bool changed = false;
                 for (int row = 0; row < data.RowCount; row++)
                 {
                     DataCell now = data.GetCell(row, col), was = before[row * data.ColCount + col];
                     bool slid = (row == pos1.Row && col == pos1.Col) || (row == pos2.Row && col == pos2.Col);
-                    if (!slid && (now.type != was.type || now.state != was.state))
+                    changed = now.type != was.type || now.state != was.state;
+                    if (!slid && changed)
                     {
                         fallen.Add(row);
                     }
+                }
+                // Changed last, the top cell: where it stayed, the cells changed in place and do not fall.
+                if (!changed)
+                {
+                    continue;
                 }
                 foreach (int row in fallen)
                 {
