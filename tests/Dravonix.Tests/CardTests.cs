@@ -70,7 +70,7 @@ namespace Dravonix.Tests
         {
             InMenu("Cid", serial =>
             {
-                Click("Cards");
+                Click("SceneMainMenu/Bottom/Cards");
                 Click("Icon0");
                 Assert.Equal("Level up (100 money)", Text("LevelUp"));
                 Click("LevelUp");
@@ -143,7 +143,7 @@ namespace Dravonix.Tests
         {
             InMenu("Fay", serial =>
             {
-                Click("Lottery");
+                Click("SceneMainMenu/Bottom/Lottery");
                 Click("Cash");
                 Click("DrawTen");
                 Frames(() => Text(C + "LotteryScreen/Result") != "", 0.1f);

@@ -70,7 +70,7 @@ namespace Dravonix.Tests
             {
                 Assert.Equal("Green Meadows: in progress", Text("Region1"));
                 Assert.Null(GameObject.Find("SceneMainMenu/Back"));
-                Click("Team");
+                Click("SceneMainMenu/Bottom/Team");
                 Assert.Equal("1. Ember Fox Lv.1", Text("Member0"));
                 Assert.Null(GameObject.Find("Start"));
                 Click("Back");

@@ -126,7 +126,7 @@ namespace Dravonix.Tests
                 var user = Bean<UserMan>.Instance;
                 long[] entered = Bean<GameData>.Instance.net.team.cards.ToArray();
                 Bean<GameMan>.Instance.SwitchTo(GameStateType.MainMenu);
-                Click("Team");
+                Click("SceneMainMenu/Bottom/Team");
                 Click("Member0");
                 Click("Icon1");
                 NetworkTests.Run(user.CommitForceLoginAndSyncRole());

@@ -152,7 +152,7 @@ namespace Dravonix.Tests
                 As("Di", 0, new GUIShop.Cmd());
                 Assert.Equal("320 cash for 30.00", Text("Cash1"));
                 Config.env.enable_shopcash = false;
-                Click("Shop");
+                Click("SceneMainMenu/Bottom/Shop");
                 Assert.Null(GameObject.Find("Cash0"));
                 Config.env.enable_shopcash = true;
             });
