@@ -217,7 +217,6 @@ namespace Dravonix.Unity
                     yield return wait.Wait();
                     if (!wait.Result.IsAccpeted)
                     {
-                        Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("mainmenu.toplist.fail", wait.Result.retcode));
                         yield break;
                     }
                 }
