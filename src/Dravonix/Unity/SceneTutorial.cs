@@ -113,6 +113,18 @@ namespace Dravonix.Unity
             root.SetActive(false);
         }
 
+        /// <summary>
+        /// The screen under the overlay goes: an unforced tutorial's page, which left the taps to
+        /// the player, goes with it.
+        /// </summary>
+        public void OnScreenLeft()
+        {
+            if (clicked != null && !Bean<TutorialMan>.Instance.IsTutorialStopEscape())
+            {
+                End();
+            }
+        }
+
         public GUITutorialDocument ShowDocument(TutorialType type)
         {
             document.type = type;

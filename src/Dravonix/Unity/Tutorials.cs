@@ -369,7 +369,12 @@ namespace Dravonix.Unity
         {
             GUIGlobalMap world = Top<GUIGlobalMap>();
             MapRegion region = Bean<MapMan>.Instance.GetCurrentWorldRegion();
-            yield return Open(1, world != null && region != null ? world.TransOfRegion(region) : null, Menu.TryNavigatorResetRegionMap);
+            yield return Open(1, world != null && region != null ? world.TransOfRegion(region) : null, () =>
+            {
+                // The role's region, not the one that was last shown.
+                UIMapCommand.SetCurrentRegionCmd(null);
+                Menu.TryNavigatorResetRegionMap();
+            });
             yield return Pages(2);
         }
     }

@@ -208,6 +208,7 @@ namespace Dravonix.Unity
             top.command = top.elem.Command;
             Co.Start(top.elem.PlayAnimation(anim));
             top.elem.Hide();
+            Bean<SceneTutorial>.Instance.OnScreenLeft();
         }
 
         private void Enter(IUIElem elem, object command, object lastResult, UIElemAnimation anim)
