@@ -34,6 +34,7 @@ namespace Dravonix
         CARD_UPGRADE,
         LOTTERY,
         TOP_LIST,
+        LOCAL_CHANGE,
     }
 
     /// <summary>

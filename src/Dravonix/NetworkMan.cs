@@ -47,7 +47,8 @@ namespace Dravonix
     /// order they were committed. It connects when a task needs it: the two sides trade keys, the
     /// client answers with its identity and a digest of both keys and its token, and the server
     /// announces the session. A server without a host means there is no server: tasks then answer
-    /// through LocalDebugRun. A rejected task that is not silent shows what its retcode means.
+    /// through LocalDebugRun. Before a task, what the client changed on its own goes to the server.
+    /// A rejected task that is not silent shows what its retcode means.
     /// </summary>
     public class NetworkMan : Bean<NetworkMan>
     {
@@ -144,7 +145,8 @@ namespace Dravonix
                     }
                     else
                     {
-                        if (!online)
+                        // A game that a server notice is rebooting does not connect again.
+                        if (!online && !rebooting)
                         {
                             while (Time.realtimeSinceStartup - lastFailure < RetryDelay)
                             {
@@ -152,6 +154,14 @@ namespace Dravonix
                             }
                             yield return Connect();
                             lastFailure = online ? lastFailure : Time.realtimeSinceStartup;
+                        }
+                        // What the client changed on its own goes first, so the task's answer
+                        // finds the server in step.
+                        TaskSyncLocalChange sync = new TaskSyncLocalChange();
+                        if (online && sync.HasChange)
+                        {
+                            sync.RunRemote(Send);
+                            yield return WaitTask(sync, true);
                         }
                         if (online)
                         {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using Dravonix.Generated;
 using LANRAREL.Realm;
@@ -91,6 +92,7 @@ namespace Dravonix
             {
                 data.net.cardgallery.SetAwardGot(group);
             }
+            data.net.tutorials = new DataTutorialHistory { ids = new List<int>(r.tutorials) };
             data.net.card.nextserial = r.nextserial;
             data.net.card.cards.Clear();
             foreach (GCard c in r.cards)

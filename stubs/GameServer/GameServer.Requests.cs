@@ -217,6 +217,20 @@ public partial class GameServer
         return re;
     }
 
+    // What the client changed on its own: the tutorials it has played, and the team it chose if
+    // that holds only the role's own cards.
+    private Protocol OnLocalChange(Role role, LocalChange request)
+    {
+        role.tutorials.Clear();
+        role.tutorials.AddRange(request.tutorials);
+        if (request.team.cards.Any(c => c.serial != 0) && request.team.cards.All(c => c.serial == 0 || FindCard(role, c.serial) != null))
+        {
+            role.teams.Clear();
+            role.teams.Add((GTeam)request.team.Clone());
+        }
+        return new LocalChange_Re();
+    }
+
     private Protocol OnDungeonLeave(Role role, DungeonLeave request)
     {
         DungeonLeave_Re re = new DungeonLeave_Re { dungeonid = request.dungeonid };
@@ -945,6 +959,7 @@ public partial class GameServer
             server_in_fight_dungeon_id = role.dungeonId,
         };
         data.gallery_awards.AddRange(role.claimedGalleries);
+        data.tutorials.AddRange(role.tutorials);
         foreach (GCard card in role.cards)
         {
             data.cards.Add((GCard)card.Clone());
@@ -1150,6 +1165,8 @@ public partial class GameServer
         // The stars got in each dungeon, one bit each.
         public readonly Dictionary<int, int> dungeonStars = new Dictionary<int, int>();
         public readonly HashSet<int> claimedGalleries = new HashSet<int>();
+        // The tutorials the client has played, as it last sent them.
+        public readonly List<int> tutorials = new List<int>();
         // Each friend's role id and the friend points between the two.
         public readonly Dictionary<long, int> friends = new Dictionary<long, int>();
         // The roles that asked this one to be friends, oldest first.

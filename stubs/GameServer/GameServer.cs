@@ -346,6 +346,8 @@ public partial class GameServer
                 return check != Ok ? Notify(request, check, reason) : OnFriendRecommend(role);
             case MailSend.PROTOCOL_TYPE:
                 return check != Ok ? new MailSend_Re { retcode = check } : OnMailSend(role, (MailSend)request);
+            case LocalChange.PROTOCOL_TYPE:
+                return check != Ok ? new LocalChange_Re { retcode = check } : OnLocalChange(role, (LocalChange)request);
             case TopList.PROTOCOL_TYPE:
                 TopList top = (TopList)request;
                 return check != Ok ? new TopList_Re { retcode = check, toplistid = top.toplistid } : OnTopList(top);

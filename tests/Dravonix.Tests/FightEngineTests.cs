@@ -87,7 +87,7 @@ namespace Dravonix.Tests
             Assert.Same(stats, Bean<GameData>.Instance.localfight.statistics);
             Assert.True(stats.removeCells[CellType.CELL_TYPE_YELLOW] >= 3 && stats.removeCells[CellType.CELL_TYPE_GREEN] >= 3);
             ConfDungeon conf = game.DungeonMan.GetDungeonConf();
-            Assert.Equal("Cleared!", game.StarMan.GetStarTip(conf, 0));
+            Assert.Equal("Win the fight", game.StarMan.GetStarTip(conf, 0));
             Assert.Equal("Win in at most 20 rounds (now 1)", game.StarMan.GetStarTip(conf, 1));
             Server.DoAction(new DataFightLogActionKillMonsters());
             Assert.True(Server.GetFight().IsSuccess());

@@ -62,7 +62,7 @@ namespace Dravonix.Tests
                 Assert.Same(dungeon, data.localfight.dungeon);
                 Assert.Equal(2, data.localfight.team.cards.Count(c => c != null));
                 Assert.True(data.localfight.CanRestore());
-                Assert.Equal("Dungeon 1", Text("SceneFight/Dungeon"));
+                Assert.Equal("Mossy Path", Text("SceneFight/Dungeon"));
                 Assert.Equal("Battle 1/1", Text("SceneFight/Battle"));
 
                 GameObject.Find("SceneFight/GiveUp").SendMessage("OnClick");

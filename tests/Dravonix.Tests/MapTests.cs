@@ -118,7 +118,7 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void LoginBringsBackTheDungeonsAndKeepsATeamChangedHere()
+        public void LoginBringsBackTheDungeonsTutorialsAndATeamChangedHere()
         {
             OnServer(server =>
             {
@@ -129,17 +129,20 @@ namespace Dravonix.Tests
                 Click("SceneMainMenu/Bottom/Team");
                 Click("Member0");
                 Click("Icon1");
+                Bean<TutorialMan>.Instance.LocalHistory.Add(new ConfTutorial { id = 1 });
                 NetworkTests.Run(user.CommitForceLoginAndSyncRole());
                 Assert.Equal(new[] { entered[0], 0 }, Bean<GameData>.Instance.net.team.cards);
+                Assert.Null(Bean<GameData>.Instance.localchange.tutorials);
 
-                // Without the save: the server's dungeons and the team it entered with.
+                // Without the save: the server's dungeons, and the team and tutorials it was sent.
                 user.BuildAndLoadNewSave();
                 Assert.False(Bean<DungeonMan>.Instance.IsCleared(1));
                 NetworkTests.Run(user.CommitForceLoginAndSyncRole());
                 DataNet net = Bean<GameData>.Instance.net;
                 Assert.Equal(S.DUNGEON_STATUS_STAR_1 | S.DUNGEON_STATUS_STAR_2, net.dungeon.GetStars(1));
                 Assert.False(net.dungeon.IsCleared(2));
-                Assert.Equal(entered, net.team.cards);
+                Assert.Equal(new[] { entered[0], 0 }, net.team.cards);
+                Assert.True(net.tutorials.Contains(new ConfTutorial { id = 1 }));
                 Assert.Equal(MapRegionState.MAP_REGION_STATE_INPROGRESS, Bean<MapMan>.Instance.GetRegionState(1));
             });
         }

@@ -139,7 +139,7 @@ namespace Dravonix.Unity
 
         private void Show(DataLocalFight fight)
         {
-            dungeonLabel.text = Locale.L("fight.dungeon", fight.dungeon.dungeonId);
+            dungeonLabel.text = Locale.L("fight.dungeon", Locale.L(fight.dungeon.ConfDungeon.name));
             // The first fight, before the role is made, cannot be given up.
             root.transform.Find("GiveUp").gameObject.SetActive(!fight.dungeon.ConfDungeon.WhereEverythingBegins);
             gui.BeginFight();
@@ -195,7 +195,7 @@ namespace Dravonix.Unity
             DataRankingItem rankMine, DataRankingItem rankOther)
         {
             yield return LoadScene();
-            dungeonLabel.text = Locale.L("fight.dungeon", dungeon.dungeonId);
+            dungeonLabel.text = Locale.L("fight.dungeon", Locale.L(dungeon.ConfDungeon.name));
             starsLabel.text = Locale.L(starChange.GotStars != DungeonStatus.DUNGEON_STATUS_NONE ? "fightresult.stars.new" : "fightresult.stars", CountStars(stars), CountStars(starChange.GotStars));
             roundsLabel.text = Locale.L("fightresult.rounds", result.rounds);
             moneyLabel.text = Locale.L("fightresult.money", extraMoney);

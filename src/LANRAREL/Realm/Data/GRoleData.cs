@@ -22,6 +22,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 	public int friend_max_by_cash;
 	public int vip_exp;
 	public LANRAREL.Common.IntVector gallery_awards;
+	public LANRAREL.Common.IntVector tutorials;
 	public long nextserial;
 	public int server_in_fight_dungeon_id;
 	public LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard> cards;
@@ -43,6 +44,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		friend_max_by_cash = 0;
 		vip_exp = 0;
 		gallery_awards = new LANRAREL.Common.IntVector();
+		tutorials = new LANRAREL.Common.IntVector();
 		nextserial = 0;
 		server_in_fight_dungeon_id = 0;
 		cards = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>();
@@ -53,7 +55,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 	
 	public object Clone()
 	{
-		return new GRoleData() { roleid = roleid, rolename = (string)rolename.Clone(), level = level, exp = exp, money = money, cash = cash, sp = sp, last_sp_update = last_sp_update, friendpoint = friendpoint, friend_max_by_cash = friend_max_by_cash, vip_exp = vip_exp, gallery_awards = (LANRAREL.Common.IntVector)gallery_awards.Clone(), nextserial = nextserial, server_in_fight_dungeon_id = server_in_fight_dungeon_id, cards = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>)cards.Clone(), items = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>)items.Clone(), team = (LANRAREL.Realm.Data.GTeam)team.Clone(), dungeons = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GDungeonStatus>)dungeons.Clone() };
+		return new GRoleData() { roleid = roleid, rolename = (string)rolename.Clone(), level = level, exp = exp, money = money, cash = cash, sp = sp, last_sp_update = last_sp_update, friendpoint = friendpoint, friend_max_by_cash = friend_max_by_cash, vip_exp = vip_exp, gallery_awards = (LANRAREL.Common.IntVector)gallery_awards.Clone(), tutorials = (LANRAREL.Common.IntVector)tutorials.Clone(), nextserial = nextserial, server_in_fight_dungeon_id = server_in_fight_dungeon_id, cards = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GCard>)cards.Clone(), items = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GItem>)items.Clone(), team = (LANRAREL.Realm.Data.GTeam)team.Clone(), dungeons = (LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GDungeonStatus>)dungeons.Clone() };
 	}
 	
 	public Common.OctetsStream marshal(Common.OctetsStream __os__)
@@ -70,6 +72,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		__os__.marshal(friend_max_by_cash);
 		__os__.marshal(vip_exp);
 		__os__.marshal(gallery_awards);
+		__os__.marshal(tutorials);
 		__os__.marshal(nextserial);
 		__os__.marshal(server_in_fight_dungeon_id);
 		__os__.marshal(cards);
@@ -93,6 +96,7 @@ public class GRoleData : LANRAREL.Marshal.IMarshal
 		friend_max_by_cash = __os__.unmarshal_int();
 		vip_exp = __os__.unmarshal_int();
 		__os__.unmarshal(gallery_awards);
+		__os__.unmarshal(tutorials);
 		nextserial = __os__.unmarshal_long();
 		server_in_fight_dungeon_id = __os__.unmarshal_int();
 		__os__.unmarshal(cards);
