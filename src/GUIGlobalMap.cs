@@ -214,13 +214,7 @@ public class GUIMapRegion : MonoBehaviour
 
     public void OnClick(Action action)
     {
-        UIEventListener.Get(gameObject).onClick = go =>
-        {
-            if (!Bean<UiMan>.Instance.IsCamerasLocked)
-            {
-                action();
-            }
-        };
+        gameObject.OnClick(action);
     }
 
     public void ShowState(MapRegionState state)

@@ -105,23 +105,13 @@ public class GUIRegionMap : UIElemScreen
         UIRegionMapIconWraper icon;
         if (cmd.starChange != null && icons.TryGetValue(cmd.clearedDungeonId, out icon))
         {
-            yield return icon.ShowClearedAnim(CountStars(cmd.starChange.oldStars), CountStars(cmd.starChange.newStars));
+            yield return icon.ShowClearedAnim(DataDungeonHistory.CountStars(cmd.starChange.oldStars), DataDungeonHistory.CountStars(cmd.starChange.newStars));
         }
         if (icons.TryGetValue(cmd.newDungeonId, out icon))
         {
             yield return icon.ShowNewAnim();
         }
         cmd.Clear();
-    }
-
-    private static int CountStars(DungeonStatus stars)
-    {
-        int count = 0;
-        for (int bits = (int)stars; bits != 0; bits >>= 1)
-        {
-            count += bits & 1;
-        }
-        return count;
     }
 
     private void OnClickDungeon(MapDungeon dungeon)

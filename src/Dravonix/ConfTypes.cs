@@ -224,14 +224,8 @@ namespace Dravonix
         }
     }
 
-    public class ConfBuffEffectBoardSetCell : ConfBuffEffect
+    public class ConfBuffEffectBoardSetCell : ConfBuffEffectBoardChangeCell
     {
-        public DataBoardChangeParameter cells;
-
-        public override IEffectCastResult Cast(DataFightCard card)
-        {
-            return cells.Cast(DataCellPos.Invalid, false, true);
-        }
     }
 
     /// <summary>
@@ -1201,7 +1195,7 @@ namespace Dravonix
 
         public override IEffectCastResult Cast(DataMonster monster)
         {
-            return new EffectCastResult((random, board, player, state) => c => state.battle.monsters.FindAll(m => !m.IsDead && (target_all || m == monster)).ForEach(m => c.DungeonMan.AddDebuff(m, debuff, -1)));
+            return new EffectCastResult((random, board, player, state) => c => state.Targets(target_all, monster).ForEach(m => c.DungeonMan.AddDebuff(m, debuff, -1)));
         }
     }
 
@@ -1235,14 +1229,8 @@ namespace Dravonix
         }
     }
 
-    public class ConfMonsterActionBoardSetCell : ConfMonsterAction
+    public class ConfMonsterActionBoardSetCell : ConfMonsterActionBoardChangeCell
     {
-        public DataBoardChangeParameter cells;
-
-        public override IEffectCastResult Cast(DataMonster monster)
-        {
-            return cells.Cast(DataCellPos.Invalid, false, false);
-        }
     }
 
     /// <summary>
@@ -1580,7 +1568,7 @@ namespace Dravonix
         {
             return new EffectCastResult((random, board, player, state) =>
             {
-                List<DataMonster> targets = state.battle.monsters.FindAll(m => !m.IsDead && (target_all || m == state.Target()));
+                List<DataMonster> targets = state.Targets(target_all);
                 return targets.Count == 0 ? (Action<Coordinator>)null : c => targets.ForEach(m => c.DungeonMan.AddDebuff(m, debuff, player.cardList.IndexOf(card)));
             });
         }
@@ -1630,7 +1618,7 @@ namespace Dravonix
         {
             return new EffectCastResult((random, board, player, state) =>
             {
-                List<DataMonster> targets = state.battle.monsters.FindAll(m => !m.IsDead && (target_all || m == state.Target()));
+                List<DataMonster> targets = state.Targets(target_all);
                 List<DataFightCard> cards = player.cardList.FindAll(c => c != null && (c.Type & card_type) != 0);
                 return targets.Count == 0 || cards.Count == 0 ? (Action<Coordinator>)null : c =>
                 {

@@ -239,6 +239,14 @@ namespace Dravonix
         {
             dungeons[dungeonId] = GetStars(dungeonId) | stars;
         }
+
+        /// <summary>
+        /// How many stars the status holds, one bit each.
+        /// </summary>
+        public static int CountStars(DungeonStatus stars)
+        {
+            return System.Numerics.BitOperations.PopCount((uint)stars);
+        }
     }
 
     /// <summary>
@@ -278,6 +286,15 @@ namespace Dravonix
         public DataMonster Target()
         {
             return CanSelect(selected) ? battle.GetMonster(selected) : battle.monsters.Find(m => !m.IsDead);
+        }
+
+        /// <summary>
+        /// The living monsters: all of them, or only the one given (the target if none).
+        /// </summary>
+        public List<DataMonster> Targets(bool all, DataMonster only = null)
+        {
+            DataMonster target = only ?? Target();
+            return battle.monsters.FindAll(m => !m.IsDead && (all || m == target));
         }
     }
 

@@ -605,8 +605,9 @@ namespace Dravonix
     /// swaps two cells; runs of three or more are removed (a four-run leaves a cross cell, a
     /// five-run a bomb of any colour, two crossing runs a bomb cell), the cells above fall, new
     /// ones drop from the fight's random, and again while runs form. The removed cells feed the
-    /// cards' attacks on the target monster, less its defence, and life cells heal. Then each
-    /// monster counts down and attacks when its count runs out. A cleared battle gives way to
+    /// cards' attacks on the target monster, less its defence, and life cells heal. Then the
+    /// player's buffs tick, and each monster counts down and, when its count runs out, does the
+    /// next action of its policy; its debuffs tick. A cleared battle gives way to
     /// the next, the last one cleared wins; the player's hp at 0 loses unless revived.
     /// </summary>
     public class FightGame
@@ -753,11 +754,15 @@ namespace Dravonix
             // A bomb swapped with a cell takes every cell of that cell's colour with it.
             Resolve(bombColor != CellType.CELL_TYPE_NULL ? board.Filter(DataCellPosSet.All, bombColor, CellState.CELL_STATE_ANY).Union(moved) : DataCellPosSet.Empty, moved);
             PlayerMan.TickSkillCd();
-            PlayerMan.TickBuffs();
+            // A move that clears the battle wins it before the round's buffs tick.
             if (!EndDamage())
             {
-                MonstersTurn();
-                EndDamage();
+                PlayerMan.TickBuffs();
+                if (!EndDamage())
+                {
+                    MonstersTurn();
+                    EndDamage();
+                }
             }
             if (BoardScanner.NeedReset(board))
             {

@@ -86,13 +86,9 @@ namespace Dravonix
             battle = state.battle;
             targets = new DataIndexSet();
             damages.Clear();
-            DataMonster target = only ?? state.Target();
-            foreach (DataMonster monster in battle.monsters)
+            foreach (DataMonster monster in state.Targets(targetAll, only))
             {
-                if (!monster.IsDead && (targetAll || monster == target))
-                {
-                    targets.Add(monster.index);
-                }
+                targets.Add(monster.index);
             }
             SkillUtil.CalcMonsterListAttacks(damages, board, battle, parameter, card != null ? card.Atk : 0, targets);
         }
@@ -240,14 +236,12 @@ namespace Dravonix
             get { return chosen.Exists(c => c.HasEffect); }
         }
 
+        // Each part is worked out on the fight as the parts before it left it.
         public override void TakeEffect(Coordinator coordinator)
         {
             foreach (IEffectCastResult cast in chosen)
             {
-                if (cast.HasEffect)
-                {
-                    cast.TakeEffect(coordinator);
-                }
+                coordinator.Cast(cast);
             }
         }
     }

@@ -75,7 +75,7 @@ namespace Dravonix
         public static int Cost(LotteryType type, int count, out bool inCash)
         {
             ConfShopConst shop = Config.shopconst;
-            inCash = type != LotteryType.LotteryType_FriendShip;
+            inCash = type == LotteryType.LotteryType_Cash || type == LotteryType.LotteryType_VIP;
             if (inCash)
             {
                 return count == 1 ? shop.lottery_cash_cost : count == 10 ? shop.lottery_cash_ten_cost : 0;

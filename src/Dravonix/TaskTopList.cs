@@ -21,7 +21,7 @@ namespace Dravonix
         public override void LocalDebugRun()
         {
             DataNet net = Bean<GameData>.Instance.net;
-            int stars = net.dungeon.dungeons.Values.Sum(s => System.Convert.ToString((int)s, 2).Count(b => b == '1'));
+            int stars = net.dungeon.dungeons.Values.Sum(DataDungeonHistory.CountStars);
             SetFinishAccept(new RpcDataVector<GTopListItem>
             {
                 new GTopListItem

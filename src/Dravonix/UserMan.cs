@@ -104,7 +104,7 @@ namespace Dravonix
             {
                 data.net.items.items[i.itemid] = NetDataUtil.ToItem(i);
             }
-            // A team changed here stays until the server learns it, at the next dungeon's entry.
+            // A team changed here stays until the server learns it, before the next task.
             data.net.team = data.localchange.team ?? NetDataUtil.ToTeamData(r.team);
             data.net.dungeon = new DataDungeonHistory();
             foreach (GDungeonStatus d in r.dungeons)

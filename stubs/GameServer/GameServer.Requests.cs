@@ -309,8 +309,8 @@ public partial class GameServer
 
     // Takes the role out of its dungeon. A win clears the dungeon, records its stars (at least the
     // first) and the role's place in the ranking, and brings each battle's drop, the dungeon's
-    // award money and the money of the gold cells that the fight removed. What looks wrong with the fight is answered in the validation fields and does
-    // not stop the finish.
+    // award money and the money of the gold cells that the fight removed. What looks wrong with
+    // the fight is answered in the validation fields and does not stop the finish.
     private Protocol OnDungeonFinish(Role role, DungeonFinish request)
     {
         DungeonFinish_Re re = new DungeonFinish_Re { dungeonid = request.dungeonid };
@@ -415,7 +415,7 @@ public partial class GameServer
             return re;
         }
         bool stars = conf.type == ConfTopList.TopListType.TOPLIST_TYPE_STAR;
-        Func<Role, int> value = r => stars ? r.dungeonStars.Values.Sum(s => Convert.ToString(s, 2).Count(b => b == '1')) : r.level;
+        Func<Role, int> value = r => stars ? r.dungeonStars.Values.Sum(s => DataDungeonHistory.CountStars((DungeonStatus)s)) : r.level;
         foreach (Role r in roles.Values.OrderByDescending(value).ThenByDescending(r => stars ? 0 : r.exp).ThenBy(r => r.id).Take(TopListSize))
         {
             re.items.Add(new GTopListItem { roleid = r.id, rolename = r.name ?? string.Empty, level = r.level, rank = re.items.Count + 1, value = value(r) });

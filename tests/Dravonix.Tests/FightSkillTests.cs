@@ -97,6 +97,23 @@ namespace Dravonix.Tests
         }
 
         [Fact]
+        public void AMoveThatClearsTheLastBattleWinsBeforeTheBuffsTick()
+        {
+            FightGame game = Begin(1, 1, 2);
+            Plain(game);
+            foreach (DataCellPos p in new[] { new DataCellPos(0, 0), new DataCellPos(0, 1), new DataCellPos(1, 2) })
+            {
+                game.BoardMan.Set(p.Row, p.Col, CellType.CELL_TYPE_RED, CellState.CELL_STATE_NORMAL);
+            }
+            game.DungeonMan.state.battle.monsters[0].hp = 1;
+            game.DungeonMan.state.battle.monsters[1].hp = 0;
+            game.PlayerMan.AddBuff(10, -1);
+            game.PlayerMan.player.hp = 1;
+            Server.DoAction(new DataFightLogActionMoveCell { row1 = 1, col1 = 2, row2 = 0, col2 = 2 });
+            Assert.Equal(DataDungeonState.State.Won, game.DungeonMan.state.progress);
+        }
+
+        [Fact]
         public void BuffsAndDebuffsHoldForTheirRoundsAndChangeTheFight()
         {
             FightGame game = Begin(7, 7, 8);

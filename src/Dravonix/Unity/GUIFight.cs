@@ -50,6 +50,7 @@ namespace Dravonix.Unity
         private FightGame game;
         // The card whose skill waits for the cell it is cast on, -1 for none.
         private int selectingCard = -1;
+        private Vector2 touchStart;
 
         /// <summary>
         /// Makes the screen's objects: the board of cells at (0, 0), where screen and board
@@ -69,6 +70,7 @@ namespace Dravonix.Unity
             uiBoard.Build();
             inputMan = board.AddComponent<GUIBoardInputMan>();
             inputMan.uiCamera = ui2DCamera;
+            inputMan.TouchBeginned += touch => touchStart = touch.localPosition;
             inputMan.TouchEnded += OnCellTap;
             uiBoardMask = UiWidgets.Add(gameObject, "Mask").AddComponent<GUIBoardMask>();
             uiBoardMask.Build(OnReviveClick, OnLoseClick);
@@ -357,6 +359,7 @@ namespace Dravonix.Unity
         private void OnCardClick(int index)
         {
             FightServer server = Bean<FightServer>.Instance;
+            selectingCard = -1;
             if (!server.IsInFight() || server.IsInReplay())
             {
                 return;
@@ -378,14 +381,15 @@ namespace Dravonix.Unity
 
         /// <summary>
         /// A cell tapped after a card whose skill needs a cell casts the skill on it, when the
-        /// skill can take the cell.
+        /// skill can take the cell; a swipe casts nothing.
         /// </summary>
         private void OnCellTap(BoardTouchEvent touch)
         {
             int row, col, card = selectingCard;
             selectingCard = -1;
             uiBoard.CalcCellIndex(touch.localPosition, out row, out col);
-            if (card < 0 || !uiBoard.IsValidRow(row) || !uiBoard.IsValidCol(col) || Bean<FightServer>.Instance.Game != game)
+            bool dragged = DragMan.CalcDragDirection(touchStart, touch.localPosition) != MoveDirection.MOVE_NONE;
+            if (card < 0 || dragged || !uiBoard.IsValidRow(row) || !uiBoard.IsValidCol(col) || Bean<FightServer>.Instance.Game != game)
             {
                 return;
             }
@@ -884,7 +888,7 @@ namespace Dravonix.Unity
                 {
                     DataMonster m = data[i];
                     string text = m.IsDead ? Locale.L("fight.monster.dead", m.Conf.name)
-                        : Locale.L("fight.monster", m.Conf.name, m.hp, m.hpMax, m.atk, m.def, m.countdown);
+                        : Locale.L("fight.monster", m.Conf.name, m.hp, m.hpMax, m.Attack, m.Defence, m.countdown);
                     monsters[i].GetComponent<UILabel>().text = state.selected == i && !m.IsDead ? text + Locale.L("fight.monster.target") : text;
                 }
             }

@@ -139,7 +139,7 @@ namespace Dravonix.Unity
 
         private void Show(DataLocalFight fight)
         {
-            dungeonLabel.text = Locale.L("fight.dungeon", Locale.L(fight.dungeon.ConfDungeon.name));
+            dungeonLabel.text = Locale.L("fight.dungeon", fight.dungeon.ConfDungeon.Name);
             // The first fight, before the role is made, cannot be given up.
             root.transform.Find("GiveUp").gameObject.SetActive(!fight.dungeon.ConfDungeon.WhereEverythingBegins);
             gui.BeginFight();
@@ -195,8 +195,8 @@ namespace Dravonix.Unity
             DataRankingItem rankMine, DataRankingItem rankOther)
         {
             yield return LoadScene();
-            dungeonLabel.text = Locale.L("fight.dungeon", Locale.L(dungeon.ConfDungeon.name));
-            starsLabel.text = Locale.L(starChange.GotStars != DungeonStatus.DUNGEON_STATUS_NONE ? "fightresult.stars.new" : "fightresult.stars", CountStars(stars), CountStars(starChange.GotStars));
+            dungeonLabel.text = Locale.L("fight.dungeon", dungeon.ConfDungeon.Name);
+            starsLabel.text = Locale.L(starChange.GotStars != DungeonStatus.DUNGEON_STATUS_NONE ? "fightresult.stars.new" : "fightresult.stars", DataDungeonHistory.CountStars(stars), DataDungeonHistory.CountStars(starChange.GotStars));
             roundsLabel.text = Locale.L("fightresult.rounds", result.rounds);
             moneyLabel.text = Locale.L("fightresult.money", extraMoney);
             levelLabel.text = levelChange.IsLevelUp ? Locale.L("fightresult.levelup", levelChange.newLevel) : "";
@@ -209,16 +209,6 @@ namespace Dravonix.Unity
             panel.SetActive(true);
             yield return clicked.Wait();
             clicked = null;
-        }
-
-        private static int CountStars(DungeonStatus stars)
-        {
-            int count = 0;
-            for (int bits = (int)stars; bits != 0; bits &= bits - 1)
-            {
-                count++;
-            }
-            return count;
         }
     }
 }

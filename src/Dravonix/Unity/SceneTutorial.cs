@@ -115,12 +115,13 @@ namespace Dravonix.Unity
 
         /// <summary>
         /// The screen under the overlay goes: an unforced tutorial's page, which left the taps to
-        /// the player, goes with it.
+        /// the player, goes with it, and the tutorial ends.
         /// </summary>
         public void OnScreenLeft()
         {
             if (clicked != null && !Bean<TutorialMan>.Instance.IsTutorialStopEscape())
             {
+                Co.Start(Bean<TutorialMan>.Instance.BreakCurrentTutorial());
                 End();
             }
         }

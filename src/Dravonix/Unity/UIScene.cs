@@ -70,13 +70,7 @@ namespace Dravonix.Unity
         public static GameObject Button(GameObject parent, string name, string text, Action onClick)
         {
             GameObject button = Label(parent, name, text).gameObject;
-            UIEventListener.Get(button).onClick = go =>
-            {
-                if (!Bean<UiMan>.Instance.IsCamerasLocked)
-                {
-                    onClick();
-                }
-            };
+            button.OnClick(onClick);
             return button;
         }
 

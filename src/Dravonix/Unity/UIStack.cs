@@ -368,7 +368,16 @@ namespace Dravonix.Unity
         /// </summary>
         public static void OnClick(this Collider collider, Action action)
         {
-            UIEventListener.Get(collider.gameObject).onClick = go =>
+            collider.gameObject.OnClick(action);
+        }
+
+        /// <summary>
+        /// A tap on the object runs the action, unless the cameras are locked (a tutorial's mask
+        /// is over it).
+        /// </summary>
+        public static void OnClick(this GameObject target, Action action)
+        {
+            UIEventListener.Get(target).onClick = go =>
             {
                 if (!Bean<UiMan>.Instance.IsCamerasLocked)
                 {

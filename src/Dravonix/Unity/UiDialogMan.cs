@@ -75,6 +75,12 @@ namespace Dravonix.Unity
             return box;
         }
 
+        // A dialog is over every mask: its buttons take taps while the cameras are locked.
+        private static void Button(GameObject box, string name, string text, Action onClick)
+        {
+            UIEventListener.Get(UiWidgets.Label(box, name, text).gameObject).onClick = go => onClick();
+        }
+
         /// <summary>
         /// A message with an Ok button; finished when it is clicked.
         /// </summary>
@@ -82,7 +88,7 @@ namespace Dravonix.Unity
         {
             var wait = new WaitResult();
             GameObject box = Box("MessageBox", text);
-            UiWidgets.Button(box, "Ok", Locale.L("ui.ok"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(); });
+            Button(box, "Ok", Locale.L("ui.ok"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(); });
             return wait;
         }
 
@@ -90,8 +96,8 @@ namespace Dravonix.Unity
         {
             var wait = new WaitResult<bool>();
             GameObject box = Box("Dialog", text);
-            UiWidgets.Button(box, "Yes", Locale.L("ui.yes"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(true); });
-            UiWidgets.Button(box, "No", Locale.L("ui.no"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(false); });
+            Button(box, "Yes", Locale.L("ui.yes"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(true); });
+            Button(box, "No", Locale.L("ui.no"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(false); });
             return wait;
         }
 
@@ -105,7 +111,7 @@ namespace Dravonix.Unity
             for (int i = 0; i < items.Length; i++)
             {
                 int index = i;
-                UiWidgets.Button(box, "Item" + i, items[i], () => { UnityEngine.Object.Destroy(box); wait.SetFinish(index); });
+                Button(box, "Item" + i, items[i], () => { UnityEngine.Object.Destroy(box); wait.SetFinish(index); });
             }
             return wait;
         }
