@@ -251,6 +251,9 @@ namespace Dravonix
         private const int BaseWeight = 100;
 
         public DataBoard board = new DataBoard();
+        // How many places the cell at each place fell in the action going on; a new cell falls
+        // from above the board.
+        public int[] falls = new int[DataCellPos.ROW_COUNT * DataCellPos.COL_COUNT];
         private CellType dropTypes = CellType.CELL_TYPE_ANY_6_COLOR;
 
         public void Init(ConfBoard conf)
@@ -279,6 +282,7 @@ namespace Dravonix
                         type = Drop(out state);
                     }
                     Set(pos.Row, pos.Col, type, state);
+                    falls[pos.Row * board.ColCount + pos.Col] = board.RowCount;
                 }
             }
             while (BoardScanner.NeedReset(board));
@@ -388,15 +392,17 @@ namespace Dravonix
                     {
                         DataCell cell = board.GetCell(row, col);
                         Set(to, col, cell.type, cell.state);
+                        falls[to * board.ColCount + col] = falls[row * board.ColCount + col] + row - to;
                         moved = moved.Add(to, col);
                     }
                     to++;
                 }
-                for (; to < board.RowCount; to++)
+                for (int fall = board.RowCount - to; to < board.RowCount; to++)
                 {
                     CellState state = CellState.CELL_STATE_NORMAL;
                     CellType type = drop ? Drop(out state) : CellType.CELL_TYPE_EMPTY;
                     Set(to, col, type, state);
+                    falls[to * board.ColCount + col] = fall;
                     moved = moved.Add(to, col);
                 }
             }
@@ -709,6 +715,7 @@ namespace Dravonix
         public void Apply(DataFightLogItem action)
         {
             DataDungeonState state = DungeonMan.state;
+            Array.Clear(BoardMan.falls, 0, BoardMan.falls.Length);
             if (action is DataFightLogActionMoveCell)
             {
                 Move(new DataCellPos(action.row1, action.col1), new DataCellPos(action.row2, action.col2));
@@ -815,18 +822,18 @@ namespace Dravonix
 
         /// <summary>
         /// The cards attack the target monster, one after another, each doing what its attack
-        /// does to the monster (DamageFrom); the life cells heal. Each colour removed counts the
-        /// cell store's added size more.
+        /// does to the monster (DamageFrom); the life cells heal. A ×2 or ×3 cell counts as two or
+        /// three cells, and each colour removed counts the cell store's added size more.
         /// </summary>
         private void Hit(DataCellPosSet removed, int combo)
         {
             var counts = new Dictionary<CellType, int>();
             foreach (DataCellPos p in removed)
             {
-                CellType type = BoardMan.board.GetCell(p).type;
-                int count;
-                counts.TryGetValue(type, out count);
-                counts[type] = count + (count == 0 ? 1 + PlayerMan.GetPlayerPropertyChangeMap().cellStore.SizeAdded : 1);
+                DataCell cell = BoardMan.board.GetCell(p);
+                int count, times = cell.state == CellState.CELL_STATE_EFFECT_X2 ? 2 : cell.state == CellState.CELL_STATE_EFFECT_X3 ? 3 : 1;
+                counts.TryGetValue(cell.type, out count);
+                counts[cell.type] = count + times + (count == 0 ? PlayerMan.GetPlayerPropertyChangeMap().cellStore.SizeAdded : 0);
             }
             long damage = 0;
             foreach (DataFightCard card in PlayerMan.player.cardList)

@@ -236,11 +236,16 @@ namespace Dravonix
             get { return chosen.Exists(c => c.HasEffect); }
         }
 
-        // Each part is worked out on the fight as the parts before it left it.
+        // Each part is worked out on the fight as the parts before it left it; a part that
+        // kills the player is the last.
         public override void TakeEffect(Coordinator coordinator)
         {
             foreach (IEffectCastResult cast in chosen)
             {
+                if (coordinator.PlayerMan.player.hp <= 0)
+                {
+                    break;
+                }
                 coordinator.Cast(cast);
             }
         }

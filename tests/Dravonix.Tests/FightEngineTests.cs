@@ -63,9 +63,11 @@ namespace Dravonix.Tests
         {
             FightGame game = Begin(1, 4, 5);
             List<string> info = SetBoard(game);
+            game.BoardMan.Set(1, 1, CellType.CELL_TYPE_YELLOW, CellState.CELL_STATE_EFFECT_X3);
             Server.DoAction(Move(1, 2, 2, 2));
-            // Sun Lion's 140 less the slime's defence 10; the fall's greens feed no card.
-            Assert.Equal("Combo 1: 3 cells, 130 damage, 0 healed", info[0]);
+            // Sun Lion's 140 for five cells (one of them ×3) less the slime's defence 10 takes all
+            // its 200 hp; the fall's greens feed no card.
+            Assert.Equal("Combo 1: 3 cells, 200 damage, 0 healed", info[0]);
             Assert.StartsWith("Combo 2: 3 cells, 0 damage", info[1]);
             Assert.True(game.DungeonMan.state.battle.monsters[0].hp <= 70);
             DataFightLog log = Server.GetFight().log;
@@ -75,6 +77,27 @@ namespace Dravonix.Tests
             Assert.Equal(Result.MoveFail_NotSwapable, Server.CheckAction(Move(0, 0, 2, 2)));
             Assert.Throws<DravonixException>(() => Server.DoAction(Move(0, 0, 0, 0)));
             Assert.Single(log.actions);
+        }
+
+        [Fact]
+        public void CellsFallAsFarAsTheCellsRemovedBelowThemAndNewOnesDropFromAbove()
+        {
+            FightGame game = Begin(1, 4, 5);
+            SetBoard(game);
+            GUIBoard board = new GameObject("Board").AddComponent<GUIBoard>();
+            board.Build();
+            board.Refresh(game.BoardMan.board);
+            var move = (DataFightLogActionMoveCell)Move(1, 2, 2, 2);
+            Server.DoAction(move);
+            board.Animate(game.BoardMan.falls, move);
+            // Row 1's yellows go, then column 0's greens: its yellow falls from row 4 to row 0.
+            Assert.Equal(board.CalcCellPos(4, 0), (Vector2)board.GetCell(0, 0).mTrans.localPosition);
+            for (int row = 1; row < 6; row++)
+            {
+                Assert.Equal(board.CalcCellPos(row + 1, 1), (Vector2)board.GetCell(row, 1).mTrans.localPosition);
+            }
+            Assert.Equal(board.CalcCellPos(0, 1), (Vector2)board.GetCell(0, 1).mTrans.localPosition);
+            Assert.Equal(board.CalcCellPos(5, 6), (Vector2)board.GetCell(5, 6).mTrans.localPosition);
         }
 
         [Fact]

@@ -188,12 +188,15 @@ namespace Dravonix.Tests
             Cast(game, action(14), monsters[0]);
             Assert.Equal(2, Count(game, CellType.CELL_TYPE_IRON));
             // The lord's turn: its attack; no frenzy before round 3; three life cells taken when
-            // there are three and the player has 70% hp or less.
-            player.hp = player.hpMax / 2;
+            // there are three and the player has 70% hp or less, unless the attack killed.
+            player.hp = 1;
             foreach (int col in new[] { 0, 2, 4 })
             {
                 game.BoardMan.Set(5, col, CellType.CELL_TYPE_LIFE, CellState.CELL_STATE_NORMAL);
             }
+            Cast(game, action(20), monsters[0]);
+            Assert.Equal(3, Count(game, CellType.CELL_TYPE_LIFE));
+            player.hp = player.hpMax / 2;
             Cast(game, action(20), monsters[0]);
             Assert.Equal("3 cells change", info.Last());
             Assert.Empty(monsters[0].debuffList);

@@ -210,10 +210,9 @@ namespace Dravonix.Unity
                 return result;
             }
             int battleId = game.DungeonMan.state.battle.id;
-            DataCell[] before = (DataCell[])game.BoardMan.board.cells.Clone();
             server.DoAction(action);
             Refresh();
-            uiBoard.Animate(before, action as DataFightLogActionMoveCell);
+            uiBoard.Animate(game.BoardMan.falls, action as DataFightLogActionMoveCell);
             ScheduleNow(AfterAction(battleId), "AfterAction");
             return result;
         }
@@ -562,49 +561,30 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// Shows how the board came from the cells before: the swapped cells slide into their
-        /// places, then in each column whose top cell changed the cells that changed drop in by
-        /// their count.
+        /// Shows how the board came to be: the swapped cells that stayed slide into their places,
+        /// then each cell that fell drops in from as high as it fell.
         /// </summary>
-        public void Animate(DataCell[] before, DataFightLogActionMoveCell move)
+        public void Animate(int[] falls, DataFightLogActionMoveCell move)
         {
-            DataCellPos pos1 = move != null ? new DataCellPos(move.row1, move.col1) : DataCellPos.Invalid;
-            DataCellPos pos2 = move != null ? new DataCellPos(move.row2, move.col2) : DataCellPos.Invalid;
             if (move != null)
             {
-                int i1 = pos1.Row * data.ColCount + pos1.Col, i2 = pos2.Row * data.ColCount + pos2.Col;
-                DataCell swapped = before[i1];
-                before[i1] = before[i2];
-                before[i2] = swapped;
-                GetCell(pos1).mTrans.localPosition = CalcCellPos(pos2.Row, pos2.Col);
-                GetCell(pos2).mTrans.localPosition = CalcCellPos(pos1.Row, pos1.Col);
-                BoardMoveAni.MoveCell(this, pos1, pos2, true);
-                BoardMoveAni.MoveCell(this, pos2, pos1, true);
-            }
-            for (int col = 0; col < data.ColCount; col++)
-            {
-                var fallen = new List<int>();
-                bool changed = false;
-                for (int row = 0; row < data.RowCount; row++)
+                DataCellPos pos1 = new DataCellPos(move.row1, move.col1), pos2 = new DataCellPos(move.row2, move.col2);
+                foreach (DataCellPos[] swap in new[] { new[] { pos1, pos2 }, new[] { pos2, pos1 } })
                 {
-                    DataCell now = data.GetCell(row, col), was = before[row * data.ColCount + col];
-                    bool slid = (row == pos1.Row && col == pos1.Col) || (row == pos2.Row && col == pos2.Col);
-                    changed = now.type != was.type || now.state != was.state;
-                    if (!slid && changed)
+                    if (falls[swap[0].Row * data.ColCount + swap[0].Col] == 0)
                     {
-                        fallen.Add(row);
+                        GetCell(swap[0]).mTrans.localPosition = CalcCellPos(swap[1].Row, swap[1].Col);
+                        BoardMoveAni.MoveCell(this, swap[0], swap[1], true);
                     }
                 }
-                // Changed last, the top cell: where it stayed, the cells changed in place and do not fall.
-                if (!changed)
+            }
+            foreach (DataCellPos pos in data)
+            {
+                float distance = falls[pos.Row * data.ColCount + pos.Col] * CellSize;
+                if (distance > 0)
                 {
-                    continue;
-                }
-                foreach (int row in fallen)
-                {
-                    float distance = fallen.Count * CellSize;
-                    cells[row, col].mTrans.localPosition = CalcCellPos(row, col) + new Vector2(0, distance);
-                    DropTweener.Begin(cells[row, col].gameObject, Gravity, distance, move != null ? MoveTime : 0);
+                    GetCell(pos).mTrans.localPosition = CalcCellPos(pos.Row, pos.Col) + new Vector2(0, distance);
+                    DropTweener.Begin(GetCell(pos).gameObject, Gravity, distance, move != null ? MoveTime : 0);
                 }
             }
         }
@@ -628,8 +608,8 @@ namespace Dravonix.Unity
 
     /// <summary>
     /// A cell's label: a letter of its kind, lower case when frozen, with a mark of its state
-    /// (! bomb, + cross, $ gold, # locked); for a while after a touch in brackets, after a hint
-    /// with a star; a ~ while a tweener moves it.
+    /// (! bomb, + cross, $ gold, # locked, 2 and 3 for ×2 and ×3); for a while after a touch in
+    /// brackets, after a hint with a star; a ~ while a tweener moves it.
     /// </summary>
     public class GUICell : MonoBehaviour
     {
@@ -682,6 +662,8 @@ namespace Dravonix.Unity
                 case CellState.CELL_STATE_CROSS: text += "+"; break;
                 case CellState.CELL_STATE_GOLD: text += "$"; break;
                 case CellState.CELL_STATE_LOCKED: text += "#"; break;
+                case CellState.CELL_STATE_EFFECT_X2: text += "2"; break;
+                case CellState.CELL_STATE_EFFECT_X3: text += "3"; break;
             }
             marked = Time.time < bubbleUntil || Time.time < hintUntil;
             moved = IsMoving;
