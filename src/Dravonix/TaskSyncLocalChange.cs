@@ -1,3 +1,4 @@
+using System.Linq;
 using LANRAREL.Realm;
 using LANRAREL.Realm.Data;
 
@@ -17,7 +18,8 @@ namespace Dravonix
         public TaskSyncLocalChange()
         {
             tutorials = data.localchange.tutorials != null ? data.localchange.tutorials.Clone() : null;
-            team = data.localchange.team;
+            // A copy: the team screen changes the team in place.
+            team = data.localchange.team != null ? NetDataUtil.ToTeamData(NetDataUtil.ToGTeam(data.localchange.team)) : null;
         }
 
         public bool HasChange
@@ -56,9 +58,9 @@ namespace Dravonix
                     local.tutorials = null;
                 }
             }
-            if (team != null && local.team == team)
+            if (team != null && local.team != null && local.team.teamindex == team.teamindex && local.team.cards.SequenceEqual(team.cards))
             {
-                data.net.team = team;
+                data.net.team = local.team;
                 local.team = null;
             }
             SetFinishAccept(null);

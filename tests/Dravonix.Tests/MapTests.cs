@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Dravonix;
 using Dravonix.Unity;
 using UnityEngine;
@@ -144,6 +145,32 @@ namespace Dravonix.Tests
                 Assert.Equal(new[] { entered[0], 0 }, net.team.cards);
                 Assert.True(net.tutorials.Contains(new ConfTutorial { id = 1 }));
                 Assert.Equal(MapRegionState.MAP_REGION_STATE_INPROGRESS, Bean<MapMan>.Instance.GetRegionState(1));
+            });
+        }
+
+        [Fact]
+        public void ATeamChangedWhileItsSyncIsUnderWayIsSentLater()
+        {
+            OnServer(server =>
+            {
+                NewRole("Eli", S.DUNGEON_STATUS_NONE);
+                var user = Bean<UserMan>.Instance;
+                DataRoleTeam team = Bean<GameData>.Instance.net.team;
+                long[] entered = team.cards.ToArray();
+                team.SetMember(1, 0);
+                Bean<GameData>.Instance.localchange.team = team;
+                // While the server is busy, the sync goes out and the team screen puts the card back.
+                WaitResult<CommitResult> wait;
+                lock (typeof(global::GameServer).GetField("sync", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server))
+                {
+                    wait = Bean<TimeMan>.Instance.CommitSyncTime();
+                    team.SetMember(1, entered[1]);
+                }
+                NetworkTests.Run(wait);
+                NetworkTests.Run(user.CommitForceLoginAndSyncRole());
+                user.BuildAndLoadNewSave();
+                NetworkTests.Run(user.CommitForceLoginAndSyncRole());
+                Assert.Equal(entered, Bean<GameData>.Instance.net.team.cards);
             });
         }
 
