@@ -76,8 +76,8 @@ namespace Dravonix
         private bool online;
         private bool running;
         private float lastSend;
-        // The message of a failed connection, shown once while it is up; and when one last failed,
-        // since the next is tried only RetryDelay after.
+        // The message of a failed connection, shown once while it is up and closed by a connection
+        // made; and when one last failed, since the next is tried only RetryDelay after.
         private WaitResult networkFailure;
         private float lastFailure = -RetryDelay;
         // A server notice is rebooting the game: the task it ended has been told.
@@ -372,6 +372,10 @@ namespace Dravonix
             }
             online = true;
             LogMan.Log("NetworkMan: online as user {0} in zone {1}", announce.userid, announce.zoneid);
+            if (networkFailure != null)
+            {
+                networkFailure.SetFinish();
+            }
             if (info.onConnect != null)
             {
                 info.onConnect(announce);

@@ -82,14 +82,14 @@ namespace Dravonix.Unity
         }
 
         /// <summary>
-        /// A message with an Ok button; finished when it is clicked.
+        /// A message with an Ok button; finished when it is clicked, and closed when finished.
         /// </summary>
         public WaitResult ShowMessage(string text)
         {
             var wait = new WaitResult();
             GameObject box = Box("MessageBox", text);
-            Button(box, "Ok", Locale.L("ui.ok"), () => { UnityEngine.Object.Destroy(box); wait.SetFinish(); });
-            return wait;
+            Button(box, "Ok", Locale.L("ui.ok"), () => wait.SetFinish());
+            return wait.OnFinish(() => UnityEngine.Object.Destroy(box));
         }
 
         public WaitResult<bool> ShowDialogYesNo(string text)
