@@ -91,6 +91,8 @@ namespace Dravonix.Unity
         private readonly QueuedActions queuedActions = new QueuedActions();
         private LockReason locked = LockReason.None;
         private readonly List<DataCellPos> hintPosArray = new List<DataCellPos>();
+        // The message that the replay is over, until it is closed or the screen clears this.
+        private WaitResult replayFinish;
 
         /// <summary>
         /// Any lock also stops the idle event, so no hint is computed while the board is busy.
@@ -193,6 +195,12 @@ namespace Dravonix.Unity
             monsterHudList.OnMonsterClick -= OnMonsterClick;
             replayOperationStream.Clear();
             queuedActions.Clear();
+            WaitResult shown = replayFinish;
+            replayFinish = null;
+            if (shown != null)
+            {
+                shown.SetFinish();
+            }
         }
 
         /// <summary>
@@ -233,7 +241,8 @@ namespace Dravonix.Unity
 
         /// <summary>
         /// When the log runs out, the stream pauses and the player leaves the dungeon once the
-        /// message closes. A failed action also pauses the stream and stops the replay.
+        /// message closes; a replay begun again meanwhile closes it and stays. A failed action
+        /// also pauses the stream and stops the replay.
         /// </summary>
         private void ReplayNextOp()
         {
@@ -241,8 +250,13 @@ namespace Dravonix.Unity
             if (item == null)
             {
                 replayOperationStream.Pause();
-                Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("fight.replay.finish"))
-                    .OnFinish(Bean<SceneFight>.Instance.DropAndLeaveDungeon);
+                replayFinish = Bean<UiDialogMan>.Instance.ShowMessage(Locale.L("fight.replay.finish")).OnFinish(() =>
+                {
+                    if (replayFinish != null)
+                    {
+                        Bean<SceneFight>.Instance.DropAndLeaveDungeon();
+                    }
+                });
             }
             else
             {
