@@ -5,14 +5,33 @@ using System.Xml.Linq;
 
 namespace UnityEngine
 {
-    public static class AssetBundle
+    public class AssetBundle : Object
     {
+        private GameObject holder;
+
         /// <summary>
-        /// A new object tree made from the bundle's bytes.
+        /// The bundle's main object, which Instantiate copies. As an asset it is not in the
+        /// scene: here it sits under an inactive object.
         /// </summary>
-        public static GameObject LoadMainObject(byte[] bundle)
+        public Object mainAsset { get; private set; }
+
+        public static AssetBundle LoadFromMemory(byte[] binary)
         {
-            return Make(XDocument.Load(new MemoryStream(bundle)).Root);
+            var bundle = new AssetBundle { holder = new GameObject("AssetBundle") };
+            bundle.holder.SetActive(false);
+            GameObject main = Make(XDocument.Load(new MemoryStream(binary)).Root);
+            main.transform.SetParent(bundle.holder.transform);
+            bundle.mainAsset = main;
+            return bundle;
+        }
+
+        /// <summary>
+        /// Frees the bundle, so that it can be loaded again. Here nothing but the bundle holds
+        /// its main asset, which goes with it.
+        /// </summary>
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            Destroy(holder);
         }
 
         private static GameObject Make(XElement element)

@@ -64,7 +64,7 @@ namespace Dravonix.Unity
             ui2DCamera = UiWidgets.Add(gameObject, "Camera2D").AddComponent<Camera>();
             ui3DCamera = UiWidgets.Add(gameObject, "Camera3D").AddComponent<Camera>();
             uiDungeonContainer.cameraDungeon = UiWidgets.Add(gameObject, "CameraDungeon").AddComponent<Camera>();
-            ui2DCamera.pixelsPerUnit = ui3DCamera.pixelsPerUnit = uiDungeonContainer.cameraDungeon.pixelsPerUnit = 100;
+            ui2DCamera.orthographicSize = ui3DCamera.orthographicSize = uiDungeonContainer.cameraDungeon.orthographicSize = Screen.height / 200f;
             GameObject board = UiWidgets.Add(gameObject, "Board");
             uiBoard = board.AddComponent<GUIBoard>();
             uiBoard.Build();

@@ -136,8 +136,9 @@ namespace Dravonix.Unity
             {
                 return null;
             }
-            GameObject go = AssetBundle.LoadMainObject(bytes);
-            go.name += "(Clone)";
+            AssetBundle bundle = AssetBundle.LoadFromMemory(bytes);
+            Object go = Object.Instantiate(bundle.mainAsset);
+            bundle.Unload(false);
             return go as T;
         }
     }
