@@ -240,7 +240,7 @@ namespace Dravonix
         /// <summary>
         /// Adds count (taken if negative) of the item to the bag; an emptied stack leaves it.
         /// </summary>
-        private static void AddItem(int itemId, int count)
+        public static void AddItem(int itemId, int count)
         {
             if (itemId == 0 || count == 0)
             {

@@ -161,7 +161,7 @@ namespace Dravonix
                     net.role.money = r.money;
                     foreach (DataItem item in r.items)
                     {
-                        AddItem(net, item.id, item.count);
+                        CardMan.AddItem(item.id, item.count);
                     }
                     if (win)
                     {
@@ -185,23 +185,10 @@ namespace Dravonix
                     // The offline answer has no dungeon.
                     for (int i = 0; r.dungeon != null && i < r.dungeon.battles.Count; i++)
                     {
-                        r.dungeon.battles[i].drops.ForEach(d => AddItem(net, d.itemid, d.count));
+                        r.dungeon.battles[i].drops.ForEach(d => CardMan.AddItem(d.itemid, d.count));
                     }
                     onDone(r);
                 }, null);
-        }
-
-        private static void AddItem(DataNet net, int id, int count)
-        {
-            DataItem stack;
-            if (net.items.items.TryGetValue(id, out stack))
-            {
-                stack.count += count;
-            }
-            else
-            {
-                net.items.items[id] = new DataItem(id, count);
-            }
         }
     }
 

@@ -106,21 +106,12 @@ internal class LogUploadListener
 
     private string Save(string fileName, Stream content)
     {
-        string name = Path.GetFileName(fileName.Replace('\\', '/'));
-        foreach (char c in Path.GetInvalidFileNameChars())
-        {
-            name = name.Replace(c, '_');
-        }
-        if (name.Length == 0 || name == "." || name == "..")
-        {
-            name = "upload";
-        }
         Directory.CreateDirectory(folder);
         string time = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
-        string path = Path.Combine(folder, time + "_" + name);
+        string path = Path.Combine(folder, time + "_" + fileName);
         for (int n = 2; File.Exists(path); n++)
         {
-            path = Path.Combine(folder, time + "-" + n + "_" + name);
+            path = Path.Combine(folder, time + "-" + n + "_" + fileName);
         }
         using (FileStream file = File.Create(path))
         {
