@@ -5,42 +5,13 @@ using Dravonix;
 using Dravonix.Unity;
 using UnityEngine;
 using Xunit;
+using static Dravonix.Tests.MapTests;
 
 namespace Dravonix.Tests
 {
     public class FightReplayTests
     {
         static readonly FightServer Server = Bean<FightServer>.Instance;
-
-        // A frame as the game's start object runs it.
-        static void Frame()
-        {
-            FrameLoop.Tick(0.01f);
-            Bean<LogSender>.Instance.Update();
-            Co.Update();
-            System.Threading.Thread.Sleep(1);
-        }
-
-        static void Frames(Func<bool> until)
-        {
-            for (int i = 0; i < 3000 && !until(); i++)
-            {
-                Frame();
-            }
-            Assert.True(until());
-        }
-
-        static string Text(string path)
-        {
-            return GameObject.Find(path).GetComponent<UILabel>().text;
-        }
-
-        static void Click(string path)
-        {
-            Frames(() => GameObject.Find(path) != null);
-            GameObject.Find(path).SendMessage("OnClick");
-            Frame();
-        }
 
         static bool InMainMenu()
         {
@@ -80,7 +51,7 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void TheLastFightReplaysFromTheMenuAndAgainFromALaterStep()
+        public void TheLastFightReplaysFromTheMenuAndAgainFromAStepThatItHas()
         {
             InDungeon("Sol", server =>
             {
@@ -95,6 +66,10 @@ namespace Dravonix.Tests
                 Frames(() => Server.IsInReplay() && GameObject.Find("SceneFight/Replay") != null);
                 Assert.Equal("Replay from action 0 of 3", Text("SceneFight/Replay"));
                 Assert.Null(GameObject.Find("SceneFight/Restart"));
+                GameObject.Find("SceneFight/ReplayControls/ReplayStep").GetComponent<UIInput>().value = "4";
+                Click("SceneFight/ReplayControls/ReplayFrom");
+                Frames(() => Text("MessageBox/Text") == "The replay has no such step.");
+                Click("MessageBox/Ok");
                 GameObject.Find("SceneFight/ReplayControls/ReplayStep").GetComponent<UIInput>().value = "2";
                 Click("SceneFight/ReplayControls/ReplayFrom");
                 Frames(() => GameObject.Find("MessageBox/Text") != null);

@@ -62,7 +62,6 @@ namespace Dravonix.Tests
         {
             FightGame game = Begin(7, 6, 7, 8, 9, 10);
             DataFightPlayer player = game.PlayerMan.player;
-            List<DataMonster> monsters = game.DungeonMan.state.battle.monsters;
             Plain(game);
             player.cardList.ForEach(c => c.cd = 0);
             // Cleave: the red and yellow cards hit by 200% of their attack, 130% by the leader

@@ -127,32 +127,5 @@ namespace Dravonix.Tests
                 server.Stop();
             }
         }
-
-        [Fact]
-        public void ReplayStartsAtItsStepAndAStepOutsideTheLogThrows()
-        {
-            NetworkTests.UseTempSave();
-            var replay = new DataFightReplay
-            {
-                dungeon = new DataDungeon { dungeonId = 2, regionId = 1, fightId = 5 },
-                team = new DataFightTeam(),
-                log = new DataFightLog(),
-            };
-            replay.log.actions.Add(new DataFightLogActionSelectTarget { targetPos = 0 });
-            replay.log.actions.Add(new DataFightLogActionSelectTarget { targetPos = 1 });
-            var e = Assert.Throws<DravonixException>(() => GameFight.BeginReplayFrom(replay, 3));
-            Assert.Equal(Result.ReplayFail_BeginStepOutOfRange, e.result);
-
-            GameFight.BeginReplayFrom(replay, 1);
-            Frames(() => Bean<FightServer>.Instance.IsInFight() && GameObject.Find("SceneFight/Replay") != null);
-            DataLocalFight fight = Bean<FightServer>.Instance.GetFight();
-            Assert.Equal(DataLocalFight.Type.Replay, fight.type);
-            Assert.Single(fight.log.actions);
-            Assert.Equal("Replay from action 1 of 2", Text("SceneFight/Replay"));
-            Assert.False(Bean<FightServer>.Instance.IsInNormalFight());
-
-            Assert.True(Bean<GameMan>.Instance.GetState<GameFight>().CancelCurrentFight().IsFinished);
-            Assert.False(Bean<FightServer>.Instance.IsInFight());
-        }
     }
 }

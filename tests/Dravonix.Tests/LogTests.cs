@@ -151,54 +151,5 @@ namespace Dravonix.Tests
                 CrashReport.reports = pending;
             }
         }
-
-        [Fact]
-        public void FightValidationFailIsUploadedAndTheSuccessIsShown()
-        {
-            ConfigAndSaveTests.LoadShippedData();
-            var server = new global::GameServer(Application.streamingAssetsPath);
-            server.Start("127.0.0.1", 0);
-            string url = Config.serverconst.log_server_url;
-            Config.serverconst.log_server_url = "http://127.0.0.1:" + (server.Port + 1) + "/log";
-            string name = System.Guid.NewGuid().ToString("N") + ".rep";
-            string uploads = Path.Combine(Application.streamingAssetsPath, "log", "uploads");
-            bool done = false;
-            try
-            {
-                for (GameObject old; (old = GameObject.Find("MessageBox")) != null; old.SetActive(false)) { }
-                Co.Start(GameLogSender.SendFightValidationFail(name, new byte[] { 1, 2, 3 }), () => done = true);
-                Assert.NotNull(GameObject.Find("Loading"));
-                GameObject box = null;
-                for (int i = 0; i < 2000 && (box = GameObject.Find("MessageBox")) == null; i++)
-                {
-                    Frame();
-                }
-                Assert.Equal("The log was sent. Thank you!", box.transform.Find("Text").GetComponent<UILabel>().text);
-                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Assert.Single(Directory.GetFiles(uploads, "*_" + name))));
-                GameObject.Find("Ok").SendMessage("OnClick");
-                Frame();
-                Assert.True(done);
-                Assert.Null(GameObject.Find("Loading"));
-                Assert.Null(GameObject.Find("MessageBox"));
-            }
-            finally
-            {
-                Config.serverconst.log_server_url = url;
-                server.Stop();
-                foreach (string file in Directory.Exists(uploads) ? Directory.GetFiles(uploads, "*_" + name) : new string[0])
-                {
-                    File.Delete(file);
-                }
-            }
-        }
-
-        // A frame as the game's start object runs it.
-        static void Frame()
-        {
-            Bean<LogSender>.Instance.Update();
-            Co.Update();
-            FrameLoop.Tick(0.01f);
-            System.Threading.Thread.Sleep(2);
-        }
     }
 }

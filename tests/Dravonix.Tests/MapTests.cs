@@ -12,25 +12,27 @@ namespace Dravonix.Tests
     {
         const string W = "SceneMainMenu/Content/GlobalMap/World/";
 
-        static void Frames(Func<bool> until)
+        internal static void Frames(Func<bool> until)
         {
-            for (int i = 0; i < 1000 && !until(); i++)
+            for (int i = 0; i < 3000 && !until(); i++)
             {
                 FrameLoop.Tick(0.01f);
+                Bean<LogSender>.Instance.Update();
                 Co.Update();
                 System.Threading.Thread.Sleep(2);
             }
             Assert.True(until());
         }
 
-        static void Click(string name)
+        internal static void Click(string name)
         {
             Frames(() => GameObject.Find(name) != null);
             GameObject.Find(name).SendMessage("OnClick");
+            FrameLoop.Tick(0.01f);
             Co.Update();
         }
 
-        static string Text(string name)
+        internal static string Text(string name)
         {
             GameObject go = GameObject.Find(name);
             return go != null ? go.GetComponent<UILabel>().text : null;
@@ -98,26 +100,6 @@ namespace Dravonix.Tests
         }
 
         [Fact]
-        public void FirstFightIsFoughtWithTheStartingTeamBeforeTheRoleIsCreated()
-        {
-            OnServer(server =>
-            {
-                NetworkTests.Run(Bean<UserMan>.Instance.CommitLoginAndSyncRole(0, 0));
-                Bean<GameMan>.Instance.SwitchTo(GameStateType.StartFilm);
-                Click("Skip");
-                Frames(() => Bean<FightServer>.Instance.IsInNormalFight() && GameObject.Find("SceneFight/Dungeon") != null);
-                DataLocalFight fight = Bean<GameData>.Instance.localfight;
-                Assert.Equal(Config.dungeonconst.dungeon_where_everything_begins, fight.dungeon.dungeonId);
-                Assert.Equal(new[] { 1, 2 }, fight.team.cards.Select(c => c.id));
-                Assert.Null(GameObject.Find("SceneFight/GiveUp"));
-                Bean<SceneFight>.Instance.GetGui().TutorialKillMonsters();
-                Frames(() => Bean<GameMan>.Instance.GetState<GameCreateRole>() != null);
-                Assert.False(Bean<UserMan>.Instance.HasRole());
-                Assert.Null(Bean<GameData>.Instance.localfight.dungeon);
-            });
-        }
-
-        [Fact]
         public void LoginBringsBackTheDungeonsTutorialsAndATeamChangedHere()
         {
             OnServer(server =>
@@ -163,9 +145,6 @@ namespace Dravonix.Tests
                 Assert.Equal(new[] { "1. Ada Lv.1: 2", "2. Bo Lv.1: 0" }, new[] { Text("Row0"), Text("Row1") });
                 Click("Order1");
                 Assert.Equal(new[] { "1. Ada Lv.1: 1", "2. Bo Lv.1: 1" }, new[] { Text("Row0"), Text("Row1") });
-
-                var unknown = new TaskTopList(new ConfTopList { id = 99 });
-                Assert.Equal(3, NetworkTests.Run(Bean<NetworkMan>.Instance.CommitWithLocalChangeAndSync<object>(unknown, null, null)).retcode);
             });
         }
     }

@@ -1,7 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Dravonix;
 using Dravonix.Unity;
@@ -68,9 +68,14 @@ namespace Dravonix.Tests
                 Click("Login");
                 Click("Skip");
                 // The first fight, won at once, leads to the role's creation.
-                Until(() => Bean<FightServer>.Instance.IsInNormalFight());
+                Until(() => Bean<FightServer>.Instance.IsInNormalFight() && GameObject.Find("SceneFight/Dungeon") != null);
+                DataLocalFight fight = Bean<GameData>.Instance.localfight;
+                Assert.Equal(Config.dungeonconst.dungeon_where_everything_begins, fight.dungeon.dungeonId);
+                Assert.Equal(new[] { 1, 2 }, fight.team.cards.Select(c => c.id));
+                Assert.Null(GameObject.Find("SceneFight/GiveUp"));
                 Bean<SceneFight>.Instance.GetGui().TutorialKillMonsters();
                 Until(() => Bean<GameMan>.Instance.GetState<GameCreateRole>() != null);
+                Assert.Null(Bean<GameData>.Instance.localfight.dungeon);
                 Click("Create");
                 var refused = DateTime.Now.AddSeconds(1);
                 Until(() => DateTime.Now > refused);
