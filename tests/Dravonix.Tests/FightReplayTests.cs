@@ -76,6 +76,12 @@ namespace Dravonix.Tests
                 Assert.Equal("Replay from action 2 of 3", Text("SceneFight/Replay"));
                 Assert.Equal("The replay is over.", Text("MessageBox/Text"));
                 Assert.Equal(3, Server.GetFight().log.actions.Count);
+                // Begun again from a step, the replay closes the message of its end and goes on.
+                GameObject.Find("SceneFight/ReplayControls/ReplayStep").GetComponent<UIInput>().value = "1";
+                Click("SceneFight/ReplayControls/ReplayFrom");
+                Frames(() => Text("SceneFight/Replay") == "Replay from action 1 of 3");
+                Assert.Null(GameObject.Find("MessageBox"));
+                Frames(() => GameObject.Find("MessageBox/Text") != null);
                 Click("MessageBox/Ok");
                 Frames(InMainMenu);
             });
