@@ -82,7 +82,7 @@ namespace Dravonix.Unity
             uiAttackStore = Place(UiWidgets.Add(gameObject, "Store"), 0, -200).AddComponent<GUIAttackStore>();
             uiCardStatusPanel = UiWidgets.Add(gameObject, "CardStatus").AddComponent<GUICardStatusPanel>();
             uiCardStatusPanel.trigger = UiWidgets.Label(uiCardStatusPanel.gameObject, "TeamInfo", Locale.L("fight.teaminfo"));
-            UIEventListener.Get(uiCardStatusPanel.trigger.gameObject).onClick = go => cardList.gameObject.SetActive(!cardList.gameObject.activeSelf);
+            uiCardStatusPanel.trigger.gameObject.OnClick(() => cardList.gameObject.SetActive(!cardList.gameObject.activeSelf));
             info = UiWidgets.Label(gameObject, "Info", "");
             stars = UiWidgets.Label(gameObject, "Stars", "");
             effects = UiWidgets.Add(gameObject, "Effects");
