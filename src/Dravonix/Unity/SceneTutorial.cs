@@ -151,8 +151,15 @@ namespace Dravonix.Unity
             LockInput(false);
         }
 
+        // The mask stays and takes the taps, but those on the target under its hole.
+        public void SetMaskHoleTarget(GameObject target)
+        {
+            Bean<UiMan>.Instance.hole = target;
+        }
+
         public void HideMask()
         {
+            Bean<UiMan>.Instance.hole = null;
             mask.gameObject.SetActive(false);
             LockInput(false);
         }

@@ -144,7 +144,7 @@ namespace Dravonix.Unity
         public static IEnumerator WaitForCardSkillCast (GUIFight gui, int cardIndex)
         {
             GUIFightCard uiCard = gui.uiCardList.GetCard(cardIndex);
-            WaitResult<GameObject> wait = WaitForFightAnimationCheckpoint("CardAttack");
+            WaitResult<GameObject> wait = WaitForFightAnimationCheckpoint("CardAttack", -1);
             while (uiCard.Data.IsCardSkillReady() && uiCard.gameObject.activeInHierarchy && !wait.IsFinished) {
                 yield return null;
             }

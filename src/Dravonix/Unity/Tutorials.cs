@@ -157,7 +157,7 @@ namespace Dravonix.Unity
         {
             Doc.GoToStep(step);
             Highlight(TutorialFightUtil.GetTeamCardBounds(Gui, cardIndex));
-            Tutorial.SetMaskColliderDisabled();
+            Tutorial.SetMaskHoleTarget(Gui.uiCardList.GetCard(cardIndex).gameObject);
             yield return TutorialFightUtil.WaitForCardSkillCast(Gui, cardIndex);
             Tutorial.HideArrow();
             yield return TutorialFightUtil.WaitBeforeNextInput(Gui);

@@ -223,7 +223,8 @@ namespace Dravonix.Unity
     }
 
     /// <summary>
-    /// The cameras' input: taps on the scene's colliders are ignored while any lock is held.
+    /// The cameras' input: taps on the scene's colliders are ignored while any lock is held, but
+    /// those on the object under a tutorial mask's hole.
     /// </summary>
     public class UiMan : Bean<UiMan>
     {
@@ -237,6 +238,8 @@ namespace Dravonix.Unity
         }
 
         private readonly List<LockReason> locks = new List<LockReason>();
+        // What a tutorial mask's hole lets through, or null.
+        public GameObject hole;
 
         /// <summary>
         /// Each lock holds until an unlock of its own reason.
@@ -373,13 +376,13 @@ namespace Dravonix.Unity
 
         /// <summary>
         /// A tap on the object runs the action, unless the cameras are locked (a tutorial's mask
-        /// is over it).
+        /// is over it) and it is not under the mask's hole.
         /// </summary>
         public static void OnClick(this GameObject target, Action action)
         {
             UIEventListener.Get(target).onClick = go =>
             {
-                if (!Bean<UiMan>.Instance.IsCamerasLocked)
+                if (!Bean<UiMan>.Instance.IsCamerasLocked || target == Bean<UiMan>.Instance.hole)
                 {
                     action();
                 }
