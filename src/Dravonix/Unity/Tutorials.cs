@@ -160,6 +160,8 @@ namespace Dravonix.Unity
             Tutorial.SetMaskHoleTarget(Gui.uiCardList.GetCard(cardIndex).gameObject);
             yield return TutorialFightUtil.WaitForCardSkillCast(Gui, cardIndex);
             Tutorial.HideArrow();
+            // Played once the card is cast, even if the fight it wins cuts the pages after short.
+            Bean<TutorialMan>.Instance.Save();
             yield return TutorialFightUtil.WaitBeforeNextInput(Gui);
         }
 
