@@ -157,9 +157,11 @@ namespace Dravonix.Unity
         {
             Doc.GoToStep(step);
             Highlight(TutorialFightUtil.GetTeamCardBounds(Gui, cardIndex));
-            Tutorial.SetMaskColliderDisabled();
+            Tutorial.SetMaskHoleTarget(Gui.uiCardList.GetCard(cardIndex).gameObject);
             yield return TutorialFightUtil.WaitForCardSkillCast(Gui, cardIndex);
             Tutorial.HideArrow();
+            // Played once the card is cast, even if the fight it wins cuts the pages after short.
+            Bean<TutorialMan>.Instance.Save();
             yield return TutorialFightUtil.WaitBeforeNextInput(Gui);
         }
 
