@@ -149,6 +149,8 @@ namespace Dravonix.Unity
             yield return TutorialFightUtil.WaitForMoveCell(Gui, move.Pos1, move.Pos2);
             Tutorial.HideArrow();
             Gui.MoveCell(move.Pos1, move.Pos2);
+            // Played once the move is made, even if the fight it wins cuts the pages after short.
+            Bean<TutorialMan>.Instance.Save();
             yield return TutorialFightUtil.WaitBeforeNextInput(Gui);
         }
 
@@ -158,7 +160,13 @@ namespace Dravonix.Unity
             Doc.GoToStep(step);
             Highlight(TutorialFightUtil.GetTeamCardBounds(Gui, cardIndex));
             Tutorial.SetMaskHoleTarget(Gui.uiCardList.GetCard(cardIndex).gameObject);
+            // A skill cast on a cell takes the board's tap too.
+            if (Game.SkillMan.GetSkillEffectByIndex(cardIndex).NeedSelectBoard)
+            {
+                Tutorial.SetMaskColliderDisabled();
+            }
             yield return TutorialFightUtil.WaitForCardSkillCast(Gui, cardIndex);
+            Tutorial.SetMaskHoleTarget(null);
             Tutorial.HideArrow();
             // Played once the card is cast, even if the fight it wins cuts the pages after short.
             Bean<TutorialMan>.Instance.Save();
