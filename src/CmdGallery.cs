@@ -139,16 +139,14 @@ public class CmdGallery
                 awardNumStr = confGroup.item_count.ToString();
                 icon = confItem != null ? confItem.icon : null;
                 var itemCountStr = confGroup.item_count.ToString();
-                // confItem.name is read even when confItem is null, so a missing item config
-                // throws here.
-                return IconUtils.ToDisplayIconEx(icon, Locale.L(confItem.name), itemCountStr, false, false);
+                return IconUtils.ToDisplayIconEx(icon, confItem != null ? Locale.L(confItem.name) : null, itemCountStr, false, false);
             }
             else if (confGroup.card_id > 0)
             {
                 var confCard = Config.Get<ConfCard>(confGroup.card_id);
                 awardNumStr = String.Format("Lv.{0}", confGroup.card_level.ToString());
                 icon = confCard != null ? Config.Get<ConfCard>(confGroup.card_id).icon : null;
-                return IconUtils.ToDisplayIconEx(icon, confCard.Name, null, false, false);
+                return IconUtils.ToDisplayIconEx(icon, confCard != null ? confCard.Name : null, null, false, false);
             }
 
             return null;

@@ -17,7 +17,9 @@ namespace Dravonix
 			{
 				return type;
 			}
-			return SelectRandomColor(random, DataCellPosSet.All, board);
+			type = SelectRandomColor(random, DataCellPosSet.All, board);
+			// Used when no colour cell is on the board, so the result is never NULL.
+			return type != CellType.CELL_TYPE_NULL ? type : BoardColorCells.GetRandom6Color(random);
 		}
 		
 		static public bool IsSwapableBombAnyPair(DataCell cell0, DataCell cell1)
@@ -108,8 +110,7 @@ namespace Dravonix
 					return cell.type;
 				}
 			}
-			// Used when no colour cell is in range, so the result is never NULL.
-			return BoardColorCells.GetRandom6Color(random);
+			return CellType.CELL_TYPE_NULL;
 		}
 	}
 }

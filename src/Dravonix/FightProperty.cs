@@ -81,10 +81,9 @@ namespace Dravonix
     public class PropertyChangeAttack
     {
         /// <summary>
-        /// This has six slots while RemovableTypeId goes up to index 6, so keep the two sizes in
-        /// mind when adding types.
+        /// A slot for each index of RemovableTypeId, match-any's 6 too.
         /// </summary>
-        private readonly int[] atk = {100, 100, 100, 100, 100, 100};
+        private readonly int[] atk = {100, 100, 100, 100, 100, 100, 100};
 
         public PropertyChangeAttack()
         {
@@ -98,6 +97,7 @@ namespace Dravonix
             atk[3] = 100;
             atk[4] = 100;
             atk[5] = 100;
+            atk[6] = 100;
         }
 
         public void MultiplyAtk(int cellTypeCard, int percentage)
@@ -225,7 +225,7 @@ namespace Dravonix
     /// </summary>
     public class PropertyChangeDef
     {
-        private readonly int[] def = { 100, 100, 100, 100, 100, 100 };
+        private readonly int[] def = { 100, 100, 100, 100, 100, 100, 100 };
 
         public PropertyChangeDef() { }
 
@@ -237,6 +237,7 @@ namespace Dravonix
             def[3] = 100;
             def[4] = 100;
             def[5] = 100;
+            def[6] = 100;
         }
 
         public void MultiplyDef(int type, int percentage)
@@ -263,7 +264,7 @@ namespace Dravonix
     /// </summary>
     public class PropertyChangeHeal
     {
-        private readonly int[] heal = { 100, 100, 100, 100, 100, 100 };
+        private readonly int[] heal = { 100, 100, 100, 100, 100, 100, 100 };
 
         public PropertyChangeHeal()
         {
@@ -277,6 +278,7 @@ namespace Dravonix
             heal[3] = 100;
             heal[4] = 100;
             heal[5] = 100;
+            heal[6] = 100;
         }
 
         public void MultiplyHeal(int type, int percentage)
@@ -302,7 +304,7 @@ namespace Dravonix
     /// </summary>
     public class PropertyChangeHp
     {
-        private readonly int[] hp = { 100, 100, 100, 100, 100, 100 };
+        private readonly int[] hp = { 100, 100, 100, 100, 100, 100, 100 };
 
         public PropertyChangeHp()
         {
@@ -316,6 +318,7 @@ namespace Dravonix
             hp[3] = 100;
             hp[4] = 100;
             hp[5] = 100;
+            hp[6] = 100;
         }
 
         public void MultiplyHp(int type, int percentage)

@@ -26,8 +26,8 @@ namespace Dravonix {
 
 			switch (log.tag) {
 				case LogMan.Tag.Error:
-					OnFirstError();
 					hasError = true;
+					OnFirstError();
 					break;
 				default:
 					break;

@@ -10,8 +10,8 @@ namespace Dravonix
     public class PlayerPropertyChangeMap
     {
         /// <summary>
-        /// Index 6 (match-any) exists only in the transcolor table. The attack, hp, def and heal
-        /// arrays have 6 slots.
+        /// The attack, hp, def and heal arrays and the transcolor table each have a slot for every
+        /// index here, match-any's 6 too.
         /// </summary>
         public static readonly Dictionary<CellType, int> RemovableTypeId = new Dictionary<CellType, int>(Singleton<CellTypeEqualityComparer>.Instance)
         {

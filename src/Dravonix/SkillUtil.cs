@@ -27,7 +27,7 @@ namespace Dravonix
             }
 
             //  randomly remove cells from list, until list in cell count range
-            while (matchedList.Count > cellCount)
+            while (matchedList.Count > Math.Max(cellCount, 0))
             {
                 //  reserviore algorithm
                 int count = 1;

@@ -25,7 +25,7 @@ namespace Dravonix
         {
             var result = new Result();
 
-            result.friend.AddRange(Bean<GameData>.Instance.net.friend.Requests);
+            result.friend.AddRange(Bean<GameData>.Instance.net.friend.Friends);
 
             // Offline mode fabricates exactly 10 bot recommendations from random card configs.
             while (result.recommand.Count < 10)

@@ -69,9 +69,10 @@ namespace Dravonix
         public Transform GetRegionTransform(int regionId, bool isActivity)
         {
             var region = mapMan.GetRegion(regionId);
-            // GetGUIMapArea returns null for world areas without a UI, and that null is
-            // dereferenced here. isActivity is unused, since the area decides.
-            return GetGUIMapArea(region.area).GetRegionTransfrom(region);
+            // GetGUIMapArea returns null for world areas without a UI, and so does this.
+            // isActivity is unused, since the area decides.
+            GUIMapArea uiArea = GetGUIMapArea(region.area);
+            return uiArea != null ? uiArea.GetRegionTransfrom(region) : null;
         }
 
         public GUIMapArea GetGUIMapArea(Dravonix.MapArea area)

@@ -164,6 +164,10 @@ namespace Dravonix.Tests
 
             var random = new RandomGenerator(new GLibcRandomGen());
             Assert.Equal(CellType.CELL_TYPE_PURPLE, BoardCellBombAny.FindNearbyColor(random, new DataCellPos(0, 1), Board("IXP", "IIIII")));
+            // With no colour beside the bomb, the colour is one on the board.
+            DataBoard far = Board("IXI", "IIIII", "IIIIG");
+            Assert.Equal(CellType.CELL_TYPE_GREEN, BoardCellBombAny.FindNearbyColor(random, new DataCellPos(0, 1), far));
+            Assert.Empty(SkillUtil.FindRandomCellList(random, far, -1, CellType.CELL_TYPE_ANY, CellState.CELL_STATE_ANY));
         }
 
         [Fact]

@@ -82,6 +82,15 @@ namespace Dravonix.Tests
                 Frames(() => Net.card.cards[serial].lv == 3, 0.05f);
                 Assert.Equal("Lv.3", Text("Level"));
                 Assert.Equal(760, Net.role.money);
+                // Level ups that the server refuses are undone, and new ones can be made.
+                Net.role.money = 5000;
+                for (int i = 0; i < 4; i++)
+                {
+                    Click("LevelUp");
+                }
+                Frames(() => Text("Level") == "Lv.3", 0.05f);
+                Click("LevelUp");
+                Assert.Equal("Lv.4 (1 level ups not saved yet)", Text("Level"));
             });
         }
 

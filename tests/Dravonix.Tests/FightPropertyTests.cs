@@ -35,6 +35,14 @@ namespace Dravonix.Tests
             map.Reset();
             Assert.Equal(100, map.attack.GetAtk(CellType.CELL_TYPE_RED));
             Assert.Equal(100, map.heal.GetHeal(CellType.CELL_TYPE_LIFE));
+
+            // A mask of every type reaches match-any too.
+            foreach (PropertyChangeType property in new[] { PropertyChangeType.PROPERTY_CHANGE_ATK, PropertyChangeType.PROPERTY_CHANGE_HP, PropertyChangeType.PROPERTY_CHANGE_DEF, PropertyChangeType.PROPERTY_CHANGE_HEAL })
+            {
+                new ConfBuffEffectChangeProperty { property = property, cell_type = CellType.CELL_TYPE_ANY, value = 150 }.Apply(map, null);
+            }
+            CellType any = CellType.CELL_TYPE_MACTH_ANY_ATTACK;
+            Assert.Equal(new[] { 150, 150, 150, 150 }, new[] { map.attack.GetAtk(any), map.hp.GetHp(any), map.def.GetDef(any), map.heal.GetHeal(any) });
         }
 
         [Fact]

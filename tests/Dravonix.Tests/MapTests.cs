@@ -98,6 +98,23 @@ namespace Dravonix.Tests
             Assert.Equal("Stone Cliffs is open now!", Text("SceneMainMenu/Content/GlobalMap/Notice"));
             Assert.Null(GameObject.Find(W + "Area0/Slot1/ActivityFlag(Clone)"));
             Config.activitydungeons[2].end_time = 0;
+
+            // The activity ending and starting again in one frame leaves its flag up.
+            var globalMap = GameObject.Find("SceneMainMenu/Content/GlobalMap").GetComponent<GUIGlobalMap>();
+            globalMap.Show(null, null, null);
+            Config.activitydungeons[2].end_time = 1;
+            globalMap.Show(null, null, null);
+            Config.activitydungeons[2].end_time = 0;
+            globalMap.Show(null, null, null);
+            FrameLoop.Tick(0.01f);
+            Assert.NotNull(GameObject.Find(W + "Area0/Slot1/ActivityFlag(Clone)"));
+
+            // A region whose area the map does not lay out has no transform.
+            var bare = new UIMapRegionSet();
+            GUIMapArea none = new GameObject("None").AddComponent<GUIMapArea>();
+            none.regions = new GameObject[0];
+            bare.Init(new GUIMapArea[0], none, null, null, null, null);
+            Assert.Null(bare.GetRegionTransform(1, false));
         }
 
         [Fact]

@@ -73,6 +73,11 @@ namespace Dravonix.Tests
             Near(new Vector3(10, 0, 0), go.transform.localPosition);
             Assert.True(done);
             Assert.Null(go.GetComponent<StraightPathTweener>());
+
+            // With no callback it goes at its end too.
+            StraightPathTweener.Begin(go, 0.5f, Vector3.zero, Vector3.one);
+            Frames(2, 0.6f);
+            Assert.Null(go.GetComponent<StraightPathTweener>());
         }
 
         [Fact]

@@ -172,10 +172,8 @@ namespace Dravonix.Unity
 					if (!commitResult.Result.IsAccpeted || result == null) {
 						card = upgradedLastServerSrcCard;
                         backCard = card;
-						// This exits before CommittingLevelUp is cleared, so after a rejection
-						// Update and TryCommitLevelUp stay blocked, and the simulated cost and
-						// count are kept.
-						yield break;
+						ResetSimulateData();
+						BroadCastChangeEvent();
 					} else {
                         backCard = card;
 						card = result.upgraded;

@@ -49,8 +49,6 @@ namespace Dravonix.Unity
             {
                 return;
             }
-            // The gravity passed to Begin is overwritten here with 15 each frame.
-            gravity = 15.0f;
             speed += gravity * Time.deltaTime;
             trans.Translate(0, -Time.deltaTime * speed, 0);
 

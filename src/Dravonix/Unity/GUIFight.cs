@@ -328,7 +328,7 @@ namespace Dravonix.Unity
         {
             Vector2 from = locator.GetCellPos(pos);
             GameObject go = PlayEffect(Locale.L("fight.money", money), from);
-            StraightPathTweener.Begin(go, EffectTime, from, locator.CalcHpBarPos()).onComplete = delegate { };
+            StraightPathTweener.Begin(go, EffectTime, from, locator.CalcHpBarPos());
         }
 
         /// <summary>
@@ -708,7 +708,7 @@ namespace Dravonix.Unity
         {
             Transform cell = board.GetCell(from).mTrans;
             Vector3 place = board.CalcCellPos(back ? from.Row : to.Row, back ? from.Col : to.Col);
-            StraightPathTweener.Begin(cell.gameObject, GUIBoard.MoveTime, cell.localPosition, place).onComplete = delegate { };
+            StraightPathTweener.Begin(cell.gameObject, GUIBoard.MoveTime, cell.localPosition, place);
         }
     }
 

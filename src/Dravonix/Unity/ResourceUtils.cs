@@ -251,7 +251,7 @@ namespace Dravonix.Unity {
 					foreach (string file in files) {
 						// ver.txt is skipped here and written last, so a broken copy shows as
 						// outdated and runs again next launch.
-						if (file != null && !file.EndsWith("ver.txt")) {
+						if (file != null && file != Path.Combine(AppConfig.path_context.init_data_folder, "ver.txt")) {
 							CopyOrExtractFile(file, AppConfig.path_context.init_data_folder, AppConfig.path_context.external_folder);
 							Bean<ResourceMan>.Instance.externalResCopied++;
 							LogMan.Log("Copy file:"+file);

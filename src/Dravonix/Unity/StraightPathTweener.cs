@@ -64,14 +64,16 @@ namespace Dravonix.Unity
                 complete = true;
             }
 
-            // The object stays at p1 at the end. Without a callback the component keeps running
-            // and setting p1 every frame.
+            // The object stays at p1 at the end.
             Vector3 pos = (1 - rate) * p0 + rate * p1;
             trans.localPosition = pos;
 
-            if (complete && onComplete != null)
+            if (complete)
             {
-                onComplete(this);
+                if (onComplete != null)
+                {
+                    onComplete(this);
+                }
                 Destroy(this);
             }
         }

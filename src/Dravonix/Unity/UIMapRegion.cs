@@ -49,6 +49,7 @@ namespace Dravonix.Unity
             if (uiFlag != null && flagType != type)
             {
                 UnityEngine.Object.Destroy(uiFlag);
+                uiFlag = null;
             }
             if (uiFlag == null)
             {
