@@ -301,7 +301,7 @@ namespace Dravonix.Unity
             LocaleReader.Clear();
             LocaleReader.AddLocaleFromFolder(AppConfig.path.BootLocaleFolder);
             ConfigSerializer.ReadStaticFields(typeof(AppConfig),
-                new[] { AppConfig.path.BootConfigFolder }, DravonixDataFormat.DATA_FORMAT_XML, false);
+                new[] { AppConfig.path.BootConfigFolder }, AppConfigFormat, false);
         }
 
         IEnumerator LoadBootUI()
