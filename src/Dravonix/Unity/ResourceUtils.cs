@@ -206,7 +206,7 @@ namespace Dravonix.Unity {
 					// Waits here until storage access is granted before unpacking.
 					yield return new WaitResult().Wait();
 				}
-				int count = AndroidCaller.Call<int>("getResFileCount", AppConfig.path_context.external_folder);
+				int count = AndroidCaller.Call<int>(SDKExternInterface.METHOD_GET_RESFILE_COUNT, AppConfig.path_context.external_folder);
 				Bean<ResourceMan>.Instance.externalResSum = count;
 				Bean<ResourceMan>.Instance.externalResCopied = 0;
 				// Progress counters are set before the loop so the UI can show them; start and
@@ -219,7 +219,7 @@ namespace Dravonix.Unity {
 				do {
 					// The native side unpacks one file per call and returns "OK" or null when
 					// done.
-					file = AndroidCaller.Call<string>("unzipResFileOneByOne", AppConfig.path_context.external_folder);
+					file = AndroidCaller.Call<string>(SDKExternInterface.METHOD_UNZIP_RESFILE_ONEBYONE, AppConfig.path_context.external_folder);
 					if (file != null && file != "OK") {
 						Bean<ResourceMan>.Instance.externalResCopied++;
 						LogMan.Log("Copy file:"+file);
