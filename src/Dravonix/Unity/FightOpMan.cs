@@ -394,18 +394,17 @@ namespace Dravonix.Unity
             board.CalcCellIndex(dragPoint, out row, out col);
             DataCellPos cellPos0 = new DataCellPos(row, col);
             DataCellPos cellPos1 = cellPos0.GetAdjacent(direction);
-            DataCellPos cellPos2 = cellPos0.GetAdjacent(direction);
             // Neighbours outside the board are ignored, so dragging off an edge does nothing.
-            if (cellPos2.IsValid)
+            if (cellPos1.IsValid)
             {
-                BoardSwapState swapState = Bean<FightServer>.Instance.CheckSwapable(cellPos0, cellPos2);
+                BoardSwapState swapState = Bean<FightServer>.Instance.CheckSwapable(cellPos0, cellPos1);
                 switch (swapState)
                 {
                     case BoardSwapState.Swapable:
-                        gui.MoveCell(cellPos0, cellPos2);
+                        gui.MoveCell(cellPos0, cellPos1);
                         break;
                     case BoardSwapState.NotSwapable:
-                        gui.ScheduleNow(FakeExchange(cellPos0, cellPos2), "FakeExchange(cellPos0, cellPos1)");
+                        gui.ScheduleNow(FakeExchange(cellPos0, cellPos1), "FakeExchange(cellPos0, cellPos1)");
                         break;
                 }
             }
