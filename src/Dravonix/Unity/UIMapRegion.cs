@@ -108,10 +108,10 @@ namespace Dravonix.Unity
         /// <summary>
         /// Yields nothing when no widget is attached, so callers can always run it as a coroutine.
         /// </summary>
-        public System.Collections.IEnumerator SwitchStateAnim(MapRegionState regionInprogress, MapRegionState regionCleared)
+        public System.Collections.IEnumerator SwitchStateAnim(MapRegionState from, MapRegionState to)
         {
             if (ui != null)
-                yield return ui.SwitchStateWithAnimation(regionInprogress, regionCleared);
+                yield return ui.SwitchStateWithAnimation(from, to);
         }
 
         private void AttachUI(RegionType regionType)
