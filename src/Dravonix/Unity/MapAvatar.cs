@@ -62,10 +62,10 @@ namespace Dravonix.Unity
             return mid;
         }
 
-        private Vector3 To2DGlobalPos(Vector3 inverseTransformPoint)
+        private Vector3 To2DGlobalPos(Vector3 pos)
         {
-            inverseTransformPoint.z = globalZ;
-            return inverseTransformPoint;
+            pos.z = globalZ;
+            return pos;
         }
     }
 }
