@@ -423,10 +423,10 @@ namespace Dravonix
             {
                 foreach (KeyValuePair<CellType, int> cardPair in PlayerPropertyChangeMap.RemovableTypeId)
                 {
-                    int maksRemove = (int)removePair.Key;
-                    int maksCard  = (int)cardPair.Key;
+                    int maskRemove = (int)removePair.Key;
+                    int maskCard  = (int)cardPair.Key;
 
-                    if (((cellTypeRemove & maksRemove) == maksRemove) && ((cellTypeCard & maksCard) == maksCard))
+                    if (((cellTypeRemove & maskRemove) == maskRemove) && ((cellTypeCard & maskCard) == maskCard))
                     {
                         // Max is used so that overlapping grants keep the highest rate and never
                         // lower an existing one.
