@@ -21,7 +21,7 @@ namespace Dravonix
 
         public int Rand()
         {
-            seed = (uint)(seed * 1103515245 + 12345 & int.MaxValue);
+            seed = seed * 1103515245 + 12345 & int.MaxValue;
             return (int)seed;
         }
     }
