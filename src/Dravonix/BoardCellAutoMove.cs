@@ -48,11 +48,11 @@ namespace Dravonix
 		static private DataCellPosSet GetDroping(DataBoard board)
 		{
 			DataCellPosSet result = new DataCellPosSet();
-			// The 7 by 6 size is written here rather than read from the board.
-			for (int col = 0; col < 7; col++)
+			// The fixed size of DataCellPos is used here rather than read from the board.
+			for (int col = 0; col < DataCellPos.COL_COUNT; col++)
 			{
 				bool isAdd = false;
-				for (int row = 0; row < 6; row++)
+				for (int row = 0; row < DataCellPos.ROW_COUNT; row++)
 				{
 					DataCellPos pos = new DataCellPos(row, col);
 					if (isAdd)
