@@ -189,16 +189,14 @@ namespace Dravonix
                 case SkillDamageType.SKILL_DAMAGE_TYPE_TARGET_HP_PERCENTAGE:
                     {
                         long atk = parameter.atk;
-                        long dmg_ = (player.hp * atk / 100);
-                        dmg = dmg_;
+                        dmg = player.hp * atk / 100;
                         ignoreDefense = true;
                     }
                     break;
                 case SkillDamageType.SKILL_DAMAGE_TYPE_TARGET_MAX_HP_PERCENTAGE:
                     {
                         long atk = parameter.atk;
-                        long dmg_ = (player.hpMax * atk / 100);
-                        dmg = dmg_;
+                        dmg = player.hpMax * atk / 100;
                         ignoreDefense = true;
                     }
                     break;
@@ -206,15 +204,13 @@ namespace Dravonix
                 case SkillDamageType.SKILL_DAMAGE_TYPE_ATK_PERCENTAGE_WITHCHANGE_MAP:
                     {
                         long atk = parameter.atk;
-                        long dmg_ = (attack * atk / 100);
-                        dmg = dmg_;
+                        dmg = attack * atk / 100;
                         ignoreDefense = false;
                     }
                     break;
                 case SkillDamageType.SKILL_DAMAGE_TYPE_CELL_COUNT:
                     {
-                        long dmg_ = GetCellCountByType(board, parameter.board_cell_type) * parameter.atk;
-                        dmg = dmg_;
+                        dmg = GetCellCountByType(board, parameter.board_cell_type) * parameter.atk;
                         ignoreDefense = false;
                     }
                     break;
