@@ -1,5 +1,4 @@
 using System.IO;
-using LZMA;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using LitJson;

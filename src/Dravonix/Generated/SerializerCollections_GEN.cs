@@ -1,8 +1,6 @@
 using System.IO;
 using System.Collections.Generic;
 using Dravonix;
-using Dravonix.Configuration;
-using OriEngine;
 
 namespace Dravonix.Generated
 {
