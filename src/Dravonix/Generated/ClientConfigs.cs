@@ -20,8 +20,7 @@ public class Dictionary_Int32_ConfFightConversationSerializer {
 {
 		// A false flag means the table was written from a null reference. The method then returns
 		// null without reading a count, so the reader stays on the next table's first byte.
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -90,8 +89,7 @@ public class Dictionary_Int32_ConfGallerySerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfGallery> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -138,8 +136,7 @@ public class Dictionary_Int32_ConfGiftItemSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfGiftItem> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -183,8 +180,7 @@ public class Dictionary_Int32_ConfLeaderSkillSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfLeaderSkill> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -228,8 +224,7 @@ public class Dictionary_Int32_ConfMonsterActionAddBuffSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionAddBuff> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -270,8 +265,7 @@ public class Dictionary_Int32_ConfMonsterActionAddDebuffSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionAddDebuff> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -312,8 +306,7 @@ public class Dictionary_Int32_ConfMonsterActionAttackSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionAttack> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -354,8 +347,7 @@ public class Dictionary_Int32_ConfMonsterActionBoardChangeCellSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionBoardChangeCell> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -396,8 +388,7 @@ public class Dictionary_Int32_ConfMonsterActionBoardRemoveCellSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionBoardRemoveCell> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -438,8 +429,7 @@ public class Dictionary_Int32_ConfMonsterActionBoardSetCellSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionBoardSetCell> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -480,8 +470,7 @@ public class Dictionary_Int32_ConfMonsterActionChangeModelSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionChangeModel> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -522,8 +511,7 @@ public class Dictionary_Int32_ConfMonsterActionCombineActionSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionCombineAction> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -564,8 +552,7 @@ public class Dictionary_Int32_ConfMonsterActionHealMonsterSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionHealMonster> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -606,8 +593,7 @@ public class Dictionary_Int32_ConfMonsterActionPolicySerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionPolicy> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -648,8 +634,7 @@ public class Dictionary_Int32_ConfMonsterActionRemoveBuffSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionRemoveBuff> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -690,8 +675,7 @@ public class Dictionary_Int32_ConfMonsterActionRemoveDebuffSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionRemoveDebuff> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -732,8 +716,7 @@ public class Dictionary_Int32_ConfMonsterActionSuicideSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionSuicide> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -774,8 +757,7 @@ public class Dictionary_Int32_ConfMonsterActionWaitSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonsterActionWait> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -816,8 +798,7 @@ public class Dictionary_Int32_ConfMonsterSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfMonster> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -858,8 +839,7 @@ public class Dictionary_Int32_ConfPurchaseMoneySerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfPurchaseMoney> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -900,8 +880,7 @@ public class Dictionary_Int32_ConfRaceSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfRace> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -942,8 +921,7 @@ public class Dictionary_Int32_ConfRegionSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfRegion> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
@@ -984,8 +962,7 @@ public class Dictionary_Int32_ConfRoleLevelSerializer {
 	/// </summary>
 	public static System.Collections.Generic.Dictionary<int, ConfRoleLevel> Read(System.IO.BinaryReader o)
 {
-		bool flag = o.ReadBoolean();
-		if (!flag)
+		if (!o.ReadBoolean())
 		{
 			return null;
 		}
