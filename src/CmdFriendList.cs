@@ -83,7 +83,7 @@ public class CmdFriendList : CmdSortableMenu
                             onClick = OnSelectFriendListener(friend),
                             Item = friend,
                             tips = new string[]{ friend.level.ToString()},
-                            AdditionInfo = ((TimeSpan)(Bean<TimeMan>.Instance.CurTimeDate() - friend.last_login_time)).FormatTimeSpanBrief(),
+                            AdditionInfo = (Bean<TimeMan>.Instance.CurTimeDate() - friend.last_login_time).FormatTimeSpanBrief(),
                             layout = TextListMenuItem.Layout.LAYOUT_FRIEND,
                         };
                 // Cleared when the item is enumerated, so the new mark appears only the first time
