@@ -130,8 +130,8 @@ public class CmdGallery
             else if (confGroup.friendpoint > 0)
             {
                 awardNumStr = confGroup.friendpoint.ToString();
-                var mysticcoinCountStr = "X" + confGroup.friendpoint.ToString();
-                return Config.systemicons[SystemIconType.ICON_LARGE_FRIEND_POINT].ToDisplayIconEx(null, mysticcoinCountStr, false, false);
+                var friendPointCountStr = "X" + confGroup.friendpoint.ToString();
+                return Config.systemicons[SystemIconType.ICON_LARGE_FRIEND_POINT].ToDisplayIconEx(null, friendPointCountStr, false, false);
             }
             else if (confGroup.item_id > 0)
             {
