@@ -35,7 +35,7 @@ public class CmdSelectTeamMember : CmdIconListSelection
     {
         teamHasSlots = false;
         teamPositions.Clear();
-        for (int i = 0; i < 5; ++i)
+        for (int i = 0; i < GUIBattleTeam.TeamSize; ++i)
         {
             var card = dataTeam.Member(i);
             if (card != null)
@@ -104,7 +104,7 @@ public class CmdSelectTeamMember : CmdIconListSelection
         else
         {
             // A new card goes into the first open empty slot.
-            for (int i = 0; i < 5; ++i)
+            for (int i = 0; i < GUIBattleTeam.TeamSize; ++i)
                 if (dataTeam.Member(i) == null && isSlotOpen[i])
                 {
                     dataTeam.SetMember(i, item.serial);
