@@ -15,7 +15,7 @@ public class BuySomeValue : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 21; its reply is BuySomeValue_Re, type 22.
 	/// </summary>
-	public BuySomeValue() : base(21, 32, 1)
+	public BuySomeValue() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		key = 0;
 	}

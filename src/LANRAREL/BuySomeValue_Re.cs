@@ -18,7 +18,7 @@ public class BuySomeValue_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 22 to BuySomeValue, type 21.
 	/// </summary>
-	public BuySomeValue_Re() : base(22, 64, 1)
+	public BuySomeValue_Re() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		key = 0;
 		retcode = 0;

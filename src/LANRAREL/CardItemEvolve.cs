@@ -15,7 +15,7 @@ public class CardItemEvolve : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 80; its reply is CardItemEvolve_Re, type 81.
 	/// </summary>
-	public CardItemEvolve() : base(80, 64, 1)
+	public CardItemEvolve() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		id = new LANRAREL.Realm.Data.GCardID();
 	}

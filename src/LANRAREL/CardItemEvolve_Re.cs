@@ -17,7 +17,7 @@ public class CardItemEvolve_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 81 to CardItemEvolve, type 80.
 	/// </summary>
-	public CardItemEvolve_Re() : base(81, 1280, 1)
+	public CardItemEvolve_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		retcode = 0;
 		card = new LANRAREL.Realm.Data.GCard();

@@ -18,7 +18,7 @@ public class CardUpgrade : LANRAREL.IO.Protocol
 	/// Request type 49: count level ups of the card for the money they take in all; its reply is
 	/// CardUpgrade_Re, type 50.
 	/// </summary>
-	public CardUpgrade() : base(49, 64, 1)
+	public CardUpgrade() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		id = new LANRAREL.Realm.Data.GCardID();
 		money = 0;

@@ -17,7 +17,7 @@ public class CardUpgrade_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 50 to CardUpgrade, type 49: the card after its level ups and the money they took.
 	/// </summary>
-	public CardUpgrade_Re() : base(50, 128, 1)
+	public CardUpgrade_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		card = new LANRAREL.Realm.Data.GCard();

@@ -17,7 +17,7 @@ public class CreateRole : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 19; its reply is CreateRole_Re, type 20.
 	/// </summary>
-	public CreateRole() : base(19, 256, 1)
+	public CreateRole() : base(PROTOCOL_TYPE, 256, 1)
 	{
 		rolename = string.Empty;
 		teamindex = 0;

@@ -16,7 +16,7 @@ public class CreateRole_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 20 to CreateRole, type 19.
 	/// </summary>
-	public CreateRole_Re() : base(20, 128, 1)
+	public CreateRole_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		roleid = 0;

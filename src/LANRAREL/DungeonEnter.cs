@@ -20,7 +20,7 @@ public class DungeonEnter : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 25; its reply is DungeonEnter_Re, type 26.
 	/// </summary>
-	public DungeonEnter() : base(25, 2048, 1)
+	public DungeonEnter() : base(PROTOCOL_TYPE, 2048, 1)
 	{
 		team = new LANRAREL.Realm.Data.GTeam();
 		partner = new LANRAREL.Realm.Data.GRoleInfo();

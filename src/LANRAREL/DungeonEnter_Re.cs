@@ -20,7 +20,7 @@ public class DungeonEnter_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 26 to DungeonEnter, type 25.
 	/// </summary>
-	public DungeonEnter_Re() : base(26, 40960, 1)
+	public DungeonEnter_Re() : base(PROTOCOL_TYPE, 40960, 1)
 	{
 		retcode = 0;
 		dungeon = new LANRAREL.Realm.Data.GDungeon();

@@ -22,7 +22,7 @@ public class DungeonFinish : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 45; its reply is DungeonFinish_Re, type 46.
 	/// </summary>
-	public DungeonFinish() : base(45, 64, 1)
+	public DungeonFinish() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		dungeonid = 0;
 		fightid = 0;

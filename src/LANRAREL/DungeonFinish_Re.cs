@@ -25,7 +25,7 @@ public class DungeonFinish_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 46 to DungeonFinish, type 45.
 	/// </summary>
-	public DungeonFinish_Re() : base(46, 4096, 1)
+	public DungeonFinish_Re() : base(PROTOCOL_TYPE, 4096, 1)
 	{
 		retcode = 0;
 		dungeonid = 0;

@@ -15,7 +15,7 @@ public class DungeonLeave : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 27; its reply is DungeonLeave_Re, type 28.
 	/// </summary>
-	public DungeonLeave() : base(27, 32, 1)
+	public DungeonLeave() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		dungeonid = 0;
 	}

@@ -16,7 +16,7 @@ public class DungeonLeave_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 28 to DungeonLeave, type 27.
 	/// </summary>
-	public DungeonLeave_Re() : base(28, 32, 1)
+	public DungeonLeave_Re() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		retcode = 0;
 		dungeonid = 0;

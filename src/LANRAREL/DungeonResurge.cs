@@ -13,7 +13,7 @@ public class DungeonResurge : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 31; its reply is DungeonResurge_Re, type 32.
 	/// </summary>
-	public DungeonResurge() : base(31, 16, 1)
+	public DungeonResurge() : base(PROTOCOL_TYPE, 16, 1)
 	{
 	}
 	

@@ -18,7 +18,7 @@ public class DungeonResurge_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 32 to DungeonResurge, type 31.
 	/// </summary>
-	public DungeonResurge_Re() : base(32, 64, 1)
+	public DungeonResurge_Re() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		retcode = 0;
 		cost_type = 0;

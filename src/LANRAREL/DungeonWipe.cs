@@ -18,7 +18,7 @@ public class DungeonWipe : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 29; its reply is DungeonWipe_Re, type 30.
 	/// </summary>
-	public DungeonWipe() : base(29, 64, 1)
+	public DungeonWipe() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		dungeonid = 0;
 		regionid = 0;

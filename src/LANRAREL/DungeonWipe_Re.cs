@@ -18,7 +18,7 @@ public class DungeonWipe_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 30 to DungeonWipe, type 29.
 	/// </summary>
-	public DungeonWipe_Re() : base(30, 40960, 1)
+	public DungeonWipe_Re() : base(PROTOCOL_TYPE, 40960, 1)
 	{
 		retcode = 0;
 		dungeon = new LANRAREL.Realm.Data.GDungeon();

@@ -16,7 +16,7 @@ public class FriendAgree : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 37; its reply is FriendAgree_Re, type 38.
 	/// </summary>
-	public FriendAgree() : base(37, 32, 1)
+	public FriendAgree() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		roleid = 0;
 		agree = 0;

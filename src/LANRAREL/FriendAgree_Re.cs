@@ -17,7 +17,7 @@ public class FriendAgree_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 38 to FriendAgree, type 37.
 	/// </summary>
-	public FriendAgree_Re() : base(38, 1280, 1)
+	public FriendAgree_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		retcode = 0;
 		friend = new LANRAREL.Realm.Data.GRoleInfo();

@@ -15,7 +15,7 @@ public class FriendApply : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 35; its reply is FriendApply_Re, type 36.
 	/// </summary>
-	public FriendApply() : base(35, 32, 1)
+	public FriendApply() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		roleid = 0;
 	}

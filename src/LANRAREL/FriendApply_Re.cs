@@ -17,7 +17,7 @@ public class FriendApply_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 36 to FriendApply, type 35.
 	/// </summary>
-	public FriendApply_Re() : base(36, 1280, 1)
+	public FriendApply_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		retcode = 0;
 		friend = new LANRAREL.Realm.Data.GRoleInfo();

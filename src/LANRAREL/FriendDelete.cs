@@ -15,7 +15,7 @@ public class FriendDelete : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 39; its reply is FriendDelete_Re, type 40.
 	/// </summary>
-	public FriendDelete() : base(39, 32, 1)
+	public FriendDelete() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		roleid = 0;
 	}

@@ -17,7 +17,7 @@ public class FriendDelete_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 40 to FriendDelete, type 39.
 	/// </summary>
-	public FriendDelete_Re() : base(40, 64, 1)
+	public FriendDelete_Re() : base(PROTOCOL_TYPE, 64, 1)
 	{
 		retcode = 0;
 		roleid = 0;

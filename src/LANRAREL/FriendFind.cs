@@ -16,7 +16,7 @@ public class FriendFind : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 41; its reply is FriendFind_Re, type 42.
 	/// </summary>
-	public FriendFind() : base(41, 256, 1)
+	public FriendFind() : base(PROTOCOL_TYPE, 256, 1)
 	{
 		roleid = 0;
 		rolename = string.Empty;

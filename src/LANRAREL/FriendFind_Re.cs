@@ -15,7 +15,7 @@ public class FriendFind_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 42 to FriendFind, type 41.
 	/// </summary>
-	public FriendFind_Re() : base(42, 102400, 1)
+	public FriendFind_Re() : base(PROTOCOL_TYPE, 102400, 1)
 	{
 		results = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GRoleInfo>();
 	}

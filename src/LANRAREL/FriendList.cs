@@ -13,7 +13,7 @@ public class FriendList : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 33; its reply is FriendList_Re, type 34.
 	/// </summary>
-	public FriendList() : base(33, 16, 1)
+	public FriendList() : base(PROTOCOL_TYPE, 16, 1)
 	{
 	}
 	

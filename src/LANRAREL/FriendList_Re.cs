@@ -17,7 +17,7 @@ public class FriendList_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 34 to FriendList, type 33.
 	/// </summary>
-	public FriendList_Re() : base(34, 102400, 1)
+	public FriendList_Re() : base(PROTOCOL_TYPE, 102400, 1)
 	{
 		friend_timestamp = 0;
 		friends = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GRoleInfo>();

@@ -13,7 +13,7 @@ public class FriendRecommend : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 43; its reply is FriendRecommend_Re, type 44.
 	/// </summary>
-	public FriendRecommend() : base(43, 16, 1)
+	public FriendRecommend() : base(PROTOCOL_TYPE, 16, 1)
 	{
 	}
 	

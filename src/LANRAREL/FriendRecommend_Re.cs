@@ -16,7 +16,7 @@ public class FriendRecommend_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 44 to FriendRecommend, type 43.
 	/// </summary>
-	public FriendRecommend_Re() : base(44, 102400, 1)
+	public FriendRecommend_Re() : base(PROTOCOL_TYPE, 102400, 1)
 	{
 		recommends = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GRoleInfo>();
 		friendids = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GFriendPoint>();

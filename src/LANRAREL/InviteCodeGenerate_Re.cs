@@ -16,7 +16,7 @@ public class InviteCodeGenerate_Re : LANRAREL.IO.Protocol
 	/// The base call fixes type id 95 and a 1280 size limit; the third argument is passed as 1 in
 	/// every message here.
 	/// </summary>
-	public InviteCodeGenerate_Re() : base(95, 1280, 1)
+	public InviteCodeGenerate_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		invite_code = string.Empty;
 	}

@@ -17,7 +17,7 @@ public class ItemEquip : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 78 pairs with the reply ItemEquip_Re, type 79; both have a 128 size limit.
 	/// </summary>
-	public ItemEquip() : base(78, 128, 1)
+	public ItemEquip() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		id = new LANRAREL.Realm.Data.GCardID();
 		itemid = 0;

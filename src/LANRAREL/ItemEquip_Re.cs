@@ -19,7 +19,7 @@ public class ItemEquip_Re : LANRAREL.IO.Protocol
 	/// Reply to ItemEquip; it echoes item id and index so the client can match the result to its
 	/// request.
 	/// </summary>
-	public ItemEquip_Re() : base(79, 128, 1)
+	public ItemEquip_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		itemid = 0;

@@ -15,7 +15,7 @@ public class ItemForge : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 72; its reply is ItemForge_Re, type 73.
 	/// </summary>
-	public ItemForge() : base(72, 128, 1)
+	public ItemForge() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		itemid = 0;
 	}

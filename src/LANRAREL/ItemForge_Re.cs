@@ -18,7 +18,7 @@ public class ItemForge_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// The cost item list is variable in length, yet this reply keeps the 128 size limit.
 	/// </summary>
-	public ItemForge_Re() : base(73, 128, 1)
+	public ItemForge_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		item = new LANRAREL.Realm.Data.GItem();

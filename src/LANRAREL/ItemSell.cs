@@ -16,7 +16,7 @@ public class ItemSell : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 82; its reply is ItemSell_Re, type 83.
 	/// </summary>
-	public ItemSell() : base(82, 128, 1)
+	public ItemSell() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		itemid = 0;
 		count = 0;

@@ -18,7 +18,7 @@ public class ItemSell_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply to ItemSell, echoing itemid and count alongside the retcode and money.
 	/// </summary>
-	public ItemSell_Re() : base(83, 128, 1)
+	public ItemSell_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		itemid = 0;

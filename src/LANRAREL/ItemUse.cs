@@ -17,7 +17,7 @@ public class ItemUse : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 74; its reply is ItemUse_Re, type 75.
 	/// </summary>
-	public ItemUse() : base(74, 128, 1)
+	public ItemUse() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		itemid = 0;
 		choose_index = 0;

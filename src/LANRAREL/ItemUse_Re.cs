@@ -27,7 +27,7 @@ public class ItemUse_Re : LANRAREL.IO.Protocol
 	/// One reply carries every possible result of using an item: cards, items and several currency
 	/// and stat ints.
 	/// </summary>
-	public ItemUse_Re() : base(75, 128, 1)
+	public ItemUse_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		itemid = 0;

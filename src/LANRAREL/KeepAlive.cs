@@ -15,7 +15,7 @@ public class KeepAlive : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 1 with a 16 byte limit; the payload is one long.
 	/// </summary>
-	public KeepAlive() : base(1, 16, 1)
+	public KeepAlive() : base(PROTOCOL_TYPE, 16, 1)
 	{
 		t = 0;
 	}

@@ -15,7 +15,7 @@ public class KeyExchange : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 13 with a 32 byte limit; the payload is a single Octets key.
 	/// </summary>
-	public KeyExchange() : base(13, 32, 1)
+	public KeyExchange() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		key = new LANRAREL.Common.Octets();
 	}

@@ -16,7 +16,7 @@ public class LocalChange : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 92; its reply is LocalChange_Re, type 93.
 	/// </summary>
-	public LocalChange() : base(92, 4096, 1)
+	public LocalChange() : base(PROTOCOL_TYPE, 4096, 1)
 	{
 		tutorials = new LANRAREL.Common.IntVector();
 		team = new LANRAREL.Realm.Data.GTeam();

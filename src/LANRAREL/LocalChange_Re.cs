@@ -15,7 +15,7 @@ public class LocalChange_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 93 to LocalChange, type 92.
 	/// </summary>
-	public LocalChange_Re() : base(93, 32, 1)
+	public LocalChange_Re() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		retcode = 0;
 	}

@@ -17,7 +17,7 @@ public class Login : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 17; its reply is Login_Re, type 18.
 	/// </summary>
-	public Login() : base(17, 128, 1)
+	public Login() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		force = 0;
 		dungeonid = 0;

@@ -36,7 +36,7 @@ public class Login_Re : LANRAREL.IO.Protocol
 	/// Strings default to empty and objects to fresh instances, so Clone and marshal never meet a
 	/// null field on a default message.
 	/// </summary>
-	public Login_Re() : base(18, 1024000, 1)
+	public Login_Re() : base(PROTOCOL_TYPE, 1024000, 1)
 	{
 		dataserial = 0;
 		userid = 0;

@@ -17,7 +17,7 @@ public class Lottery : LANRAREL.IO.Protocol
 	/// Request type 47: count draws (one or ten) of the lottery of that type; its reply is
 	/// Lottery_Re, type 48.
 	/// </summary>
-	public Lottery() : base(47, 32, 1)
+	public Lottery() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		type = 0;
 		count = 0;

@@ -24,7 +24,7 @@ public class Lottery_Re : LANRAREL.IO.Protocol
 	/// card i was thrown for (0: the role got the card), the items drawn, and the cash and friend
 	/// points the draws cost.
 	/// </summary>
-	public Lottery_Re() : base(48, 1024, 1)
+	public Lottery_Re() : base(PROTOCOL_TYPE, 1024, 1)
 	{
 		retcode = 0;
 		type = 0;

@@ -15,7 +15,7 @@ public class MailDelete : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 66; the payload is a list of mail ids.
 	/// </summary>
-	public MailDelete() : base(66, 128, 1)
+	public MailDelete() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		mailids = new LANRAREL.Common.IntVector();
 	}

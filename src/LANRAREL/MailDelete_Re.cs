@@ -17,7 +17,7 @@ public class MailDelete_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 67 to MailDelete; it returns the mail ids with a new mail timestamp.
 	/// </summary>
-	public MailDelete_Re() : base(67, 128, 1)
+	public MailDelete_Re() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		retcode = 0;
 		mailids = new LANRAREL.Common.IntVector();

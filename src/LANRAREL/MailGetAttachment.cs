@@ -16,7 +16,7 @@ public class MailGetAttachment : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 70; del is sent as an int next to the mail id.
 	/// </summary>
-	public MailGetAttachment() : base(70, 1280, 1)
+	public MailGetAttachment() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		mailid = 0;
 		del = 0;

@@ -23,7 +23,7 @@ public class MailGetAttachment_Re : LANRAREL.IO.Protocol
 	/// Reply type 71; it carries every kind of attachment, money, friendpoint, cash, an item and a
 	/// card, in one message.
 	/// </summary>
-	public MailGetAttachment_Re() : base(71, 1280, 1)
+	public MailGetAttachment_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		mailid = 0;
 		del = 0;

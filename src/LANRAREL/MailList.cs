@@ -13,7 +13,7 @@ public class MailList : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 62 carries no fields; the type id alone is the request.
 	/// </summary>
-	public MailList() : base(62, 128, 1)
+	public MailList() : base(PROTOCOL_TYPE, 128, 1)
 	{
 	}
 	

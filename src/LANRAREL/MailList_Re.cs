@@ -16,7 +16,7 @@ public class MailList_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// The 1280000 limit leaves room for the full mail list.
 	/// </summary>
-	public MailList_Re() : base(63, 1280000, 1)
+	public MailList_Re() : base(PROTOCOL_TYPE, 1280000, 1)
 	{
 		mails = new LANRAREL.Common.RpcDataVector<LANRAREL.Realm.Data.GMail>();
 		mail_timestamp = 0;

@@ -15,7 +15,7 @@ public class MailRead : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 68; the payload is a list of mail ids.
 	/// </summary>
-	public MailRead() : base(68, 1280, 1)
+	public MailRead() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		mailids = new LANRAREL.Common.IntVector();
 	}

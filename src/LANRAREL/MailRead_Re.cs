@@ -16,7 +16,7 @@ public class MailRead_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 69 to MailRead: a retcode, then the mail ids.
 	/// </summary>
-	public MailRead_Re() : base(69, 1280, 1)
+	public MailRead_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		retcode = 0;
 		mailids = new LANRAREL.Common.IntVector();

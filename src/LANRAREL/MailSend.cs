@@ -16,7 +16,7 @@ public class MailSend : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 64 with a 1280 limit; roleid is a long, text a string.
 	/// </summary>
-	public MailSend() : base(64, 1280, 1)
+	public MailSend() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		roleid = 0;
 		text = string.Empty;

@@ -16,7 +16,7 @@ public class MailSend_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 65 to MailSend, returning the mail that was created.
 	/// </summary>
-	public MailSend_Re() : base(65, 1280, 1)
+	public MailSend_Re() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		retcode = 0;
 		mail = new LANRAREL.Realm.Data.GMail();

@@ -16,7 +16,7 @@ public class MuchAward : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 76; category is a single byte, not an int.
 	/// </summary>
-	public MuchAward() : base(76, 512, 1)
+	public MuchAward() : base(PROTOCOL_TYPE, 512, 1)
 	{
 		category = 0;
 		value = 0;

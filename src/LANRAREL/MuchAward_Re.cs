@@ -21,7 +21,7 @@ public class MuchAward_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 77 with a 40960 limit, since the card and item lists can be long.
 	/// </summary>
-	public MuchAward_Re() : base(77, 40960, 1)
+	public MuchAward_Re() : base(PROTOCOL_TYPE, 40960, 1)
 	{
 		category = 0;
 		value = 0;

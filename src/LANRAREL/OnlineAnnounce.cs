@@ -18,7 +18,7 @@ public class OnlineAnnounce : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 14 with a 32 byte limit even though the server id list varies in length.
 	/// </summary>
-	public OnlineAnnounce() : base(14, 32, 1)
+	public OnlineAnnounce() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		userid = 0;
 		zoneid = 0;

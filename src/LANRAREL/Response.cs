@@ -22,7 +22,7 @@ public class Response : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 12 with a 128 limit, though it carries six strings and an Octets.
 	/// </summary>
-	public Response() : base(12, 128, 1)
+	public Response() : base(PROTOCOL_TYPE, 128, 1)
 	{
 		identity = string.Empty;
 		response = new LANRAREL.Common.Octets();

@@ -17,7 +17,7 @@ public class ServerNotify : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Type 15; it has no reply.
 	/// </summary>
-	public ServerNotify() : base(15, 1280, 1)
+	public ServerNotify() : base(PROTOCOL_TYPE, 1280, 1)
 	{
 		retcode = 0;
 		protocol_type = 0;

@@ -15,7 +15,7 @@ public class TopList : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Request type 90; its reply is TopList_Re, type 91.
 	/// </summary>
-	public TopList() : base(90, 32, 1)
+	public TopList() : base(PROTOCOL_TYPE, 32, 1)
 	{
 		toplistid = 0;
 	}

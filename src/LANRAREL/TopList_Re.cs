@@ -17,7 +17,7 @@ public class TopList_Re : LANRAREL.IO.Protocol
 	/// <summary>
 	/// Reply type 91 to TopList, type 90.
 	/// </summary>
-	public TopList_Re() : base(91, 102400, 1)
+	public TopList_Re() : base(PROTOCOL_TYPE, 102400, 1)
 	{
 		retcode = 0;
 		toplistid = 0;
