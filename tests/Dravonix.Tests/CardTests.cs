@@ -91,6 +91,8 @@ namespace Dravonix.Tests
                 Frames(() => Text("Level") == "Lv.3", 0.05f);
                 Click("LevelUp");
                 Assert.Equal("Lv.4 (1 level ups not saved yet)", Text("Level"));
+                // Not committed into a later test, whose messages its failure would cover.
+                ((CommandCardViewAndCultivate)GameObject.Find("CardView").GetComponent<GUICardViewAndCultivate>().Command).ResetSimulateData();
             });
         }
 

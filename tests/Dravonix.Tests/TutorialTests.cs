@@ -182,6 +182,8 @@ namespace Dravonix.Tests
             // The card of the configured id before the leader.
             Assert.True(Shows(M + "CardView/Name", "Ember Fox (2 stars)") && Played(1));
             Assert.True(Shows(M + "CardView/Level", "Lv.2 (1 level ups not saved yet)"));
+            // Not committed into a later test.
+            ((CommandCardViewAndCultivate)GameObject.Find(M + "CardView").GetComponent<GUICardViewAndCultivate>().Command).ResetSimulateData();
             GameObject.Find("SceneMainMenu/Back").SendMessage("OnClick");
             Ended();
         }
